@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Boss6P2_2ModeIceBullet01 : MonoBehaviour {
+    Rigidbody2D mybody;
+    public GameObject IceBulletDeath;
+    public float moveSpeed;
+	void Start () {
+        mybody = GetComponent<Rigidbody2D>();
+        if (FindObjectsOfType<DontDestroyPlayerSelected>().Length >= 1)
+        {
+            if (FindObjectOfType<DontDestroyPlayerSelected>().difficultyStatus != 2)
+            {
+                moveSpeed -= 0.4f;
+            }
+        }
+    }
+
+	void Update () {
+        mybody.AddRelativeForce(Vector3.up*moveSpeed, ForceMode2D.Impulse);
+    }
+    void OnTriggerEnter2D(Collider2D ifTouch)
+    {
+        if (ifTouch.name == "LastBossZonePlace" || ifTouch.tag == "OneWay")
+        {
+            if (IceBulletDeath != null)
+            {
+                Instantiate(IceBulletDeath, transform.position, transform.rotation);
+            }
+            Destroy(gameObject);
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+
+public class StoneDownAttack : MonoBehaviour {
+
+	private Rigidbody2D mybody;
+	public Rigidbody2D groupMove;
+
+	private Animator[] animators;
+
+	public bool isON;
+	public float moveSpeed;
+	private float originMoveSpeed;
+
+	public GameObject stoneDownEffect;
+	public GameObject groupDeath;
+
+	private CameraShakeForStage7 cameraShake;
+
+	private bool letCountDestroy;
+	private float countDestroyDelay;
+
+	// Use this for initialization
+	void Start () {
+		mybody = GetComponent<Rigidbody2D> ();
+		animators = GetComponentsInChildren<Animator>();
+		cameraShake = FindObjectOfType<CameraShakeForStage7> ();
+		originMoveSpeed = moveSpeed;
+		letCountDestroy = false;
+		countDestroyDelay = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (isON) {
+			mybody.AddRelativeForce (Vector2.down * moveSpeed, ForceMode2D.Force);
+			groupMove.AddRelativeForce (Vector2.down * moveSpeed, ForceMode2D.Force);
+		}
+
+		if (letCountDestroy) {
+			countDestroyDelay += Time.deltaTime;
+			if (countDestroyDelay > 2.55f) {
+				Destroy (groupDeath.gameObject);
+			}
+		}
+
+		Animate ();
+	}
+
+	void Animate(){
+		for (int i = 0; i < animators.Length; i++) {
+			animators [i].SetBool ("LetCountDestroy", letCountDestroy);
+		}
+	}
+
+	void OnTriggerEnter2D(Collider2D ifTouch){
+		if (ifTouch.tag == "Solid" && ifTouch.name == "SolidPlace" && this.tag == "EnemyAttack") {
+			if (this.name == "StoneDownAttackC") {
+				cameraShake.ShakeCameraFunction (0.4f, 0.7f);
+			}
+			if(stoneDownEffect!=null){
+				Instantiate (stoneDownEffect, this.transform.position, this.transform.rotation);
+			}
+			moveSpeed = 0;
+			isON = false;
+			mybody.velocity = new Vector3 (0, 0, 0);
+			groupMove.velocity = new Vector3 (0, 0, 0);
+			this.tag = "Solid";
+			letCountDestroy = true;
+		}
+	}
+
+	void OnTriggerStay2D(Collider2D ifStay){
+		if (ifStay.name == "Player" && this.name != "Top") {
+			if (FindObjectOfType<Player> ().transform.localScale.x > 0 && FindObjectOfType<Player> ().KeyRight < -0.5f) {
+				FindObjectOfType<Player> ().transform.Translate (-0.18f, 0, 0);
+			} else if (FindObjectOfType<Player> ().transform.localScale.x < 0 && FindObjectOfType<Player> ().KeyLeft > 0.5f) {
+				FindObjectOfType<Player> ().transform.Translate (0.18f, 0, 0);
+			}
+		}
+		if (ifStay.name == "Player2P" && this.name != "Top") {
+			if (FindObjectOfType<Player2P> ().transform.localScale.x > 0 && FindObjectOfType<Player2P> ().KeyRight < -0.5f) {
+				FindObjectOfType<Player2P> ().transform.Translate (-0.18f, 0, 0);
+			} else if (FindObjectOfType<Player2P> ().transform.localScale.x < 0 && FindObjectOfType<Player2P> ().KeyLeft > 0.5f) {
+				FindObjectOfType<Player2P> ().transform.Translate (0.18f, 0, 0);
+			}
+		}
+	}
+}

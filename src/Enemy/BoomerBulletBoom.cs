@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class BoomerBulletBoom : MonoBehaviour {
+	
+	public float Boom_TimeOfDeath;
+	
+	// Use this for initialization
+	void Start () {
+	
+		if(Boom_TimeOfDeath > 0) {
+			
+			Invoke ("KO_Boom_Bullet", Boom_TimeOfDeath);
+			
+		}
+		
+	}
+	
+	void KO_Boom_Bullet() {
+		
+		Destroy (gameObject);
+		
+	}
+	
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DeathPoint : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}
