@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Boss5DoorController : MonoBehaviour
+{
+    public bool isON;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyRBoomerCreator : MonoBehaviour
+{
+    public bool isON;
+}

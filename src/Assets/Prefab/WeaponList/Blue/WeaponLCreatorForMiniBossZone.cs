@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WeaponLCreatorForMiniBossZone : MonoBehaviour
+{
+    public bool isON;
+}

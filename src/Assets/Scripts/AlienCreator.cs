@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AlienCreator : MonoBehaviour
+{
+    public bool isON;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Boss6P2_LeaveDoorController : MonoBehaviour
+{
+}
