@@ -37,7 +37,7 @@ public class Boss7ZoneWall : MonoBehaviour {
 				player1PPosition.Translate(wallOfSpeed,0,0);
 			}
 			if(ifStay.name == "Player2P"){
-				player2PPosition.Translate(-wallOfSpeed,0,0);
+				player2PPosition.Translate(wallOfSpeed,0,0);
 			}
 		}
 		if(name == "RightBorder"){
@@ -45,7 +45,7 @@ public class Boss7ZoneWall : MonoBehaviour {
 				player1PPosition.Translate(-wallOfSpeed,0,0);
 			}
 			if(ifStay.name == "Player2P"){
-				player2PPosition.Translate(wallOfSpeed,0,0);
+				player2PPosition.Translate(-wallOfSpeed,0,0);
 			}		
 		}
 	}
