@@ -43,9 +43,10 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void JumpsWithJumpHeightOnceAndLandsOnSolid()
+    public void JumpsOnceFromSolidUpThroughAOneWayAndLandsOnIt()
     {
         Box<BoxCollider2D>(Make("Ground", new Vector3(0, -1, 0), "Solid"), 10f, 1f, false);
+        Box<BoxCollider2D>(Make("Ledge", new Vector3(0, 1, 0), "OneWay"), 10f, 0.2f, false);
         Player p = Hero<Player>("Player");
         p.jumpHeight = 0.2f;
         p.gravity = 0.8f;
@@ -56,13 +57,13 @@ public class PlayerTests : SceneTest
         float vsp = p.vsp;
         Tap(KeyCode.K);
         Assert.True(p.vsp < vsp);
-        Assert.True(p.transform.position.y > 1f);
         Engine.Run(2f);
         Assert.False(p.jumped);
         Assert.Equal(0f, p.vsp);
-        Assert.InRange(p.transform.position.y, -0.5f, 0f);
+        float y = p.transform.position.y;
+        Assert.InRange(y, 1.1f, 1.6f);
         Engine.Run(1f);
-        Assert.InRange(p.transform.position.y, -0.5f, 0f);
+        Assert.Equal(y, p.transform.position.y);
     }
 
     [Fact]
