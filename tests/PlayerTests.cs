@@ -272,7 +272,9 @@ public class PlayerRuleTests : SceneTest
     [Fact]
     public void FrozenWhileTheGameIsPaused()
     {
-        Make("State").AddComponent<DontDestroyPlayerSelected>().isStop = true;
+        DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
+        state.canPause = true;
+        state.isStop = true;
         Player p = Hero();
         p.bullet = Engine.Prefab("Bullet");
         Engine.Press(KeyCode.D);
