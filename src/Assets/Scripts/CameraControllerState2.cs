@@ -99,7 +99,7 @@ public class CameraControllerState2 : MonoBehaviour {
 
 		float camSize = GetComponent<Camera> ().orthographicSize * ((float)Screen.width / (float)Screen.height);
 		x = Mathf.Clamp (x, min.x + camSize, max.x - camSize);
-		y = Mathf.Clamp (y, max.y - camSize, min.y + camSize);
+		y = Mathf.Clamp (y, min.y + camSize, max.y - camSize);
 
 
 		transform.position = new Vector3(transform.position.x, y, transform.position.z);

@@ -39,7 +39,7 @@ public class SP_BulletState : MonoBehaviour {
             if (WeaponStatus == "Green" && WeaponType == "S")
             {
                 Instantiate(bulletFinish, transform.position, transform.rotation);
-                FindObjectOfType<GreenS>().LastAttack();
+                GetComponent<GreenS>().LastAttack();
 
             }
 

@@ -41,7 +41,7 @@ public class SP_BulletState2P : MonoBehaviour {
             if (WeaponStatus == "Green" && WeaponType == "S")
             {
                 Instantiate(bulletFinish, transform.position, transform.rotation);
-                FindObjectOfType<GreenS>().LastAttack();
+                GetComponent<GreenS>().LastAttack();
 
             }
 
