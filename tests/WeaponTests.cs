@@ -239,3 +239,325 @@ public class GreenSplitShotTests : WeaponSceneTest
         Assert.Empty(Engine.Errors);
     }
 }
+
+public class WeaponBoxTests : WeaponSceneTest
+{
+    static WeaponBox Crate(float x, int type, string tag = "Untagged")
+    {
+        GameObject go = Make("WeaponBox", new Vector3(x, 0f), tag);
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        GameObject art = Make("Art");
+        art.transform.SetParent(go.transform);
+        art.AddComponent<Animator>();
+        WeaponBox box = go.AddComponent<WeaponBox>();
+        box.weaponTypeOfNumber = type;
+        box.weaponBox_animation = Engine.Prefab("Opened");
+        box.WeaponS = Engine.Prefab("WeaponS");
+        box.WeaponSP_M = Engine.Prefab("WeaponSP_M");
+        box.WeaponBlue_M = Engine.Prefab("WeaponBlue_M");
+        box.WeaponGreen_M = Engine.Prefab("WeaponGreen_M");
+        box.WeaponPurple_M = Engine.Prefab("WeaponPurple_M");
+        return box;
+    }
+
+    [Fact]
+    public void BoxStartsFlyingAtTheLeftEdgeAndBobsUntilPaused()
+    {
+        WeaponBox box = Crate(0f, 3);
+        box.boxMoveSpeed = 2f;
+        Solid("EnemyCreatorOnOFF_Left", 0f);
+        DontDestroyPlayerSelected game = Make("Game").AddComponent<DontDestroyPlayerSelected>();
+        Engine.Step();
+        Assert.True(box.startFLY);
+        Assert.Equal("WeaponBox", box.tag);
+        Assert.True(box.GetComponentInChildren<Animator>().GetBool("startFLY"));
+        Assert.Equal(2f, box.GetComponent<Rigidbody2D>().velocity.x, 3);
+        Engine.Run(0.5f);
+        Assert.Equal(0f, box.transform.position.y, 1);
+        Engine.Run(0.5f);
+        Assert.Equal(1f, box.transform.position.y, 1);
+        Engine.Run(0.5f);
+        Assert.Equal(0f, box.transform.position.y, 1);
+        Assert.Equal(3f, box.transform.position.x, 1);
+        game.isStop = true;
+        Engine.Step();
+        Vector3 stopped = box.transform.position;
+        Engine.Run(0.2f);
+        Assert.Equal(stopped, box.transform.position);
+    }
+
+    [Fact]
+    public void ShotBoxDropsItsWeaponAndScoresForTheShooter()
+    {
+        Player player = P1(-50f);
+        player.life = 1;
+        Crate(0f, 3, "WeaponBox");
+        Body("Bullet", 0f, "Bullet");
+        Engine.Step();
+        Assert.Equal(1, Count("Opened(Clone)"));
+        Assert.Equal(1, Count("WeaponS(Clone)"));
+        Assert.Equal(0, Count("WeaponBox"));
+        Assert.Equal(100, player.score);
+    }
+
+    [Fact]
+    public void MysteryBoxGivesSPOrAColouredWeaponByTheShootersState()
+    {
+        Player one = P1(-50f);
+        Player2P two = P2(-60f);
+        two.life = 1;
+        two.spWeaponState = true;
+        Crate(0f, 51, "WeaponBox");
+        Body("Bullet", 0f, "SP_Bullet");
+        Crate(10f, 51, "WeaponBox");
+        Body("Bullet2P", 10f, "Bullet2P");
+        Crate(20f, 51);
+        Body("Bullet", 20f, "Bullet");
+        Engine.Step();
+        Assert.Equal(1, Count("WeaponSP_M(Clone)"));
+        Assert.Equal(1, Count("WeaponBlue_M(Clone)") + Count("WeaponGreen_M(Clone)") + Count("WeaponPurple_M(Clone)"));
+        Assert.Equal(0, one.score);
+        Assert.Equal(100, two.score);
+        Assert.Equal(1, Count("WeaponBox"));
+    }
+
+    [Fact]
+    public void BoxesGoAtTheRightEdgeAndIntoTheKiller()
+    {
+        Crate(0f, 3, "WeaponBox");
+        Solid("EnemyCreatorOnOFF_Right", 0f);
+        Crate(10f, 3);
+        Solid("Killer", 10f).AddComponent<WeaponBoxKiller>();
+        Crate(20f, 3).name = "WallWeaponBox";
+        Solid("EnemyCreatorOnOFF_Left", 20f);
+        Engine.Step();
+        Assert.Equal(0, Count("WeaponBox") + Count("WallWeaponBox"));
+    }
+}
+
+public class PickUpTests : WeaponSceneTest
+{
+    static PowerUp Item(float x)
+    {
+        GameObject go = Make("Item", new Vector3(x, 0f));
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<SpriteRenderer>();
+        Box<BoxCollider2D>(go);
+        PowerUp item = go.AddComponent<PowerUp>();
+        item.gravityBall = go.transform;
+        item.getWeaponSound = Engine.Prefab("Sound");
+        item.weaponType = 2;
+        item.moveSpeed = 1f;
+        item.itemJumpHeight = 3f;
+        item.gravity = 5f;
+        return item;
+    }
+
+    [Fact]
+    public void PowerUpHopsTowardThePlayerAndLandsOnSolid()
+    {
+        P1(50f);
+        PowerUp item = Item(0f);
+        Rigidbody2D body = item.GetComponent<Rigidbody2D>();
+        Engine.Step();
+        Assert.Equal(-1f, item.transform.localScale.x);
+        Assert.True(item.GetComponent<SpriteRenderer>().flipX);
+        Assert.Equal(1f, body.velocity.x, 3);
+        Assert.True(body.velocity.y < 3f);
+        Engine.Run(1.16f);
+        Assert.Equal("Untagged", item.tag);
+        Engine.Run(0.04f);
+        Assert.Equal("PowerUP", item.tag);
+        Solid("Floor", item.transform.position.x, "Solid", 10f).transform.position = item.transform.position;
+        Engine.Step();
+        Assert.Equal(Vector2.zero, body.velocity);
+        Assert.Equal(1, Count("Item"));
+    }
+
+    [Fact]
+    public void PowerUpGoesToALivingPlayerThatTouchesIt()
+    {
+        P1(0f).isDeath = true;
+        P2(10f);
+        Item(0f);
+        Item(10f);
+        Engine.Step();
+        Assert.Equal(1, Count("Item"));
+        Assert.Equal(1, Count("Sound(Clone)"));
+        Assert.Equal(0f, Object.FindObjectOfType<PowerUp>().transform.position.x, 1);
+    }
+
+    [Fact]
+    public void InTwoPlayerAPowerUpHeadsForPlayerOneTwiceAsOftenAsForPlayerTwo()
+    {
+        P1(-50f);
+        P2(50f);
+        bool sawOne = false, sawTwo = false;
+        for (int seed = 0; seed < 8; seed++)
+        {
+            Engine.Seed(seed);
+            bool toOne = Random.Range(0, 3) < 2;
+            Engine.Seed(seed);
+            PowerUp item = Item(0f);
+            Engine.Step();
+            Assert.Equal(toOne ? 1f : -1f, item.transform.localScale.x);
+            sawOne |= toOne;
+            sawTwo |= !toOne;
+            Object.Destroy(item.gameObject);
+        }
+        Assert.True(sawOne && sawTwo);
+    }
+
+    [Fact]
+    public void LifeUpAddsScoreToThePlayerThatTouchesIt()
+    {
+        Player one = P1(0f);
+        Player2P two = P2(10f);
+        foreach (float x in new[] { 0f, 10f })
+        {
+            GameObject go = Make("LifeUp", new Vector3(x, 0f));
+            go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+            go.AddComponent<SpriteRenderer>();
+            Box<BoxCollider2D>(go);
+            go.AddComponent<LifeUp>().gravityBall = go.transform;
+        }
+        Engine.Step();
+        Assert.Equal(50000, one.score);
+        Assert.Equal(50000, two.score);
+        Assert.Equal(0, Count("LifeUp"));
+    }
+}
+
+public class WeaponDispenserTests : WeaponSceneTest
+{
+    static WeaponMCreator Dispenser()
+    {
+        WeaponMCreator d = Make("Dispenser").AddComponent<WeaponMCreator>();
+        d.weaponM = Engine.Prefab("Effect");
+        d.weaponYellowM = Engine.Prefab("Yellow");
+        d.weaponBlueM = Engine.Prefab("Blue");
+        d.weaponGreenM = Engine.Prefab("Green");
+        d.weaponPurpleM = Engine.Prefab("Purple");
+        return d;
+    }
+
+    [Fact]
+    public void DispenserDropsAYellowWeaponEvery18SecondsOnceOn()
+    {
+        Player player = P1(0f);
+        WeaponMCreator d = Dispenser();
+        Engine.Run(1f);
+        d.isON = true;
+        Engine.Run(17.9f);
+        Assert.Equal(0, Count("Effect(Clone)"));
+        Engine.Run(0.2f);
+        Assert.Equal(1, Count("Effect(Clone)"));
+        Assert.Equal(1, Count("Yellow(Clone)"));
+        player.spWeaponState = true;
+        Engine.Run(18f);
+        Assert.Equal(2, Count("Effect(Clone)"));
+        Assert.Equal(1, Count("Yellow(Clone)"));
+        Assert.Equal(1, Count("Blue(Clone)") + Count("Green(Clone)") + Count("Purple(Clone)"));
+    }
+
+    [Fact]
+    public void Boss2StartTurnsTheDispenserOnAndAnSPPlayerTwoGetsColours()
+    {
+        P1(0f);
+        P2(0f).spWeaponState = true;
+        WeaponMCreator d = Dispenser();
+        Make("BossStart").AddComponent<Boss2_Start>();
+        Engine.Step();
+        Assert.True(d.isON);
+        Engine.Run(18f);
+        Assert.Equal(0, Count("Yellow(Clone)"));
+        Assert.Equal(1, Count("Blue(Clone)") + Count("Green(Clone)") + Count("Purple(Clone)"));
+    }
+}
+
+public class BulletCleanerTests : WeaponSceneTest
+{
+    [Fact]
+    public void KillersDestroyPlayerBulletsAndTheAllKillerEnemyBulletsToo()
+    {
+        string[] tags = { "Bullet", "SP_Bullet", "Bullet2P", "SP_Bullet2P", "E_Bullet", "Enemy" };
+        Solid("Killer", 0f).AddComponent<Bulletkiller>();
+        Solid("KillerALL", 10f).AddComponent<BulletkillerALL>();
+        foreach (string tag in tags) { Body("At0", 0f, tag); Body("At10", 10f, tag); }
+        Engine.Step();
+        Assert.Equal(2, Count("At0"));
+        Assert.Equal(1, Count("At10"));
+        Assert.Equal("Enemy", GameObject.Find("At10").tag);
+    }
+
+    [Fact]
+    public void GunMachineBulletFliesTowardItsPlayerUntilABulletKiller()
+    {
+        P1(-20f);
+        P2(20f);
+        E_GunMachine machine = Make("GunMachine").AddComponent<E_GunMachine>();
+        machine.enabled = false;
+        machine.follow1P = true;
+        Make("LaserCreator").AddComponent<E_BulletLaserCreator>();
+        E_BulletStateForGunMachine toOne = Body("EBullet", 0f).AddComponent<E_BulletStateForGunMachine>();
+        toOne.BulletSpeed = 10f;
+        toOne.BulletSpinningSpeed = 90f;
+        Engine.Step();
+        Assert.Equal(-10f, toOne.GetComponent<Rigidbody2D>().velocity.x, 3);
+        Assert.Equal(-90f, toOne.GetComponent<Rigidbody2D>().angularVelocity);
+        machine.follow1P = false;
+        E_BulletStateForGunMachine toTwo = Body("EBullet", 0f).AddComponent<E_BulletStateForGunMachine>();
+        toTwo.BulletSpeed = 10f;
+        Solid("Killer", 3f, "BulletKiller");
+        Engine.Run(0.3f);
+        Assert.True(toTwo == null);
+        Assert.True(toOne != null);
+        Object.Destroy(machine.gameObject);
+        Engine.Step();
+        GameObject lone = Body("EBullet", -10f);
+        lone.AddComponent<E_BulletStateForGunMachine>();
+        Engine.Step();
+        Assert.True(lone == null);
+    }
+}
+
+public class ScreenWallTests : WeaponSceneTest
+{
+    [Fact]
+    public void EdgeWallsPushThePlayersBackAQuarterEachFrame()
+    {
+        Player one = P1(0f);
+        Player2P two = P2(20f);
+        Solid("WallLeft", 0f, "Untagged", 10f).AddComponent<WallLeft>();
+        Solid("WallRight", 20f, "Untagged", 10f).AddComponent<WallRight>();
+        Engine.Run(0.08f);
+        Assert.Equal(1f, one.transform.position.x, 3);
+        Assert.Equal(19f, two.transform.position.x, 3);
+    }
+}
+
+public class PlayerDeathTests : WeaponSceneTest
+{
+    [Fact]
+    public void DeathBodyFliesAwayFromTheDeathPointAndTheEffectGoes()
+    {
+        Make("DeathPoint", new Vector3(5f, 0f)).AddComponent<DeathPoint>();
+        PlayerDeath left = Body("Body", 0f).AddComponent<PlayerDeath>();
+        left.moveSpeed = 3f;
+        left.jumpHeight = 4f;
+        PlayerDeath right = Body("Body", 10f).AddComponent<PlayerDeath>();
+        right.moveSpeed = 3f;
+        DeathEffect effect = Make("Effect").AddComponent<DeathEffect>();
+        effect.deathTime = 0.5f;
+        Engine.Step();
+        Assert.Equal(new Vector3(1f, 1f, 1f), left.transform.localScale);
+        Assert.Equal(new Vector2(-3f, 4f), left.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(-1f, right.transform.localScale.x);
+        Assert.Equal(new Vector2(3f, 0f), right.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.46f);
+        Assert.True(effect != null);
+        Engine.Run(0.06f);
+        Assert.True(effect == null);
+    }
+}
