@@ -70,7 +70,7 @@ public class LaserBurstTests : SceneTest
 }
 
 
-public abstract class WeaponSceneTest : SceneTest
+public abstract class PlayersSceneTest : SceneTest
 {
     protected static Player P1(float x, float y = 0f)
     {
@@ -105,7 +105,7 @@ public abstract class WeaponSceneTest : SceneTest
     }
 }
 
-public class PlayerBulletTests : WeaponSceneTest
+public class PlayerBulletTests : PlayersSceneTest
 {
     [Fact]
     public void NormalBulletsFlyAlongTheirTurnAndBurstOnAnEnemy()
@@ -177,7 +177,7 @@ public class PlayerBulletTests : WeaponSceneTest
     }
 }
 
-public class GreenSplitShotTests : WeaponSceneTest
+public class GreenSplitShotTests : PlayersSceneTest
 {
     static GameObject GreenShot(float x, string tag)
     {
@@ -240,7 +240,7 @@ public class GreenSplitShotTests : WeaponSceneTest
     }
 }
 
-public class WeaponBoxTests : WeaponSceneTest
+public class WeaponBoxTests : PlayersSceneTest
 {
     static WeaponBox Crate(float x, int type, string tag = "Untagged")
     {
@@ -336,7 +336,7 @@ public class WeaponBoxTests : WeaponSceneTest
     }
 }
 
-public class PickUpTests : WeaponSceneTest
+public class PickUpTests : PlayersSceneTest
 {
     static PowerUp Item(float x)
     {
@@ -429,7 +429,7 @@ public class PickUpTests : WeaponSceneTest
     }
 }
 
-public class WeaponDispenserTests : WeaponSceneTest
+public class WeaponDispenserTests : PlayersSceneTest
 {
     static WeaponMCreator Dispenser()
     {
@@ -476,7 +476,7 @@ public class WeaponDispenserTests : WeaponSceneTest
     }
 }
 
-public class BulletCleanerTests : WeaponSceneTest
+public class BulletCleanerTests : PlayersSceneTest
 {
     [Fact]
     public void KillersDestroyPlayerBulletsAndTheAllKillerEnemyBulletsToo()
@@ -522,7 +522,7 @@ public class BulletCleanerTests : WeaponSceneTest
     }
 }
 
-public class ScreenWallTests : WeaponSceneTest
+public class ScreenWallTests : PlayersSceneTest
 {
     [Fact]
     public void EdgeWallsPushThePlayersBackAQuarterEachFrame()
@@ -537,7 +537,7 @@ public class ScreenWallTests : WeaponSceneTest
     }
 }
 
-public class PlayerDeathTests : WeaponSceneTest
+public class PlayerDeathTests : PlayersSceneTest
 {
     [Fact]
     public void DeathBodyFliesAwayFromTheDeathPointAndTheEffectGoes()
