@@ -389,7 +389,7 @@ public class PickUpTests : PlayersSceneTest
     }
 
     [Fact]
-    public void InTwoPlayerAPowerUpHeadsForPlayerOneTwiceAsOftenAsForPlayerTwo()
+    public void InTwoPlayerAPowerUpHeadsForPlayerOneOnZeroOrOneAndPlayerTwoOnTwo()
     {
         P1(-50f);
         P2(50f);
