@@ -206,15 +206,16 @@ public class GreenSplitShotTests : PlayersSceneTest
     public void GreenShotSplitsInto15TwiceThenGoes()
     {
         Player player = P1(-50f);
-        player.rotChange = Quaternion.Euler(0f, 0f, 30f);
-        player.rotChangeWeaponGreen_S_17S = Quaternion.Euler(0f, 0f, 150f);
+        Engine.Step();
+        player.rotChange = Quaternion.Euler(0f, 0f, 45f);
+        player.rotChangeWeaponGreen_S_17S = Quaternion.Euler(0f, 0f, 135f);
         GameObject shot = GreenShot(0f, "SP_Bullet");
         Engine.Run(0.98f);
         Assert.Equal(0, Count("SBullet(Clone)"));
         Engine.Run(0.04f);
         Assert.Equal(15, Count("SBullet(Clone)"));
-        Assert.Equal(1, ClonesAt(0f, 30f));
-        Assert.Equal(1, ClonesAt(0f, 150f));
+        Assert.Equal(1, ClonesAt(0f, 45f));
+        Assert.Equal(1, ClonesAt(0f, 135f));
         Engine.Run(1f);
         Assert.Equal(30, Count("SBullet(Clone)"));
         Assert.True(shot == null);
@@ -280,6 +281,7 @@ public class WeaponBoxTests : PlayersSceneTest
         Engine.Run(0.5f);
         Assert.Equal(0f, box.transform.position.y, 1);
         Assert.Equal(3f, box.transform.position.x, 1);
+        game.canPause = true;
         game.isStop = true;
         Engine.Step();
         Vector3 stopped = box.transform.position;
