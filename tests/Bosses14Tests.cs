@@ -309,4 +309,269 @@ public class Bosses14Tests : SceneTest
         Assert.True(bridge == null);
         Assert.Equal(new[] { -2f, 0f, 2f }, At("BridgeBoom(Clone)").Select(v => v.x).OrderBy(x => x));
     }
+    // ---- Boss 2 ----
+
+    static HandSPR Hand(int startPoint)
+    {
+        GameObject go = Make("HandSPR");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 1f);
+        Box<CircleCollider2D>(go);
+        HandSPR h = go.AddComponent<HandSPR>();
+        h.HP = 99;
+        h.handDeath = Engine.Prefab("HandDeath");
+        h.handBullet = Engine.Prefab("HandShot");
+        h.angles = new[] { 0f, 45f, 90f, 135f, 180f, 225f, 270f, 315f };
+        h.pathOfPoint = Enumerable.Range(0, 7).Select(i => Point(i * 2f - 6f, 4f)).ToArray();
+        h.handMoveSpeed = 5f;
+        h.pointDone = 0.1f;
+        h.countFinishLoopPoint = startPoint;
+        return h;
+    }
+
+    [Fact]
+    public void Boss2HandWakesWithBoss2GoesToItsPointShoots8WaysAndCanBeShotDown()
+    {
+        State(0);
+        Player p = Player1(new Vector3(0f, -8f));
+        HandSPR hand = Hand(2);
+        Rigidbody2D body = hand.GetComponent<Rigidbody2D>();
+        Engine.Run(0.5f);
+        Assert.Equal("Untagged", hand.tag);
+        Make("Boss2").AddComponent<Boss2>().HP = 100;
+        Engine.Step();
+        Assert.Equal("Enemy", hand.tag);
+        Engine.Run(2f);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Assert.Equal(0, Count("HandShot(Clone)"));
+        Engine.Run(1f);
+        Assert.InRange(Vector3.Distance(new Vector3(-2f, 4f), hand.transform.position), 0f, 0.1f);
+        Assert.Equal(new[] { 0f, 45f, 90f, 135f, 180f, 225f, 270f, 315f }, AnglesZ("HandShot(Clone)"));
+        Engine.Run(3.6f);
+        Assert.Equal(8, Count("HandShot(Clone)"));
+        Engine.Run(2f);
+        Assert.Equal(16, Count("HandShot(Clone)"));
+
+        Shot(hand.transform.position, 19);
+        Engine.Step();
+        Assert.Equal(1, hand.HP);
+        Assert.Equal(5, p.score);
+        Shot(hand.transform.position, 1);
+        Engine.Step();
+        Assert.True(hand == null);
+        Assert.Equal(1, Count("HandDeath(Clone)"));
+        Assert.Equal(1010, p.score);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void HandTakesNoHitsBeforeBoss2AndDiesWithoutScoreWithBoss2()
+    {
+        Player p = Player1(new Vector3(0f, -8f));
+        HandSPR hand = Hand(0);
+        Shot(Vector3.zero, 50);
+        Engine.Run(0.1f);
+        Assert.Equal(99, hand.HP);
+        Make("Boss2").AddComponent<Boss2>();
+        Engine.Step();
+        Assert.True(hand == null);
+        Assert.Equal(1, Count("HandDeath(Clone)"));
+        Assert.Equal(0, p.score);
+    }
+
+    [Fact]
+    public void HandSwingRisesFor2SecondsThenZigZagsAndSwitchesSideEachCycle()
+    {
+        GameObject go = Make("HandTest");
+        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0f;
+        Box<CircleCollider2D>(go);
+        HandTest h = go.AddComponent<HandTest>();
+        h.handStart = Point(0f, 0f);
+        h.handDistance = 1f;
+        h.handStartMoveSpeed = 0.1f;
+        h.changeDirectionTime = 1f;
+        h.moveX_Speed = 1f;
+        h.moveY_Speed = 0.1f;
+        h.handLeftNow = true;
+        Engine.Run(1.9f);
+        Assert.True(go.transform.position.y > 1f && body.velocity.y > 0f);
+        Engine.Run(0.12f);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Engine.Run(0.4f);
+        Assert.True(body.velocity.x < 0f && body.velocity.y > 0f);
+        Engine.Run(0.2f);
+        Assert.True(body.velocity.x < 0f && body.velocity.y < 0f);
+        Assert.True(h.handLeftNow);
+        Engine.Run(0.5f);
+        Assert.True(h.handRightNow && !h.handLeftNow);
+    }
+
+    [Fact]
+    public void LaserChargeFadesInSpinsShrinksAndGoesAt28SecondsThenTheBeamTiltsByBoss2Scan()
+    {
+        GameObject ready = Make("LaserReady");
+        SpriteRenderer sprite = ready.AddComponent<SpriteRenderer>();
+        ready.AddComponent<LaserReady>().scaleSpeed = 1f;
+        Engine.Step();
+        Assert.Equal(0.03f, sprite.color.a, 4);
+        Assert.Equal(320f, ready.transform.eulerAngles.z, 1);
+        Assert.Equal(0.98f, ready.transform.localScale.x, 4);
+        Engine.Step();
+        Assert.Equal(0.06f, sprite.color.a, 4);
+        Assert.Equal(0.94f, ready.transform.localScale.x, 4);
+        Engine.Run(1f);
+        Assert.InRange(sprite.color.a, 0.8f, 0.831f);
+        Engine.Run(1.7f);
+        Assert.True(ready != null);
+        Engine.Run(0.1f);
+        Assert.True(ready == null);
+
+        Make("Boss2").AddComponent<Boss2>().ScanInLeft02 = true;
+        GameObject beam = Make("LaserFinish");
+        SpriteRenderer beamSprite = beam.AddComponent<SpriteRenderer>();
+        beam.AddComponent<LaserFinish>().scaleSpeed = 1f;
+        Engine.Step();
+        Assert.Equal(0.8f, beamSprite.color.a);
+        Assert.Equal(1.02f, beam.transform.localScale.x, 4);
+        Assert.Equal(45f, beam.transform.eulerAngles.x, 1);
+        Assert.Equal(315f, beam.transform.eulerAngles.y, 1);
+        Engine.Run(2.9f);
+        Assert.True(beam != null);
+        Engine.Run(0.1f);
+        Assert.True(beam == null);
+    }
+
+    // ---- Boss 3 ----
+
+    [Fact]
+    public void Boss3EntranceSpawnsTheBossWhenTheCameraArrivesAndStopsPausing()
+    {
+        DontDestroyPlayerSelected state = State(0);
+        state.canPause = true;
+        GameObject start = Make("Boss3Start", new Vector3(10f, 0f));
+        Box<BoxCollider2D>(start);
+        Boss3Start s = start.AddComponent<Boss3Start>();
+        s.Boss3 = Engine.Prefab("Boss3");
+        s.Boss3CreatePosition = Point(12f, 3f);
+        GameObject cam = Make("Main Camera", Vector3.zero, "MainCamera");
+        cam.AddComponent<Camera>();
+        Box<BoxCollider2D>(cam, 4f, 4f);
+        Engine.Run(0.5f);
+        Assert.Equal(0, Count("Boss3(Clone)"));
+        cam.transform.position = new Vector3(8f, 0f);
+        Engine.Step();
+        Assert.False(state.canPause);
+        Assert.Equal(new[] { new Vector3(12f, 3f) }, At("Boss3(Clone)"));
+        Assert.True(start == null);
+    }
+
+    Boss3 boss3;
+    GameObject zone3;
+
+    Boss3 MakeBoss3(float hp)
+    {
+        GameObject go = Make("Boss3(Clone)");
+        Animator anim = Make("Body").AddComponent<Animator>();
+        anim.transform.SetParent(go.transform);
+        boss3 = go.AddComponent<Boss3>();
+        boss3.HP = hp;
+        boss3.Finish_Music = Engine.Prefab("FinishMusic");
+        boss3.Boss3_Bullet = Engine.Prefab("B3Shot");
+        boss3.Boss3_Bullet2 = Engine.Prefab("B3Shot2");
+        boss3.Boss3_Death = Engine.Prefab("B3Death");
+        boss3.attackLeftPosition = Point(-1f, 0f);
+        boss3.attackRightPosition = Point(1f, 0f);
+        boss3.bullet2_ShootPosition = Point(0f, 1f);
+        boss3.Boss3_Position = Enumerable.Range(0, 7).Select(i => Point(i * 3f - 9f, 2f)).ToArray();
+        boss3.countFinishTime = boss3.countComeTime = boss3.countStandTime = boss3.countOpenTime = 0.5f;
+        boss3.countChangeOpenTime = boss3.countCloseTime = boss3.countChangeCloseTime = 0.5f;
+        zone3 = Make("Boss3AttackZone", new Vector3(0f, -20f));
+        Box<BoxCollider2D>(zone3, 2f, 2f);
+        zone3.AddComponent<Boss3AttackZone>();
+        return boss3;
+    }
+
+    [Fact]
+    public void Boss3GoesThroughComeStandOpenShootCloseAndTeleports()
+    {
+        Boss3 b = MakeBoss3(100f);
+        Animator anim = b.GetComponentInChildren<Animator>();
+        var statuses = new System.Collections.Generic.List<int> { 0 };
+        string zoneTagAtShots = null;
+        while (Time.time < 5f)
+        {
+            Engine.Step();
+            int status = anim.GetInteger("Status");
+            if (status != statuses.Last()) statuses.Add(status);
+            if (status == 5 && zoneTagAtShots == null) zoneTagAtShots = zone3.tag;
+            if (status == 0 && statuses.Count > 7) break;
+        }
+        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 0 }, statuses);
+        Assert.Equal("Enemy", zoneTagAtShots);
+        Assert.Equal("Untagged", zone3.tag);
+        Assert.Equal(6, Count("B3Shot(Clone)"));
+        Assert.Equal(2, Count("B3Shot2(Clone)"));
+        Assert.Contains(b.transform.position, b.Boss3_Position.Select(t => t.position));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Boss3HitBoxHalvesItIntoCrazyModeThenKillsItAndClearsTheZone()
+    {
+        Player p = Player1(new Vector3(0f, -8f));
+        AudioSource bg = Music();
+        Boss3 b = MakeBoss3(100f);
+        GameObject box = Make("WeaponBox", new Vector3(5f, 5f), "WeaponBox");
+        GameObject border = Make("Border", new Vector3(9f, 0f), "Border");
+        GameObject first = Shot(zone3.transform.position, 60);
+        Engine.Step();
+        Object.Destroy(first);
+        Assert.Equal(90f, b.HP);
+        Assert.Equal(3, p.score);
+        Engine.Run(2.1f);
+        Assert.Equal(5, Count("B3Shot2(Clone)"));
+        Shot(zone3.transform.position + Vector3.right, 90);
+        Engine.Step();
+        Assert.True(b == null && box == null && border == null);
+        Assert.Equal(1, Count("B3Death(Clone)"));
+        Assert.Equal(1, Count("FinishMusic(Clone)"));
+        Assert.Equal(6 + 35000, p.score);
+        Assert.True(p.isDeath);
+        Assert.Equal(0f, bg.volume);
+    }
+
+    [Fact]
+    public void Boss3ShotFliesAwayDropsThenDashesAtThePlayer()
+    {
+        State(0);
+        Player p = Player1(new Vector3(6f, -3f));
+        GameObject boss = Make("Boss3");
+        Boss3 b = boss.AddComponent<Boss3>();
+        b.HP = 100f; b.bullet2_ShootPosition = boss.transform; b.countFinishTime = 1000f;
+        GameObject shot = Make("B3Shot", new Vector3(1f, 0f));
+        Rigidbody2D body = shot.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0f;
+        Box<CapsuleCollider2D>(shot, 0.5f, 0.5f);
+        Boss3_Bullet s = shot.AddComponent<Boss3_Bullet>();
+        s.bulletDeath = Engine.Prefab("B3ShotDeath");
+        s.moveSpeed = 2f;
+        Engine.Step();
+        Assert.Equal(new Vector2(2f, 0f), body.velocity);
+        Assert.Equal(2, s.HP);
+        Engine.Run(0.86f);
+        Assert.Equal(new Vector2(0f, -2f), body.velocity);
+        Engine.Run(1.6f);
+        Assert.Equal(new Vector2(2f, 0f), body.velocity);
+        Assert.InRange(shot.transform.position.y, -3.1f, -2.9f);
+        Engine.Run(0.5f);
+        Assert.Equal(new Vector2(2f, 0f), body.velocity);
+
+        Shot(shot.transform.position, 2);
+        Engine.Step();
+        Assert.True(shot == null);
+        Assert.Equal(1, Count("B3ShotDeath(Clone)"));
+        Assert.Equal(1 + 5, p.score);
+        Assert.Empty(Engine.Errors);
+    }
 }
