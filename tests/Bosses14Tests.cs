@@ -552,7 +552,7 @@ public class Bosses14Tests : SceneTest
         GameObject shot = Make("B3Shot", new Vector3(1f, 0f));
         Rigidbody2D body = shot.AddComponent<Rigidbody2D>();
         body.gravityScale = 0f;
-        Box<CapsuleCollider2D>(shot, 0.5f, 0.5f);
+        Box<CapsuleCollider2D>(shot);
         Boss3_Bullet s = shot.AddComponent<Boss3_Bullet>();
         s.bulletDeath = Engine.Prefab("B3ShotDeath");
         s.moveSpeed = 2f;
@@ -573,5 +573,279 @@ public class Bosses14Tests : SceneTest
         Assert.Equal(1, Count("B3ShotDeath(Clone)"));
         Assert.Equal(1 + 5, p.score);
         Assert.Empty(Engine.Errors);
+    }
+    // ---- Boss 4 ----
+
+    Boss4 boss4;
+    GameObject zone4;
+    AudioSource bg4, zoneMusic;
+
+    // The boss-4 zone: floor, walls, corner markers, the music, WallRight, and the boss with its sensors and hit box.
+    Boss4 MakeBoss4(float hp)
+    {
+        int groundLayer = LayerMask.NameToLayer("Ground"), wallLayer = LayerMask.NameToLayer("Wall");
+        GameObject floor = Make("Floor", new Vector3(0f, -2f), "Solid");
+        floor.layer = groundLayer;
+        Box<BoxCollider2D>(floor, 20f, 2f, false);
+        foreach (float x in new[] { -7f, 7f })
+        {
+            GameObject wall = Make("Wall", new Vector3(x, 2f), "Solid");
+            wall.layer = wallLayer;
+            Box<BoxCollider2D>(wall, 2f, 6f, false);
+        }
+        Make("GroundL", new Vector3(-6f, -1f)).AddComponent<GroundL>();
+        Make("GroundR", new Vector3(6f, -1f)).AddComponent<GroundR>();
+        bg4 = Music();
+        GameObject zm = Make("BossZone_Music");
+        zoneMusic = zm.AddComponent<AudioSource>();
+        zm.AddComponent<BossZone_Music>();
+        Make("WallRight", new Vector3(9f, 0f)).AddComponent<WallRight>();
+
+        GameObject go = Make("Boss4");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<CapsuleCollider2D>().size = new Vector2(1f, 2f);
+        boss4 = go.AddComponent<Boss4>();
+        Transform Child(string name, float x, float y) { Transform t = Make(name).transform; t.SetParent(go.transform); t.localPosition = new Vector3(x, y); return t; }
+        Child("Body", 0f, 0f).gameObject.AddComponent<Animator>();
+        boss4.shootPoint = Child("ShootPoint", -0.6f, 0f);
+        boss4.groundSensor = Child("GroundSensor", 0f, -1f);
+        boss4.groundLRSensor = Box<BoxCollider2D>(Child("GroundLRSensor", 0f, -1f).gameObject, 1.2f, 0.2f, false);
+        boss4.wallSensor = Box<BoxCollider2D>(Child("WallSensor", -0.6f, 0f).gameObject, 0.1f, 0.1f, false);
+        boss4.wall = 1 << wallLayer;
+        boss4.ground = 1 << groundLayer;
+        boss4.BossDeath = Engine.Prefab("B4Death");
+        boss4.Finish_Music = Engine.Prefab("FinishMusic");
+        boss4.Bullet = Engine.Prefab("B4Shot");
+        boss4.HP = hp;
+        boss4.moveSpeed = 3f; boss4.jumpHeight = 5f; boss4.gravity = 1f;
+        boss4.countActionTime = 0.5f; boss4.countJumpTime = 1f; boss4.countRunTime = 1f; boss4.countAttackTime = 0.3f;
+        zone4 = Make("Boss4AttackZone");
+        zone4.transform.SetParent(go.transform);
+        Box<BoxCollider2D>(zone4, 1f, 2f);
+        zone4.AddComponent<Boss4AttackZone>();
+        return boss4;
+    }
+
+    [Fact]
+    public void Boss4RunsJumpsAndShootsOnceOnThenDiesOfZoneHitsAndClearsTheZone()
+    {
+        Player p = Player1(new Vector3(0f, 8f));
+        Boss4 b = MakeBoss4(100f);
+        Animator anim = b.GetComponentInChildren<Animator>();
+        GameObject eShot = Make("EShot", new Vector3(3f, 5f), "E_Bullet");
+        GameObject border = Make("Border", new Vector3(9f, 5f), "Border");
+        Engine.Run(1f);
+        Assert.Equal("Untagged", zone4.tag);
+        Assert.Equal(Vector3.zero, b.transform.position);
+        b.isON = true;
+        var actions = new System.Collections.Generic.HashSet<int>();
+        float lowest = 0f, highest = 0f;
+        for (int i = 0; i < 500; i++)
+        {
+            Engine.Step();
+            actions.Add(anim.GetInteger("ActionStatus"));
+            lowest = Mathf.Min(lowest, b.transform.position.x);
+            highest = Mathf.Max(highest, b.transform.position.y);
+        }
+        Assert.Equal("Enemy", zone4.tag);
+        Assert.True(anim.GetBool("isON"));
+        Assert.Equal(new[] { 0, 1, 2, 3 }, actions.OrderBy(a => a));
+        Assert.True(Count("B4Shot(Clone)") > 0);
+        Assert.True(lowest < -2f && highest > 0.3f);
+        Assert.InRange(b.transform.position.x, -6f, 6f);
+        Assert.InRange(b.transform.position.y, -0.2f, 3f);
+
+        Shot(b.transform.position, 100);
+        Engine.Step();
+        Assert.True(b == null && eShot == null && border == null);
+        Assert.Equal(0, Count("WallRight"));
+        Assert.Equal(1, Count("B4Death(Clone)"));
+        Assert.Equal(1, Count("FinishMusic(Clone)"));
+        Assert.Equal(10 + 20000, p.score);
+        Assert.True(p.isDeath);
+        Assert.Equal(0f, bg4.volume);
+        Assert.Equal(0f, zoneMusic.volume);
+        Assert.Empty(Engine.Errors);
+    }
+    [Fact]
+    public void Boss4TurnsOnceAtAWallAndGoesCrazyBelow30PercentHP()
+    {
+        State(2);
+        Boss4 b = MakeBoss4(0f);
+        Animator anim = b.GetComponentInChildren<Animator>();
+        b.transform.position = new Vector3(-5.5f, 0f);
+        b.isON = true;
+        Engine.Run(0.1f);
+        Assert.Equal(-1f, b.transform.localScale.x);
+        Assert.Equal(-4.8f, b.moveSpeed);
+        Assert.Equal(2, anim.GetInteger("HPstatus"));
+        Shot(b.transform.position, 420);
+        Engine.Step();
+        Assert.Equal(630f, b.HP);
+        Assert.Equal(-1f, b.transform.localScale.x);
+        Assert.Equal(1, anim.GetInteger("HPstatus"));
+        Assert.False(b.crazyMode);
+        Shot(b.transform.position, 316);
+        Engine.Step();
+        Assert.Equal(0, anim.GetInteger("HPstatus"));
+        Assert.True(b.crazyMode);
+        Assert.Equal(-9.6f, b.moveSpeed);
+        Assert.Equal(3f, b.jumpHeight);
+        Assert.Equal(-0.1f, b.countActionTime, 4);
+    }
+
+    [Fact]
+    public void Boss4BulletIsThrownAwayFromTheBossFallsSlidesOnTheFloorAndGoesWithTheBoss()
+    {
+        Boss4 b = MakeBoss4(100f);
+        GameObject shot = Make("B4Shot", new Vector3(1f, 0f), "E_Bullet");
+        Rigidbody2D body = shot.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0f;
+        Box<CapsuleCollider2D>(shot);
+        Boss4Bullet s = shot.AddComponent<Boss4Bullet>();
+        s.moveSpeed = 2f; s.jumpHeight = 3f; s.gravity = 5f;
+        Engine.Step();
+        Near(new Vector2(2f, 2.9f), body.velocity);
+        Engine.Step();
+        Near(new Vector2(2f, 2.7f), body.velocity);
+        Engine.Run(1.5f);
+        Near(new Vector2(2f, 0f), body.velocity);
+        Assert.InRange(shot.transform.position.y, -0.7f, -0.4f);
+        float y = shot.transform.position.y;
+        Engine.Run(0.3f);
+        Assert.Equal(y, shot.transform.position.y);
+        b.HP = 0f;
+        Engine.Step();
+        Assert.True(shot == null);
+        Assert.Empty(Engine.Errors);
+    }
+
+    static GameObject Bomb()
+    {
+        GameObject bomb = Engine.Prefab("Bomb");
+        bomb.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<CircleCollider2D>(bomb);
+        SecondBoss4_Bullet b = bomb.AddComponent<SecondBoss4_Bullet>();
+        b.bulletDeath = Engine.Prefab("BombDeath");
+        b.HP = 3;
+        b.moveSpeed = 1f;
+        return bomb;
+    }
+
+    Boss4Second MakeSecond(GameObject bossBullet)
+    {
+        GameObject go = Make("Boss4Second", new Vector3(0f, 4f), "Enemy");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Boss4Second s = go.AddComponent<Boss4Second>();
+        s.pointSensor = Box<CircleCollider2D>(go);
+        Make("Wings").AddComponent<Animator>().transform.SetParent(go.transform);
+        s.BossDeath = Engine.Prefab("B4SDeath");
+        s.BossBullet = bossBullet;
+        s.PointL = Point(-3f, 4f);
+        s.PointR = Point(3f, 4f);
+        s.moveSpeed = 2f; s.HP = 100f; s.countActionTime = 0.5f; s.countAttackTime = 0.3f;
+        s.isLeft = true;
+        s.isON = true;
+        return s;
+    }
+
+    [Fact]
+    public void Boss4SecondShuttlesToAPointDroppingBombsPauses3SecondsAndComesBack()
+    {
+        Player p = Player1(new Vector3(0f, 8f));
+        MakeBoss4(100f);
+        Boss4Second s = MakeSecond(Engine.Prefab("BombStart"));
+        Rigidbody2D body = s.GetComponent<Rigidbody2D>();
+        Engine.Run(0.4f);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector2(-2f, 0f), body.velocity);
+        Assert.Equal(1, Count("BombStart(Clone)"));
+        Engine.Run(1f);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Assert.Equal(-2.5f, s.transform.position.x, 1);
+        Assert.True(s.isRight && !s.isLeft);
+        int bombs = Count("BombStart(Clone)");
+        Assert.Equal(4, bombs);
+        Engine.Run(3.2f);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Engine.Run(0.3f);
+        Assert.Equal(new Vector2(2f, 0f), body.velocity);
+        Assert.Equal(bombs, Count("BombStart(Clone)"));
+
+        Shot(s.transform.position, 100);
+        Engine.Step();
+        Assert.True(s == null);
+        Assert.Equal(1, Count("B4SDeath(Clone)"));
+        Assert.Equal(3 + 50000, p.score);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Boss4SecondRagesBelowHalfHPWithTripleBombsAndGoesWithBoss4()
+    {
+        Player p = Player1(new Vector3(0f, 8f));
+        Boss4 b = MakeBoss4(100f);
+        GameObject start = Engine.Prefab("BombStart");
+        SecondBoss4_BulletStart bs = start.AddComponent<SecondBoss4_BulletStart>();
+        bs.deathTime = 0.1f; bs.bullet = Bomb(); bs.angles = new[] { 30f, -30f };
+        Boss4Second s = MakeSecond(start);
+        Shot(s.transform.position, 51);
+        Engine.Step();
+        Assert.Equal(99f, s.HP);
+        Assert.True(s.crazyMode);
+        Assert.Equal(-0.5f, s.countActionTime);
+        Assert.Equal(0, s.GetComponentInChildren<Animator>().GetInteger("HPstatus"));
+        Engine.Run(1.2f);
+        Assert.Equal(3 * 3, Count("Bomb(Clone)"));
+        Assert.Equal(new[] { 0f, 0f, 0f, 30f, 30f, 30f, 330f, 330f, 330f }, AnglesZ("Bomb(Clone)"));
+        b.HP = 0f;
+        Engine.Step();
+        Assert.True(s == null);
+        Assert.Equal(1, Count("B4SDeath(Clone)"));
+        Assert.Equal(3 + 20000, p.score);
+    }
+
+    [Fact]
+    public void SecondFormBombStartEmitsOneBombPushedAlongItsLocalDownThatCanBeShot()
+    {
+        State(1);
+        Player p = Player1(new Vector3(0f, 8f));
+        GameObject start = Make("BombStart");
+        start.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
+        SecondBoss4_BulletStart s = start.AddComponent<SecondBoss4_BulletStart>();
+        s.deathTime = 0.5f; s.bullet = Bomb(); s.angles = new[] { 30f, -30f };
+        Engine.Run(0.45f);
+        Assert.Equal(0, Count("Bomb(Clone)"));
+        Engine.Run(0.1f);
+        Assert.True(start == null);
+        Assert.Equal(new[] { 90f }, AnglesZ("Bomb(Clone)"));
+        Engine.Step();
+        Rigidbody2D body = Object.FindObjectOfType<SecondBoss4_Bullet>().GetComponent<Rigidbody2D>();
+        Near(new Vector2(5f, 0f), body.velocity);
+        Shot(body.transform.position, 3);
+        Engine.Step();
+        Assert.Equal(0, Count("BombDeath(Clone)"));
+        Shot(body.transform.position + Vector3.right * 0.1f, 1);
+        Engine.Step();
+        Assert.True(body == null);
+        Assert.Equal(1, Count("BombDeath(Clone)"));
+        Assert.Equal(1 + 1 + 10, p.score);
+    }
+
+    [Fact]
+    public void Boss4ZoneTintGoesFromPurpleToGreenWithinTheFirstSecondOnceOn()
+    {
+        GameObject zone = Make("Boss4Zone");
+        SpriteRenderer sprite = zone.AddComponent<SpriteRenderer>();
+        Boss4ZoneGreenToPurple tint = zone.AddComponent<Boss4ZoneGreenToPurple>();
+        Engine.Run(0.2f);
+        Assert.Equal(Color.white, sprite.color);
+        tint.isON = true;
+        Engine.Run(0.3f);
+        Assert.Equal(110f, sprite.color.r, 2);
+        Assert.Equal(84f, sprite.color.g, 2);
+        Engine.Run(1f);
+        Assert.Equal(tint.colorGreen, sprite.color);
     }
 }
