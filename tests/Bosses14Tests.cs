@@ -199,6 +199,7 @@ public class Bosses14Tests : SceneTest
     public void GunShellHangsWhileTheGameIsStoppedAndVanishesOnABulletKiller()
     {
         DontDestroyPlayerSelected state = State(0);
+        state.canPause = true;
         state.isStop = true;
         GameObject shell = Make("Shell");
         shell.AddComponent<Rigidbody2D>().gravityScale = 0f;
