@@ -256,14 +256,15 @@ public class EnemiesATests : SceneTest
     public void BomberWalksOnCameraTurnsAtTheCliffAndBlowsUpNearThePlayer()
     {
         Game(0);
-        Player p1 = P1(new Vector3(1.8f, 0f));
+        Player p1 = P1(new Vector3(-1.8f, 0f));
         EnemyRBoomer bomber = Bomber(new Vector3(0f, 0f), out GameObject hitBox);
+        bomber.transform.localScale = new Vector3(-1f, 1f, 1f);
         Engine.Run(0.5f);
         Assert.Equal(0f, bomber.transform.position.x);
         Camera(new Vector3(0f, 0f));
         Engine.Run(1.5f);
-        Assert.Equal(-1f, bomber.transform.localScale.x);
-        Assert.Equal(2f, bomber.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal(1f, bomber.transform.localScale.x);
+        Assert.Equal(-2f, bomber.GetComponent<Rigidbody2D>().velocity.x);
         Engine.Run(1.3f);
         Assert.True(bomber.GetComponentInChildren<Animator>().GetBool("readyToBoom"));
         Assert.Equal("Untagged", bomber.tag);
@@ -290,5 +291,229 @@ public class EnemiesATests : SceneTest
         Engine.Run(1f);
         Assert.True(bomber == null);
         Assert.Equal(7, p1.score);
+    }
+
+    [Fact]
+    public void GiantWormCrossesShakesTheCameraRagesAtAQuarterAndDiesInBursts()
+    {
+        Game(0);
+        Player p1 = P1(new Vector3(-20f, 0f));
+        Make("Camera8").AddComponent<CameraControllerState8>().enabled = false;
+        CameraShakeForStage8 shake = Make("Shake").AddComponent<CameraShakeForStage8>();
+        shake.enabled = false;
+        shake.comeBackTarget = Make("ComeBack");
+        shake.comeBackTarget.AddComponent<CameraShakeComeBack>().enabled = false;
+        GameObject go = Make("BigWorm", new Vector3(5f, 0f));
+        Body(go);
+        go.AddComponent<CapsuleCollider2D>();
+        Child(go, "Sprite").AddComponent<Animator>();
+        BigWorm worm = go.AddComponent<BigWorm>();
+        worm.bigWormRoarSound = new[] { Engine.Prefab("Roar"), Engine.Prefab("Roar"), Engine.Prefab("Roar") };
+        worm.bigWormDeath = Engine.Prefab("WormBlast");
+        worm.bigWormDeathBig = Engine.Prefab("WormBlastBig");
+        worm.deathEffectPoint = Points(go, 20);
+        worm.countCameraShakeTime = 3f;
+        worm.countDeathEffectTime = 0.1f;
+        worm.countDE_Time = 3;
+        GameObject zone = Child(go, "AttackZone");
+        zone.tag = "Enemy";
+        Box<CapsuleCollider2D>(zone);
+        BigWormAttackZone attackZone = zone.AddComponent<BigWormAttackZone>();
+        attackZone.bigWorm = go;
+        attackZone.bulletKillerBox = Box<BoxCollider2D>(Child(go, "BulletKiller"));
+        worm.bigWormAttackZone = zone;
+        Engine.Run(0.1f);
+        Assert.Equal(1, Count("Roar(Clone)"));
+        Assert.Equal(new Vector2(-1.8f, 0f), go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(1f);
+        Assert.Equal(2.85f, shake.shakeTimer);
+        Shot(go.transform.position, 3000);
+        Engine.Run(0.1f);
+        Assert.Equal(-3.7f, go.GetComponent<Rigidbody2D>().velocity.x, 4);
+        Shot(go.transform.position, 500);
+        Engine.Run(0.1f);
+        Assert.Equal(10010, p1.score);
+        Assert.False(go.GetComponent<CapsuleCollider2D>().enabled);
+        Assert.True(go.GetComponentInChildren<Animator>().GetBool("isDeath"));
+        Assert.Equal(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.5f);
+        Assert.Equal(6, Count("WormBlast(Clone)"));
+        Assert.Equal(1, Count("WormBlastBig(Clone)"));
+        Assert.Equal(1, go.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Engine.Run(1.2f);
+        Assert.True(go == null);
+    }
+
+    [Fact]
+    public void MortarPopsUpToFireIsShootableOnlyWhileUpAndGoesWithBoss5()
+    {
+        Game(0);
+        Player p1 = P1(new Vector3(-10f, 0f));
+        Boss5 boss = Make("Boss5").AddComponent<Boss5>();
+        boss.HP = 100;
+        GameObject go = Make("BoomerMachine");
+        Box<BoxCollider2D>(go);
+        Body(go);
+        Child(go, "Sprite").AddComponent<Animator>();
+        BoomerMachine machine = go.AddComponent<BoomerMachine>();
+        machine.BoomerBullet = Engine.Prefab("MortarShell");
+        machine.BoomerDeath = Engine.Prefab("MortarDeath");
+        machine.countFireTime = 2f;
+        Engine.Step();
+        Assert.Equal("EnemyWaiting", go.tag);
+        Volume("BoomerON", Vector3.zero, "Untagged");
+        Engine.Step();
+        Shot(Vector3.zero, 1);
+        Engine.Run(1f);
+        Assert.Equal("Enemy", go.tag);
+        Assert.Equal(45, machine.HP);
+        Engine.Run(2.6f);
+        Assert.Equal(1, Count("MortarShell(Clone)"));
+        Assert.False(go.GetComponentInChildren<Animator>().GetBool("isStay"));
+        Assert.Equal(44, machine.HP);
+        Assert.Equal(1, p1.score);
+        Engine.Run(2.5f);
+        Assert.Equal("EnemyWaiting", go.tag);
+        Assert.False(go.GetComponent<Rigidbody2D>().simulated);
+        boss.HP = 0;
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(1, Count("MortarDeath(Clone)"));
+        Assert.Equal(251, p1.score);
+    }
+
+    static GameObject Shell<T>(Vector3 position, GameObject bomblet) where T : MonoBehaviour
+    {
+        GameObject go = Make("Shell", position);
+        Body(go);
+        go.AddComponent<CircleCollider2D>();
+        T shell = go.AddComponent<T>();
+        if (shell is BoomerMachineBulletCreator m) { m.BoomBullet = bomblet; m.BoomDeath = Engine.Prefab("ShellDeath"); m.moveUpSpeed = 2f; m.changeAngles = Angles(12, 30f); }
+        if (shell is BoomerBulletCreator b) { b.BoomBullet = bomblet; b.BoomDeath = Engine.Prefab("ShellDeath"); b.moveUpSpeed = 2f; b.changeAngles = Angles(12, 30f); }
+        return go;
+    }
+
+    [Fact]
+    public void ClusterShellsRiseBurstIntoSixOrFourBombletsThatFallAndBlowOnTheGround()
+    {
+        GameObject bomblet = Engine.Prefab("Bomblet");
+        Body(bomblet);
+        Box<CircleCollider2D>(bomblet, 0.2f);
+        BoomerMachineBullet bullet = bomblet.AddComponent<BoomerMachineBullet>();
+        bullet.bulletBoom = Engine.Prefab("BombletBoom");
+        bullet.gravity = 1f;
+        GameObject machineShell = Shell<BoomerMachineBulletCreator>(new Vector3(-5f, 0f), bomblet);
+        Shell<BoomerBulletCreator>(new Vector3(5f, 0f), bomblet);
+        Volume("Ground", new Vector3(0f, -3f), "Solid").transform.localScale = new Vector3(30f, 1f, 1f);
+        Engine.Step();
+        Assert.Equal(2f, machineShell.GetComponent<Rigidbody2D>().velocity.y);
+        Engine.Run(0.55f);
+        Assert.Equal(0, Count("Shell"));
+        Assert.Equal(2, Count("ShellDeath(Clone)"));
+        BoomerMachineBullet[] bomblets = Object.FindObjectsOfType<BoomerMachineBullet>();
+        Assert.Equal(10, bomblets.Length);
+        float[] left = System.Array.ConvertAll(System.Array.FindAll(bomblets, b => b.transform.position.x < 0f), b => (float)System.Math.Round(b.transform.eulerAngles.z));
+        Assert.True(left.Length == 6 && (System.Array.TrueForAll(left, a => a < 180f) || System.Array.TrueForAll(left, a => a >= 180f)));
+        Engine.Run(1f);
+        Assert.Equal(0, Count("Bomblet(Clone)"));
+        Assert.Equal(10, Count("BombletBoom(Clone)"));
+    }
+
+    [Fact]
+    public void BoomerLineSpawnsOneBoomerAFrameThenSwitchesOnTheStoneCreators()
+    {
+        GameObject line = Make("BoomerCreateLine");
+        Box<BoxCollider2D>(line);
+        BoomerCreateLine creator = line.AddComponent<BoomerCreateLine>();
+        creator.boomer = Engine.Prefab("Boomer");
+        creator.boomerCreatePoint = Points(line, 3);
+        GameObject stones = Make("StoneCreator");
+        stones.SetActive(false);
+        creator.openStoneCreator = new[] { stones };
+        Engine.Step();
+        Assert.Equal(0, Count("Boomer(Clone)"));
+        Camera(Vector3.zero);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(2, Count("Boomer(Clone)"));
+        Assert.False(stones.activeSelf);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(3, Count("Boomer(Clone)"));
+        Assert.True(stones.activeSelf);
+        Assert.True(line == null);
+    }
+
+    [Fact]
+    public void GunnerWalksAtThePlayerAimsStraightOrUpShootsAndDiesToShots()
+    {
+        Game(1);
+        Player p1 = P1(new Vector3(-5f, 0f));
+        GameObject go = Make("EnemiesGunner");
+        Body(go);
+        Box<BoxCollider2D>(go);
+        Child(go, "Sprite").AddComponent<Animator>();
+        EnemiesGunner gunner = go.AddComponent<EnemiesGunner>();
+        gunner.groundSenior = Child(go, "Feet", new Vector3(0f, -0.5f)).transform;
+        gunner.ShootPoint0 = Child(go, "Up", new Vector3(-0.5f, 0.5f)).transform;
+        gunner.ShootPoint1 = Child(go, "Ahead", new Vector3(-0.5f, 0f)).transform;
+        gunner.ShootPoint2 = Child(go, "Down", new Vector3(-0.5f, -0.5f)).transform;
+        gunner.EnemyBullet = Engine.Prefab("GunnerBullet");
+        gunner.EnemyDie = Engine.Prefab("GunnerDie");
+        gunner.moveSpeed = 1f;
+        Camera(Vector3.zero);
+        Engine.Run(0.1f);
+        Animator animator = go.GetComponentInChildren<Animator>();
+        Assert.True(animator.GetBool("seeYouNow"));
+        Assert.Equal(1f, go.transform.localScale.x);
+        Assert.Equal(-1f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(1.1f);
+        GameObject bullet = GameObject.Find("GunnerBullet(Clone)");
+        Assert.Equal(90f, bullet.transform.eulerAngles.z, 3);
+        Assert.Equal(GameObject.Find("Ahead").transform.position.y, bullet.transform.position.y, 3);
+        p1.transform.position = go.transform.position + new Vector3(-3f, 5f);
+        Engine.Step();
+        Assert.True(animator.GetBool("isUP"));
+        Assert.False(animator.GetBool("seeYouNow"));
+        for (int i = 0; i < 3; i++) { Shot(go.transform.position, 1); Engine.Step(); }
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(1, Count("GunnerDie(Clone)"));
+        Assert.Equal(11, p1.score);
+    }
+
+    [Fact]
+    public void CannonFiresBallsOnCameraAtItsPeriodAndDiesToShots()
+    {
+        Game(1);
+        Player p1 = P1(new Vector3(-10f, 0f));
+        GameObject go = Make("EnemyArtillery");
+        Box<BoxCollider2D>(go);
+        Body(go);
+        EnemyArtillery cannon = go.AddComponent<EnemyArtillery>();
+        cannon.artilleryShootPoint = Child(go, "Muzzle", new Vector3(-1f, 0f)).transform;
+        cannon.artilleryDeath = Engine.Prefab("CannonDeath");
+        GameObject ball = Engine.Prefab("CannonBall");
+        Body(ball);
+        EnemyArtilleryBullte bullte = ball.AddComponent<EnemyArtilleryBullte>();
+        bullte.bulletMoveSpeed = 3f;
+        bullte.BulletSpinningSpeed = 90f;
+        cannon.artilleryBullet = ball;
+        Camera(Vector3.zero);
+        Engine.Step();
+        Assert.Equal("Enemy", go.tag);
+        Engine.Run(1.9f);
+        Assert.Equal(1, Count("CannonBall(Clone)"));
+        Engine.Step();
+        Rigidbody2D body = GameObject.Find("CannonBall(Clone)").GetComponent<Rigidbody2D>();
+        Assert.Equal(new Vector2(-6f, 0f), body.velocity);
+        Assert.Equal(-90f, body.angularVelocity);
+        Engine.Run(1.9f);
+        Assert.Equal(2, Count("CannonBall(Clone)"));
+        Shot(Vector3.zero, 10);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("CannonDeath(Clone)"));
+        Assert.Equal(152, p1.score);
     }
 }
