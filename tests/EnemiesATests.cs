@@ -516,4 +516,279 @@ public class EnemiesATests : SceneTest
         Assert.Equal(1, Count("CannonDeath(Clone)"));
         Assert.Equal(152, p1.score);
     }
+
+    [Fact]
+    public void KillerVolumesRemoveTheTaggedCollidersOwnObjectOnly()
+    {
+        Volume("EnemiesKiller", Vector3.zero, "EnemiesKiller").AddComponent<EnemiesKiller>();
+        Volume("EnemyAttackKiller", new Vector3(10f, 0f), "Untagged").AddComponent<EnemyAttackKiller>();
+        GameObject enemy = Volume("Runner", Vector3.zero, "Enemy"), waiting = Volume("Mortar", Vector3.zero, "EnemyWaiting");
+        GameObject spawner = Volume("Spawner", Vector3.zero, "EnemyCreator"), shot = Volume("EnemyShot", Vector3.zero, "EnemyAttack");
+        GameObject holder = Make("Holder"), zone = Child(holder, "HitBox");
+        zone.tag = "Enemy";
+        Box<BoxCollider2D>(zone);
+        GameObject attack = Volume("Stone", new Vector3(10f, 0f), "EnemyAttack"), enemyThere = Volume("Runner2", new Vector3(10f, 0f), "Enemy");
+        Engine.Step();
+        Assert.True(enemy == null && waiting == null && spawner == null && zone == null && attack == null);
+        Assert.True(shot != null && holder != null && enemyThere != null);
+    }
+
+    [Fact]
+    public void BlueEyeballHitBoxArmsWhenTheMonsterIsOnThenTakesShotsAndTheKillerRemovesTheGroup()
+    {
+        Player p1 = P1(new Vector3(-10f, 0f));
+        GameObject monster = Make("EyesBallMonsterBlue");
+        EyesBallMonsterBlue blue = monster.AddComponent<EyesBallMonsterBlue>();
+        blue.enabled = false;
+        blue.HP = 10;
+        GameObject zone = Child(monster, "AttackZone");
+        Box<BoxCollider2D>(zone);
+        zone.AddComponent<EyesBallMonsterBlueAttackZone>().GroupDeath = monster;
+        GameObject early = Shot(Vector3.zero, 2);
+        Engine.Step();
+        Assert.Equal("Untagged", zone.tag);
+        Assert.Equal(10, blue.HP);
+        Object.Destroy(early);
+        blue.isON = true;
+        Engine.Step();
+        Assert.Equal("Enemy", zone.tag);
+        Shot(Vector3.zero, 2);
+        Engine.Step();
+        Assert.Equal(8, blue.HP);
+        Assert.Equal(5, p1.score);
+        Volume("Killer", Vector3.zero, "EnemiesKiller");
+        Engine.Step();
+        Assert.True(monster == null);
+    }
+
+    static void MagicEmitter(float period)
+    {
+        EyesballMonsterMagicShoot emitter = Make("MagicShoot").AddComponent<EyesballMonsterMagicShoot>();
+        emitter.magicBullet = Engine.Prefab("Magic");
+        emitter.angles = Angles(30, 12f);
+        emitter.countShootTime = period;
+    }
+
+    [Fact]
+    public void MagicEmitterWaitsThenFiresThirteenRingsOfThirty()
+    {
+        MagicEmitter(1f);
+        Engine.Run(2.45f);
+        Assert.Equal(0, Count("Magic(Clone)"));
+        Engine.Run(0.1f);
+        Assert.Equal(30, Count("Magic(Clone)"));
+        Assert.Equal(90f, GameObject.Find("Magic(Clone)").transform.eulerAngles.z, 3);
+        Engine.Run(1.05f);
+        Assert.Equal(60, Count("Magic(Clone)"));
+        Engine.Run(12f);
+        Assert.Equal(390, Count("Magic(Clone)"));
+        Assert.Equal(1, Count("MagicShoot"));
+    }
+
+    [Fact]
+    public void MagicEmitterFiresEightRingsOnDifficultyThreeAndThirteenOnTwo()
+    {
+        Game(3);
+        MagicEmitter(0.1f);
+        Engine.Run(5f);
+        Assert.Equal(240, Count("Magic(Clone)"));
+        Engine.Reset();
+        Game(2);
+        MagicEmitter(0.1f);
+        Engine.Run(5f);
+        Assert.Equal(390, Count("Magic(Clone)"));
+    }
+
+    static GameObject Fire<T>(Vector3 position, bool shortFire) where T : MonoBehaviour
+    {
+        GameObject group = Make("FireGroup" + typeof(T).Name, position), go = Child(group, "Fire");
+        Box<BoxCollider2D>(go);
+        Child(go, "Flame").AddComponent<Animator>();
+        BoxCollider2D sensor = Box<BoxCollider2D>(Child(go, "Sensor", new Vector3(2f, 0f)), 2f, 2f);
+        T fire = go.AddComponent<T>();
+        if (fire is FireLR lr) { lr.FireGroupDeath = group; lr.fireSound = Engine.Prefab("FireSound"); lr.playerSensor = sensor; lr.BurnTime = 1f; lr.isShortFire = shortFire; }
+        if (fire is FireTU tu) { tu.FireGroupDeath = group; tu.fireSound = Engine.Prefab("FireSound"); tu.playerSensor = sensor; tu.BurnTime = 1f; }
+        return group;
+    }
+
+    [Fact]
+    public void FireTrapsBurnWhilePlayerOneIsInTheSensorShortOrLongAndGoWithTheKiller()
+    {
+        Player p1 = P1(new Vector3(-10f, 0f));
+        Game(0);
+        GameObject lr = Fire<FireLR>(Vector3.zero, true), tu = Fire<FireTU>(new Vector3(20f, 0f), false);
+        Engine.Run(0.5f);
+        Assert.Equal(0, Count("FireSound(Clone)"));
+        p1.transform.position = new Vector3(2f, 0f);
+        Engine.Step();
+        Animator flame = lr.GetComponentInChildren<Animator>();
+        Assert.Equal(1, Count("FireSound(Clone)"));
+        Assert.True(flame.GetBool("isBurn"));
+        Engine.Run(0.5f);
+        Assert.False(flame.GetBool("isBurn"));
+        Engine.Run(0.55f);
+        Assert.Equal(2, Count("FireSound(Clone)"));
+        p1.transform.position = new Vector3(22f, 0f);
+        Engine.Step();
+        flame = tu.GetComponentInChildren<Animator>();
+        Assert.True(flame.GetBool("isBurn"));
+        Engine.Run(0.5f);
+        Assert.True(flame.GetBool("isBurn"));
+        Engine.Run(0.4f);
+        Assert.False(flame.GetBool("isBurn"));
+        Volume("Killer", Vector3.zero, "EnemiesKiller");
+        Volume("Killer", new Vector3(20f, 0f), "EnemiesKiller");
+        Engine.Step();
+        Assert.True(lr == null && tu == null);
+    }
+
+    static WallMonster Turret(int hp)
+    {
+        GameObject go = Make("WallMonster", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(go);
+        Body(go);
+        WallMonster turret = go.AddComponent<WallMonster>();
+        turret.monsterDeath = Engine.Prefab("TurretDeath");
+        turret.monsterBullet = Engine.Prefab("TurretShot");
+        turret.HP = hp;
+        turret.countShootTime = 2f;
+        turret.countReturnNormalTime = 2f;
+        turret.angles = new[] { 30f, -30f };
+        return turret;
+    }
+
+    [Fact]
+    public void WallTurretFiresOnCameraSpreadsThreeWaysFasterAfterAHitAndDiesAt400()
+    {
+        Game(2);
+        Player p1 = P1(new Vector3(-10f, 0f));
+        WallMonster turret = Turret(3);
+        Camera(Vector3.zero);
+        Engine.Run(1.6f);
+        Assert.Equal(1, Count("TurretShot(Clone)"));
+        Shot(Vector3.zero, 1);
+        Engine.Run(0.8f);
+        Assert.Equal(4, turret.HP);
+        Assert.Equal(5, p1.score);
+        Assert.Equal(4, Count("TurretShot(Clone)"));
+        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "TurretShot(Clone)" && System.Math.Abs(t.eulerAngles.z - 330f) < 0.01f);
+        Engine.Run(3.5f);
+        Assert.Equal(8, Count("TurretShot(Clone)"));
+        Shot(Vector3.zero, 4);
+        Engine.Run(0.1f);
+        Assert.True(turret == null);
+        Assert.Equal(1, Count("TurretDeath(Clone)"));
+        Assert.Equal(410, p1.score);
+    }
+
+    static GameObject Seeker(Vector3 position)
+    {
+        GameObject go = Make("WallMonsterBullet", position, "E_Bullet");
+        Body(go);
+        Box<BoxCollider2D>(go, 0.5f, 0.5f);
+        WallMonsterBullet bullet = go.AddComponent<WallMonsterBullet>();
+        bullet.bulletBoom = Engine.Prefab("SeekerBoom");
+        bullet.BoomPoint = Engine.Prefab("BoomPoint");
+        bullet.BoomPoint.tag = "PathPoint";
+        Box<BoxCollider2D>(bullet.BoomPoint, 0.5f, 0.5f);
+        bullet.BoomPoint.AddComponent<WallMonsterBullet_BoomPoint>();
+        bullet.startmoveSpeed = 3f;
+        bullet.moveSpeed = 0.2f;
+        bullet.countStartActionTime = 0.5f;
+        bullet.countStartCreatorPointTime = 0.5f;
+        bullet.countStartAttackTime = 0.5f;
+        return go;
+    }
+
+    [Fact]
+    public void SeekerPopsTowardsThePlayerMarksHisSpotThenFliesThereAndBlows()
+    {
+        Player p1 = P1(new Vector3(5f, 5f));
+        GameObject go = Seeker(Vector3.zero);
+        Engine.Step();
+        Assert.Equal(3f, go.GetComponent<Rigidbody2D>().velocity.y);
+        Engine.Run(0.55f);
+        Assert.Equal(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.5f);
+        GameObject mark = GameObject.Find("BoomPoint(Clone)");
+        Assert.Equal(new Vector3(5f, 5f), mark.transform.position);
+        p1.transform.position = new Vector3(-5f, 0f);
+        Engine.Run(0.6f);
+        Assert.True(go == null && mark == null);
+        Assert.Equal(1, Count("SeekerBoom(Clone)"));
+    }
+
+    [Fact]
+    public void SeekerAlwaysPopsUpWhenBoss6sZoneIsClearAndTowardsThePlayerOtherwise()
+    {
+        P1(new Vector3(0f, -5f));
+        Boss6 boss = Make("Boss6").AddComponent<Boss6>();
+        boss.bossZoneMonsters = Make("ZoneMonsters");
+        GameObject first = Seeker(Vector3.zero);
+        Engine.Step();
+        Assert.Equal(-3f, first.GetComponent<Rigidbody2D>().velocity.y);
+        Object.Destroy(boss.bossZoneMonsters);
+        Engine.Step();
+        GameObject second = Seeker(Vector3.zero);
+        Engine.Step();
+        Assert.Equal(3f, second.GetComponent<Rigidbody2D>().velocity.y);
+    }
+
+    [Fact]
+    public void WallMineOnCameraBurstsIntoEightSeekersWhenAPlayerIsNear()
+    {
+        P1(new Vector3(-20f, 0f));
+        Player2P p2 = P2(new Vector3(1f, 0f));
+        GameObject go = Make("WallMonsterP2");
+        Box<BoxCollider2D>(go);
+        WallMonsterP2 mine = go.AddComponent<WallMonsterP2>();
+        mine.monsterDeath = Engine.Prefab("MineDeath");
+        mine.monsterBullet = Engine.Prefab("MineShot");
+        mine.angles = Angles(7, 45f);
+        mine.playerSensor = Box<CircleCollider2D>(Child(go, "Sensor"));
+        mine.playerSensor.radius = 2f;
+        Engine.Run(0.5f);
+        Assert.True(go != null);
+        Camera(Vector3.zero);
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(1, Count("MineDeath(Clone)"));
+        Assert.Equal(8, Count("MineShot(Clone)"));
+    }
+
+    static FlyStone Stone(Vector3 position)
+    {
+        GameObject go = Make("FlyStone", position);
+        Body(go);
+        go.AddComponent<SpriteRenderer>().enabled = false;
+        go.AddComponent<BoxCollider2D>().enabled = false;
+        FlyStone stone = go.AddComponent<FlyStone>();
+        stone.moveSpeed = 2f;
+        return stone;
+    }
+
+    [Fact]
+    public void PlayerEnteringReleasesTheFlyStonesLastFirstEachRisingSlowerUntilItStops()
+    {
+        Player p1 = P1(new Vector3(-10f, 0f), true);
+        FlyStone a = Stone(new Vector3(20f, 0f)), b = Stone(new Vector3(30f, 0f));
+        GameObject trigger = Make("FlyStone_Trigger");
+        Box<BoxCollider2D>(trigger);
+        FlyStone_Trigger flyTrigger = trigger.AddComponent<FlyStone_Trigger>();
+        flyTrigger.turnON = new[] { a.gameObject, b.gameObject };
+        flyTrigger.countDownTime = 0.5f;
+        Engine.Run(0.2f);
+        p1.transform.position = Vector3.zero;
+        Engine.Run(0.1f);
+        Assert.True(b.GetComponent<SpriteRenderer>().enabled);
+        Assert.False(a.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(b.GetComponent<Rigidbody2D>().velocity.y > 1.8f);
+        Engine.Run(0.5f);
+        Assert.True(a.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(trigger == null);
+        Engine.Run(1f);
+        Assert.Equal(Vector2.zero, b.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(1f, b.transform.position.y, 1);
+        Assert.True(b.GetComponent<BoxCollider2D>().enabled && b.GetComponent<BoxCollider2D>().isTrigger);
+    }
 }
