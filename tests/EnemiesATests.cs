@@ -791,4 +791,269 @@ public class EnemiesATests : SceneTest
         Assert.Equal(1f, b.transform.position.y, 1);
         Assert.True(b.GetComponent<BoxCollider2D>().enabled && b.GetComponent<BoxCollider2D>().isTrigger);
     }
+
+    static GameObject Line(string name, Vector3 position, float w, float h)
+    {
+        GameObject go = Make(name, position);
+        Box<BoxCollider2D>(go, w, h);
+        return go;
+    }
+
+    [Fact]
+    public void FlyWormCrossesTurnsAtItsLineZigZagsStopsToSpitAndDiesToShots()
+    {
+        Game(0);
+        Player p1 = P1(new Vector3(5f, -1f));
+        Make("Camera8").AddComponent<CameraControllerState8>().enabled = false;
+        Line("FlyWornStopLineL", new Vector3(0f, 0f), 0.2f, 100f);
+        Line("FlyWornStopLineR", new Vector3(10f, 0f), 0.2f, 100f);
+        Line("FlyWornStopLineTop", new Vector3(5f, 3f), 100f, 0.2f);
+        Line("FlyWornStopLineUnder", new Vector3(5f, -3f), 100f, 0.2f);
+        GameObject go = Make("FlyWorm", new Vector3(5f, 0f));
+        Body(go);
+        go.AddComponent<CapsuleCollider2D>().size = new Vector2(30f, 30f);
+        Child(go, "Sprite").AddComponent<Animator>();
+        FlyWorm worm = go.AddComponent<FlyWorm>();
+        worm.isON = true;
+        worm.flyWormDeath = Engine.Prefab("FlyWormDeath");
+        worm.flyWormSaliva = Engine.Prefab("Saliva");
+        worm.flyWormSalivaTime = 3;
+        worm.countTurnBackTime = 0.5f;
+        GameObject zone = Child(go, "AttackZone");
+        zone.tag = "Enemy";
+        Box<BoxCollider2D>(zone);
+        zone.AddComponent<FlyWormAttackZone>().flyWorm = go;
+        worm.flyWormAttackZone = zone;
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+        Engine.Run(0.1f);
+        Assert.Equal(new Vector2(-4.5f, 0f), body.velocity);
+        Engine.Run(1f);
+        Assert.Equal(1, worm.actionStatus);
+        Assert.Equal(-1f, go.transform.localScale.x);
+        Assert.Equal(1.5f, System.Math.Abs(body.velocity.y));
+        Engine.Run(4.1f);
+        Assert.Equal(2, go.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Assert.Equal(Vector2.zero, body.velocity);
+        Engine.Run(0.5f);
+        Assert.Equal(3, Count("Saliva(Clone)"));
+        Engine.Run(2f);
+        Assert.Equal(1, worm.actionStatus);
+        Shot(go.transform.position, 20);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(1, Count("FlyWormDeath(Clone)"));
+        Assert.Equal(3, p1.score);
+    }
+
+    static FlyWormSalivaAttack Saliva(Vector3 position)
+    {
+        GameObject go = Make("Saliva", position, "Enemy");
+        Body(go);
+        Box<BoxCollider2D>(go, 0.5f, 0.5f);
+        Child(go, "Sprite").AddComponent<Animator>();
+        FlyWormSalivaAttack saliva = go.AddComponent<FlyWormSalivaAttack>();
+        saliva.HP = 3;
+        saliva.gravity = 1f;
+        saliva.smailWormDeathSound = Engine.Prefab("SalivaDeath");
+        return saliva;
+    }
+
+    [Fact]
+    public void SalivaTumblesDownSplashesOnTheGroundOrDiesToShots()
+    {
+        Player p1 = P1(new Vector3(-20f, 0f));
+        Volume("Ground", new Vector3(0f, -3f), "Solid").transform.localScale = new Vector3(100f, 1f, 1f);
+        FlyWormSalivaAttack falling = Saliva(new Vector3(0f, 0f)), shot = Saliva(new Vector3(0f, 20f));
+        Shot(shot.transform.position, 3);
+        Engine.Step();
+        Assert.Equal(-1f, falling.transform.position.z);
+        Animator animator = falling.GetComponentInChildren<Animator>();
+        Assert.InRange(animator.GetInteger("TypeStatus"), 1, 6);
+        Assert.InRange(falling.GetComponent<Rigidbody2D>().velocity.x, -2.5f, 2.5f);
+        Assert.True(shot.GetComponentInChildren<Animator>().GetBool("isDeath"));
+        Assert.Equal(1, Count("SalivaDeath(Clone)"));
+        Assert.Equal(3, p1.score);
+        Engine.Run(1.1f);
+        Assert.True(shot == null);
+        Assert.Equal(0, animator.GetInteger("TypeStatus"));
+        Assert.Equal("Untagged", falling.tag);
+        Assert.Equal(Vector2.zero, falling.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(2.3f);
+        Assert.True(falling == null);
+    }
+
+    [Fact]
+    public void EyeMiniBossWakesOnThePlayerChasesCastsMagicAndStonesDropsWeaponsRagesAndDies()
+    {
+        DontDestroyPlayerSelected game = Game(0);
+        Player p1 = P1(new Vector3(2f, 0f));
+        CameraControllerState7 camera7 = Make("Camera7").AddComponent<CameraControllerState7>();
+        camera7.enabled = false;
+        GameObject go = Make("MiniBossEyes");
+        Body(go);
+        Child(go, "Sprite").AddComponent<Animator>();
+        MiniBossEyes boss = go.AddComponent<MiniBossEyes>();
+        boss.EyesMonsterDeath = Engine.Prefab("EyesDeath");
+        boss.eyesBallMagicShootEasy = Engine.Prefab("MagicEasy");
+        boss.eyesBallMagicShootHand = Engine.Prefab("MagicHand");
+        boss.stoneDownAttackC = Engine.Prefab("StoneDownAttackC");
+        boss.stoneDown1P_Position = Make("Stone1P").transform;
+        boss.stoneDown2P_Position = Make("Stone2P").transform;
+        boss.playerSensor = Box<CircleCollider2D>(Child(go, "Sensor"));
+        boss.playerSensor.radius = 5f;
+        boss.weaponList = new[] { Engine.Prefab("Weapon0"), Engine.Prefab("Weapon1") };
+        boss.countCreateWeaponTime = 1f;
+        GameObject zone = Volume("EyesAttackZone", new Vector3(-10f, 0f), "Untagged");
+        zone.AddComponent<MiniBossEyesAttackZone>().GroupDeath = go;
+        Engine.Run(0.1f);
+        Assert.False(game.canPause);
+        Assert.True(boss.isON);
+        Assert.Equal(2.5f, boss.playerSensor.radius);
+        Assert.Equal("Enemy", zone.tag);
+        Assert.True(go.transform.position.x > 0f);
+        Engine.Run(4.1f);
+        Assert.Equal(1, Count("MagicEasy(Clone)") + Count("MagicHand(Clone)") - 1);
+        Assert.Equal(new Vector3(2f, 30f), GameObject.Find("StoneDownAttackC(Clone)").transform.position);
+        Assert.Equal(1.45f, go.GetComponent<Rigidbody2D>().velocity.y);
+        Engine.Run(2f);
+        Assert.Equal(1, Count("Weapon0(Clone)") * Count("Weapon1(Clone)"));
+        Shot(zone.transform.position, 400);
+        Engine.Run(0.1f);
+        Assert.Equal(450f, boss.HP);
+        Assert.True(go.GetComponentInChildren<Animator>().GetBool("CrazyMode"));
+        Shot(zone.transform.position, 450);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("EyesDeath(Clone)"));
+        Assert.Equal(30020, p1.score);
+        Assert.True(game.canPause && camera7.isFollowing);
+    }
+
+    static GameObject Faller<T>(string name) where T : MonoBehaviour
+    {
+        GameObject go = Make(name, new Vector3(30f, 10f));
+        Rigidbody2D body = Body(go);
+        T stone = go.AddComponent<T>();
+        if (stone is StoneDown down) down.groupMove = body;
+        if (stone is StoneDownAttack attack) attack.groupMove = body;
+        return go;
+    }
+
+    [Fact]
+    public void FallingStonesDropLastFirstOnceBothPlayersArePastTheTrigger()
+    {
+        Player p1 = P1(new Vector3(-10f, 0f), true);
+        Player2P p2 = P2(new Vector3(-10f, 0f), true);
+        GameObject down = Faller<StoneDown>("StoneDown"), attack = Faller<StoneDownAttack>("StoneDownAttackB");
+        GameObject go = Make("StoneDown_Trigger");
+        Box<BoxCollider2D>(go);
+        StoneDown_Trigger trigger = go.AddComponent<StoneDown_Trigger>();
+        trigger.turnON = new[] { down, attack };
+        trigger.fallingDownStoneSound = Engine.Prefab("FallingStoneSound");
+        trigger.countDownTime = 0.5f;
+        Engine.Step();
+        p1.transform.position = new Vector3(0.4f, 0f);
+        Engine.Run(0.2f);
+        Assert.Equal(0, Count("FallingStoneSound(Clone)"));
+        p2.transform.position = new Vector3(-0.4f, 0f);
+        Engine.Run(0.1f);
+        Assert.Equal(1, Count("FallingStoneSound(Clone)"));
+        Assert.True(attack.GetComponent<StoneDownAttack>().isON);
+        Assert.False(down.GetComponent<StoneDown>().isON);
+        Engine.Run(0.5f);
+        Assert.True(down.GetComponent<StoneDown>().isON);
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(1, Count("FallingStoneSound(Clone)"));
+    }
+
+    static GameObject Debris<T>(string name, string fragment) where T : MonoBehaviour
+    {
+        GameObject go = Make(name);
+        GameObject[] fragments = new GameObject[8];
+        for (int i = 0; i < 8; i++) fragments[i] = Engine.Prefab(fragment);
+        T effect = go.AddComponent<T>();
+        if (effect is StoneDownEffectMain main) { main.stoneEffect = fragments; main.shootAngles = Angles(12, 30f); main.effectDeathTime = 1f; }
+        if (effect is StoneDownEffectMainC c) { c.stoneEffect = fragments; c.shootAngles = Angles(12, 30f); c.effectDeathTime = 1f; }
+        return go;
+    }
+
+    [Fact]
+    public void LandingDebrisThrowsFiveOrFifteenFragmentsThenGoes()
+    {
+        GameObject main = Debris<StoneDownEffectMain>("StoneDownEffect(Clone)", "Fragment");
+        GameObject big = Debris<StoneDownEffectMainC>("StoneDownEffectC(Clone)", "FragmentC");
+        Engine.Step();
+        Assert.Equal(5, Count("Fragment(Clone)"));
+        Assert.Equal(15, Count("FragmentC(Clone)"));
+        Assert.All(Object.FindObjectsOfType<Transform>(), t => Assert.True(t.eulerAngles.z % 30f < 0.01f || t.eulerAngles.z % 30f > 29.99f));
+        Engine.Run(1f);
+        Assert.True(main == null && big == null);
+    }
+
+    [Fact]
+    public void TouchingTheStoneClearsEitherPlayersJumpedFlag()
+    {
+        Player p1 = P1(new Vector3(-10f, 0f), true);
+        Player2P p2 = P2(new Vector3(10f, 0f), true);
+        p1.jumped = p2.jumped = true;
+        Volume("StoneTop", Vector3.zero, "Untagged").AddComponent<StoneDownFixedJumpProblem>();
+        Engine.Step();
+        Assert.True(p1.jumped && p2.jumped);
+        p1.transform.position = Vector3.zero;
+        Engine.Step();
+        Assert.False(p1.jumped);
+        Assert.True(p2.jumped);
+        p2.transform.position = Vector3.zero;
+        Engine.Step();
+        Assert.False(p2.jumped);
+    }
+
+    [Fact]
+    public void ShuttlePlatformAcceleratesTwoSecondsEachWayAndCarriesThePlayerOnTop()
+    {
+        Player p1 = P1(new Vector3(0f, 0.5f), true);
+        GameObject go = Make("StonePlace");
+        Body(go).isKinematic = true;
+        Box<BoxCollider2D>(go, 4f, 1f);
+        StonePlace stone = go.AddComponent<StonePlace>();
+        stone.isLeftNOW = true;
+        stone.stoneMoveSpeed = 1f;
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>(), player = p1.GetComponent<Rigidbody2D>();
+        Engine.Run(1f);
+        Assert.Equal(1f, body.velocity.x, 1);
+        Assert.Equal(body.velocity.x, player.velocity.x, 4);
+        Engine.Run(1.1f);
+        Assert.True(body.velocity.x < 0f && player.velocity.x < 0f);
+        p1.transform.position = new Vector3(0f, 10f);
+        Engine.Step();
+        Assert.Equal(0f, player.velocity.x);
+    }
+
+    [Fact]
+    public void RoarRaisesElevenStonesAtRandomPointsAndEachRisesPausesAndLeaves()
+    {
+        for (int i = 0; i < 15; i++) Make("StoneUP" + i, new Vector3(i * 2f, -5f));
+        GameObject stone = Engine.Prefab("StoneUp");
+        Body(stone);
+        Child(stone, "Sprite").AddComponent<Animator>();
+        stone.AddComponent<StoneUpEffect>();
+        GameObject roar = Make("RoarStoneUpEffect");
+        RoarStoneUpEffect effect = roar.AddComponent<RoarStoneUpEffect>();
+        effect.stoneUp = stone;
+        effect.countStoneUpTime = 0.1f;
+        StoneUpEffect lone = Object.Instantiate(stone, new Vector3(0f, 50f), Quaternion.identity).GetComponent<StoneUpEffect>();
+        Engine.Step();
+        float[] speeds = { 5f, 6f, 4f, 3.8f, 5.8f, 3.5f, 3f, 11f };
+        Assert.Equal(speeds[lone.stoneType], lone.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.Equal(lone.stoneType, lone.GetComponentInChildren<Animator>().GetInteger("StoneType"));
+        Engine.Run(1.4f);
+        Assert.True(roar == null);
+        StoneUpEffect[] stones = Object.FindObjectsOfType<StoneUpEffect>();
+        Assert.Equal(12, stones.Length);
+        Assert.All(stones, s => Assert.True(s == lone || (s.transform.position.y > -5f && s.transform.position.x % 2f == 0f)));
+        Engine.Run(14f);
+        Assert.Empty(Object.FindObjectsOfType<StoneUpEffect>());
+    }
 }
