@@ -1,12 +1,14 @@
 using UnityEngine;
 using Xunit;
 
-public class EnemiesATests : SceneTest
+public class EnemiesATests : SceneTest, System.IDisposable
 {
+    // A script exception is logged and the frame goes on, as in Unity: none is expected here.
+    public void Dispose() { Assert.Empty(Engine.Errors); }
     static Player P1(Vector3 position, bool body = false)
     {
         GameObject go = Make("Player", position, "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Body(go);
         if (body) Box<BoxCollider2D>(go);
         Player p = go.AddComponent<Player>();
         p.life = 3;
@@ -16,18 +18,17 @@ public class EnemiesATests : SceneTest
     static Player2P P2(Vector3 position, bool body = false)
     {
         GameObject go = Make("Player2P", position, "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Body(go);
         if (body) Box<BoxCollider2D>(go);
         Player2P p = go.AddComponent<Player2P>();
         p.life = 3;
         return p;
     }
 
-    static DontDestroyPlayerSelected Game(int difficulty, int selected = 0)
+    static DontDestroyPlayerSelected Game(int difficulty)
     {
         DontDestroyPlayerSelected game = Make("Game").AddComponent<DontDestroyPlayerSelected>();
         game.difficultyStatus = difficulty;
-        game.selected = selected;
         game.canPause = true;
         return game;
     }
@@ -36,7 +37,7 @@ public class EnemiesATests : SceneTest
     static GameObject Shot(Vector3 position, int atk)
     {
         GameObject go = Make("Bullet", position, "Bullet");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Body(go);
         Box<BoxCollider2D>(go, 0.2f, 0.2f);
         BulletState shot = go.AddComponent<BulletState>();
         shot.BulletAtk = atk;
@@ -904,7 +905,8 @@ public class EnemiesATests : SceneTest
         boss.playerSensor.radius = 5f;
         boss.weaponList = new[] { Engine.Prefab("Weapon0"), Engine.Prefab("Weapon1") };
         boss.countCreateWeaponTime = 1f;
-        GameObject zone = Volume("EyesAttackZone", new Vector3(-10f, 0f), "Untagged");
+        GameObject zone = Child(go, "AttackZone");
+        Box<BoxCollider2D>(zone);
         zone.AddComponent<MiniBossEyesAttackZone>().GroupDeath = go;
         Engine.Run(0.1f);
         Assert.False(game.canPause);
@@ -913,11 +915,11 @@ public class EnemiesATests : SceneTest
         Assert.Equal("Enemy", zone.tag);
         Assert.True(go.transform.position.x > 0f);
         Engine.Run(4.1f);
-        Assert.Equal(1, Count("MagicEasy(Clone)") + Count("MagicHand(Clone)") - 1);
+        Assert.Equal(new[] { 1, 1 }, new[] { Count("MagicEasy(Clone)"), Count("MagicHand(Clone)") });
         Assert.Equal(new Vector3(2f, 30f), GameObject.Find("StoneDownAttackC(Clone)").transform.position);
         Assert.Equal(1.45f, go.GetComponent<Rigidbody2D>().velocity.y);
         Engine.Run(2f);
-        Assert.Equal(1, Count("Weapon0(Clone)") * Count("Weapon1(Clone)"));
+        Assert.Equal(new[] { 1, 1 }, new[] { Count("Weapon0(Clone)"), Count("Weapon1(Clone)") });
         Shot(zone.transform.position, 400);
         Engine.Run(0.1f);
         Assert.Equal(450f, boss.HP);
