@@ -3,27 +3,18 @@ using Xunit;
 
 public class EnemiesATests : SceneTest, System.IDisposable
 {
-    // A script exception is logged and the frame goes on, as in Unity: none is expected here.
+    // Script exceptions are logged, as in Unity: none is expected.
     public void Dispose() { Assert.Empty(Engine.Errors); }
-    static Player P1(Vector3 position, bool body = false)
+    static T Hero<T>(string name, Vector3 position, bool body) where T : Component
     {
-        GameObject go = Make("Player", position, "Player");
+        GameObject go = Make(name, position, "Player");
         Body(go);
         if (body) Box<BoxCollider2D>(go);
-        Player p = go.AddComponent<Player>();
-        p.life = 3;
-        return p;
+        return go.AddComponent<T>();
     }
 
-    static Player2P P2(Vector3 position, bool body = false)
-    {
-        GameObject go = Make("Player2P", position, "Player");
-        Body(go);
-        if (body) Box<BoxCollider2D>(go);
-        Player2P p = go.AddComponent<Player2P>();
-        p.life = 3;
-        return p;
-    }
+    static Player P1(Vector3 position, bool body = false) { Player p = Hero<Player>("Player", position, body); p.life = 3; return p; }
+    static Player2P P2(Vector3 position, bool body = false) { Player2P p = Hero<Player2P>("Player2P", position, body); p.life = 3; return p; }
 
     static DontDestroyPlayerSelected Game(int difficulty)
     {
@@ -130,8 +121,7 @@ public class EnemiesATests : SceneTest, System.IDisposable
     {
         Game(0);
         P1(new Vector3(0f, 0f));
-        GameObject ground = Volume("Ground", new Vector3(8f, 3f), "Solid");
-        ground.GetComponent<BoxCollider2D>().isTrigger = false;
+        Volume("Ground", new Vector3(8f, 3f), "Solid");
         CarScene();
         Engine.Step();
         Assert.Equal(0, Count("CarCreator"));
