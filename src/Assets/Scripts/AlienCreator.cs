@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AlienCreator : MonoBehaviour
+// The stage-6 boss zone's alien spawner: an AlienSCreator, switched on by s6_FinalLine.
+public class AlienCreator : AlienSCreator
 {
-    public bool isON;
 }
