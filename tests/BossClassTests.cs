@@ -1,0 +1,242 @@
+using UnityEngine;
+using Xunit;
+
+public abstract class BossFightTest : SceneTest
+{
+    protected static Player OnePlayer(Vector3 at)
+    {
+        GameObject go = Make("Player", at, "Player");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box<BoxCollider2D>(go);
+        Player player = go.AddComponent<Player>();
+        player.life = 3;
+        return player;
+    }
+
+    protected static DontDestroyPlayerSelected State(int difficulty, int selected)
+    {
+        DontDestroyPlayerSelected state = Make("DontDestroyPlayerSelected").AddComponent<DontDestroyPlayerSelected>();
+        state.difficultyStatus = difficulty;
+        state.selected = selected;
+        return state;
+    }
+
+    protected static void Shot(Vector3 at, int atk)
+    {
+        GameObject shot = Make("Shot", at, "Bullet");
+        shot.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box<BoxCollider2D>(shot, 0.2f, 0.2f);
+        BulletState state = shot.AddComponent<BulletState>();
+        state.BulletAtk = atk;
+        state.bulletFinish = Engine.Prefab("BulletFinish");
+        Engine.Step();
+    }
+
+    protected static AudioSource Music<T>(string name, bool on = true) where T : Component
+    {
+        GameObject go = Make(name, new Vector3(0, 500, 0));
+        AudioSource audio = go.AddComponent<AudioSource>();
+        audio.enabled = on;
+        go.AddComponent<T>();
+        return audio;
+    }
+
+    protected static CameraControllerState6 Camera6(bool withFinalLine = true)
+    {
+        if (withFinalLine) Make("s6_FinalLine", new Vector3(900, 0, 0)).AddComponent<s6_FinalLine>();
+        CameraControllerState6 camera = Make("Main Camera", new Vector3(0, 0, -10)).AddComponent<CameraControllerState6>();
+        camera.cameraBounds = Box<BoxCollider2D>(Make("Bounds", new Vector3(0, -900, 0)), 1, 1, false);
+        return camera;
+    }
+}
+
+public class Boss2Tests : BossFightTest
+{
+    [Fact]
+    public void FinalLineClonesBossStartWhichSwitchesWeaponMOnAndBringsBoss2In()
+    {
+        OnePlayer(Vector3.zero);
+        GameObject boss = Engine.Prefab("Boss2");
+        boss.AddComponent<Boss2>().countLaserTime = 100;
+        GameObject bossStart = Engine.Prefab("BossStart");
+        Boss2_Start start = bossStart.AddComponent<Boss2_Start>();
+        start.boss2 = boss;
+        start.countComeTime = 2;
+        GameObject line = Make("s2_FinalLine");
+        line.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box<BoxCollider2D>(line, 4, 1);
+        s2_FinalLine finalLine = line.AddComponent<s2_FinalLine>();
+        finalLine.srceenMoveSpeed = 1;
+        finalLine.BossStart = bossStart;
+        finalLine.Boss2_Position = Make("Boss2_Position", new Vector3(0, 8, 0)).transform;
+        finalLine.deleteCreator = new GameObject[0];
+        finalLine.activeCreator = new GameObject[0];
+        Make("Main Camera").AddComponent<CameraControllerState2>().cameraBounds = Box<BoxCollider2D>(Make("Bounds", new Vector3(0, -900, 0)), 1, 1, false);
+        WeaponMCreator weaponM = Make("WeaponMCreator").AddComponent<WeaponMCreator>();
+
+        Engine.Run(5.1f);
+        Assert.Equal(1, Count("BossStart(Clone)"));
+        Assert.True(weaponM.isON);
+        Assert.Equal(0, Count("Boss2(Clone)"));
+        Engine.Run(2f);
+        Assert.Equal(1, Count("Boss2(Clone)"));
+        Assert.Equal(8f, Object.FindObjectOfType<Boss2>().transform.position.y, 3);
+    }
+
+    [Fact]
+    public void Boss2ChargesItsLaserThenShootsItTiltedByTheScanItPicked()
+    {
+        GameObject ready = Engine.Prefab("LaserReady");
+        ready.AddComponent<SpriteRenderer>();
+        ready.AddComponent<LaserReady>();
+        GameObject finish = Engine.Prefab("LaserFinish");
+        finish.AddComponent<SpriteRenderer>();
+        finish.AddComponent<LaserFinish>();
+        Boss2 boss = Make("Boss2").AddComponent<Boss2>();
+        boss.HP = 100;
+        boss.laserReady = ready;
+        boss.laserFinish = finish;
+        boss.laserShootPoint = Make("LaserShootPoint", new Vector3(0, -2, 0)).transform;
+        boss.countLaserTime = 4;
+
+        Engine.Run(4.1f);
+        Assert.Equal(1, Count("LaserReady(Clone)"));
+        bool[] scans = { boss.ScanInCenter, boss.ScanInLeft01, boss.ScanInLeft02, boss.ScanInLeft03, boss.ScanInRight01, boss.ScanInRight02, boss.ScanInRight03 };
+        int picked = System.Array.IndexOf(scans, true);
+        Assert.Single(System.Array.FindAll(scans, s => s));
+        Engine.Run(2.8f);
+        Assert.Equal(0, Count("LaserReady(Clone)"));
+        Assert.Equal(1, Count("LaserFinish(Clone)"));
+        float[] tilts = { 0, -25, -45, -65, 25, 45, 65 };
+        float y = GameObject.Find("LaserFinish(Clone)").transform.eulerAngles.y;
+        Assert.InRange((y - tilts[picked] + 540f) % 360f - 180f, -1f, 1f);
+        Engine.Run(3f);
+        Assert.Equal(0, Count("LaserFinish(Clone)"));
+    }
+
+    [Fact]
+    public void Boss2HurtByShotsDiesWithItsHandsAndStartsTheStageFinish()
+    {
+        State(1, 0);
+        Player player = OnePlayer(new Vector3(0, -20, 0));
+        AudioSource bgm = Music<BG_music>("BG_music");
+        GameObject handGo = Make("HandSPR", new Vector3(5, 0, 0));
+        handGo.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box<CircleCollider2D>(handGo);
+        HandSPR hand = handGo.AddComponent<HandSPR>();
+        hand.handDeath = Engine.Prefab("HandDeath");
+        GameObject bossGo = Make("Boss2");
+        Box<BoxCollider2D>(bossGo, 2, 2);
+        Boss2 boss = bossGo.AddComponent<Boss2>();
+        boss.countLaserTime = 100;
+        boss.BossDeath = Engine.Prefab("BossDeath");
+        boss.Finish_Music = Engine.Prefab("FinishMusic");
+
+        Engine.Step();
+        Assert.Equal(400, boss.HP);
+        Assert.Equal("Enemy", handGo.tag);
+        Shot(Vector3.zero, 150);
+        Assert.Equal(250, boss.HP);
+        Assert.Equal(5, player.score);
+        Shot(Vector3.zero, 150);
+        Shot(Vector3.zero, 150);
+        Assert.True(bossGo == null);
+        Assert.True(handGo == null);
+        Assert.Equal(1, Count("HandDeath(Clone)"));
+        Assert.Equal(1, Count("BossDeath(Clone)"));
+        Assert.Equal(1, Count("FinishMusic(Clone)"));
+        Assert.Equal(15 + 30000, player.score);
+        Assert.True(player.isDeath);
+        Assert.Equal(0f, bgm.volume);
+        Assert.Empty(Engine.Errors);
+    }
+}
+
+public class Boss5Tests : BossFightTest
+{
+    [Fact]
+    public void Boss5At30PercentHastensItsMortarsAndItsDeathTakesThemAndStartsTheStageFinish()
+    {
+        State(0, 0);
+        Player player = OnePlayer(new Vector3(0, -20, 0));
+        AudioSource bgm = Music<BG_music>("BG_music");
+        AudioSource zoneMusic = Music<BossZone_Music>("BossZone_Music");
+        GameObject wallRight = Make("WallRight", new Vector3(0, 50, 0));
+        wallRight.AddComponent<WallRight>();
+        GameObject mortarGo = Make("BoomerMachine", new Vector3(20, 0, 0));
+        Box<BoxCollider2D>(mortarGo, 1, 1, false);
+        mortarGo.AddComponent<Rigidbody2D>();
+        BoomerMachine mortar = mortarGo.AddComponent<BoomerMachine>();
+        mortar.countFireTime = 5;
+        mortar.BoomerDeath = Engine.Prefab("BoomerDeath");
+        GameObject bossGo = Make("Boss5");
+        Box<BoxCollider2D>(bossGo, 2, 2);
+        Boss5 boss = bossGo.AddComponent<Boss5>();
+        boss.BossDeath = Engine.Prefab("BossDeath");
+        boss.Finish_Music = Engine.Prefab("FinishMusic");
+
+        Engine.Step();
+        Assert.Equal(450, boss.HP);
+        Assert.Equal(6.5f, mortar.countFireTime);
+        Shot(Vector3.zero, 160);
+        Shot(Vector3.zero, 160);
+        Assert.Equal(130, boss.HP);
+        Assert.True(boss.is30HP);
+        Engine.Step();
+        Assert.Equal(5.5f, mortar.countFireTime);
+        Shot(Vector3.zero, 160);
+        Assert.True(bossGo == null);
+        Assert.True(mortarGo == null);
+        Assert.True(wallRight == null);
+        Assert.Equal(1, Count("BoomerDeath(Clone)"));
+        Assert.Equal(1, Count("FinishMusic(Clone)"));
+        Assert.Equal(15 + 40000 + 250, player.score);
+        Assert.True(player.isDeath);
+        Assert.Equal(0f, bgm.volume);
+        Assert.Equal(0f, zoneMusic.volume);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void FinalLineSwitchesOnTheBossDoorAndTheBomberCreatorWhichSendsBombersAtThePlayer()
+    {
+        State(0, 0);
+        OnePlayer(new Vector3(30, 0, 0));
+        Music<BG_music>("BG_music");
+        Music<BossZone_Music>("BossZone_Music", false);
+        Make("Boss5", new Vector3(0, 80, 0)).AddComponent<Boss5>().HP = 100;
+        GameObject mortarGo = Make("BoomerMachine", new Vector3(0, 60, 0));
+        Box<BoxCollider2D>(mortarGo, 1, 1, false);
+        mortarGo.AddComponent<Rigidbody2D>();
+        mortarGo.AddComponent<BoomerMachine>().countFireTime = 100;
+        GameObject weaponM = Make("WeaponMCreator", new Vector3(0, 70, 0));
+        weaponM.AddComponent<WeaponMCreator>();
+        GameObject doorGo = Make("Boss5Door", new Vector3(0, 90, 0));
+        Animator door = doorGo.AddComponent<Animator>();
+        doorGo.AddComponent<Boss5DoorController>();
+        EnemyRBoomerCreator creator = Make("EnemyRBoomerCreator", new Vector3(10, 0, 0), "EnemyCreator").AddComponent<EnemyRBoomerCreator>();
+        creator.importEnemy = Engine.Prefab("EnemyRBoomer");
+        creator.createEnemiesDelay = 5;
+        GameObject line = Make("s5_FinalLine");
+        line.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box<BoxCollider2D>(line);
+        s5_FinalLine finalLine = line.AddComponent<s5_FinalLine>();
+        finalLine.leftBoomerMachine = finalLine.rightBoomerMachine = finalLine.SuperBoomerMachine = finalLine.SuperBoomerMachine2 = mortarGo;
+        finalLine.LWeaponCreator = finalLine.RWeaponCreator = weaponM;
+        finalLine.bossZoneSolid = Make("BossZoneSolid", new Vector3(0, 100, 0));
+        finalLine.deleteCreator = new GameObject[0];
+        Engine.Run(1f);
+        Assert.False(creator.isON);
+        Assert.False(door.GetBool("isON"));
+        Box<BoxCollider2D>(Make("PathPoint", Vector3.zero, "PathPoint"));
+
+        Engine.Step();
+        Assert.True(creator.isON);
+        Assert.True(door.GetBool("isON"));
+        Assert.Equal(0, Count("EnemyRBoomer(Clone)"));
+        Engine.Run(5.2f);
+        Assert.Equal(1, Count("EnemyRBoomer(Clone)"));
+        Assert.Equal(-1f, GameObject.Find("EnemyRBoomer(Clone)").transform.localScale.x);
+        Assert.Empty(Engine.Errors);
+    }
+}
