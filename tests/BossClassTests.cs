@@ -240,3 +240,198 @@ public class Boss5Tests : BossFightTest
         Assert.Empty(Engine.Errors);
     }
 }
+
+public class Boss6Tests : BossFightTest
+{
+    [Fact]
+    public void FinalLineStartsBoss6ItsZoneTheDropsAndTheAlienCreatorsWhichSendAliens()
+    {
+        State(0, 0);
+        OnePlayer(new Vector3(-30, 0, 0));
+        AudioSource bgm = Music<BG_music>("BG_music");
+        AudioSource zoneMusic = Music<BossZone_Music>("BossZone_Music", false);
+        Boss6 boss = Make("Boss6", new Vector3(20, 0, 0)).AddComponent<Boss6>();
+        boss.HP = 100;
+        GameObject zone = Make("Boss6_AttackZone", new Vector3(20, 0, 0));
+        zone.AddComponent<Boss6_AttackZone>().boss6 = boss.gameObject;
+        AlienCreator aliens = Make("AlienCreator", new Vector3(10, 0, 0)).AddComponent<AlienCreator>();
+        aliens.importEnemy = Engine.Prefab("AlienS");
+        aliens.createEnemiesDelay = 3;
+        SuperWeaponCreator drops = Make("SuperWeaponCreator", new Vector3(0, 30, 0)).AddComponent<SuperWeaponCreator>();
+        drops.countCreateWeaponTime = 100;
+        GameObject line = Make("s6_FinalLine");
+        line.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box<BoxCollider2D>(line);
+        s6_FinalLine finalLine = line.AddComponent<s6_FinalLine>();
+        finalLine.BG_music = bgm.gameObject;
+        finalLine.BossZone_Music = zoneMusic.gameObject;
+        finalLine.alienCreators = new[] { aliens.gameObject };
+        finalLine.superWeaponCreatorL = finalLine.superWeaponCreatorR = drops.gameObject;
+        Camera6(false);
+        Engine.Run(2f);
+        Assert.Equal("Untagged", zone.tag);
+        Assert.Equal(0, Count("AlienS(Clone)"));
+        Box<BoxCollider2D>(Make("s6_FinalPathPoint", Vector3.zero, "PathPoint"));
+
+        Engine.Step();
+        Assert.True(boss.isON);
+        Assert.True(aliens.isON);
+        Assert.True(drops.isON);
+        Assert.False(bgm.enabled);
+        Assert.True(zoneMusic.enabled);
+        Engine.Step();
+        Assert.Equal("Enemy", zone.tag);
+        Engine.Run(3.5f);
+        Assert.True(Count("AlienS(Clone)") >= 1);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Boss6HurtThroughItsZoneOnlyOnceOnThenItsDeathHandsOverToPart1Finish()
+    {
+        State(1, 0);
+        Player player = OnePlayer(new Vector3(0, -20, 0));
+        AudioSource zoneMusic = Music<BossZone_Music>("BossZone_Music");
+        WallRight wallRight = Make("WallRight", new Vector3(0, 50, 0)).AddComponent<WallRight>();
+        GameObject monsters = Make("BossZoneMonsters", new Vector3(0, 60, 0));
+        GameObject bossGo = Make("Boss6", new Vector3(0, 10, 0));
+        Boss6 boss = bossGo.AddComponent<Boss6>();
+        boss.bossZoneMonsters = monsters;
+        boss.bossDeath = Engine.Prefab("Boss6Death");
+        boss.part1_Finish = Engine.Prefab("S6_part1_Finish");
+        GameObject zone = Make("Boss6_AttackZone");
+        Box<BoxCollider2D>(zone, 2, 2);
+        Boss6_AttackZone attackZone = zone.AddComponent<Boss6_AttackZone>();
+        attackZone.boss6 = bossGo;
+        attackZone.attackBossSound = Engine.Prefab("AttackBossSound");
+
+        Engine.Step();
+        Assert.Equal(750, boss.HP);
+        Shot(Vector3.zero, 400);
+        Assert.Equal(750, boss.HP);
+        boss.isON = true;
+        Engine.Step();
+        Shot(Vector3.zero, 400);
+        Assert.Equal(350, boss.HP);
+        Assert.Equal(10, player.score);
+        Shot(Vector3.zero, 400);
+        Assert.True(bossGo == null);
+        Assert.True(monsters == null);
+        Assert.Equal(1, Count("Boss6Death(Clone)"));
+        Assert.Equal(1, Count("S6_part1_Finish(Clone)"));
+        Assert.Equal(20 + 40000, player.score);
+        Assert.True(player.isDeath);
+        Assert.False(zoneMusic.enabled);
+        Assert.False(wallRight.enabled);
+        Assert.Empty(Engine.Errors);
+    }
+}
+
+public class MiniBoss1Tests : BossFightTest
+{
+    [Fact]
+    public void LineStartsTheLDropsThenTheMiniBossWhichShootsAndIsHurtOnlyOnceTagged()
+    {
+        Player player = OnePlayer(Vector3.zero);
+        CameraControllerState6 camera = Camera6();
+        GameObject bossGo = Make("s6_MiniBoss1", new Vector3(10, 0, 0));
+        Box<BoxCollider2D>(bossGo, 2, 2);
+        s6_MiniBoss1 boss = bossGo.AddComponent<s6_MiniBoss1>();
+        boss.HP = 300;
+        boss.countShootTime = 1.5f;
+        boss.bossBullet = Engine.Prefab("MiniBoss1Bullet");
+        boss.shootPoint = new[] { Make("ShootPoint", new Vector3(10, 2, 0)).transform };
+        WeaponLCreatorForMiniBossZone weaponL = Make("WeaponLCreator", new Vector3(0, 30, 0)).AddComponent<WeaponLCreatorForMiniBossZone>();
+        weaponL.countCreateWeaponTime = 2;
+        weaponL.weaponL = Engine.Prefab("WeaponL");
+        weaponL.weaponYellowL = Engine.Prefab("WeaponYellowL");
+        Box<BoxCollider2D>(Make("PathPoint", new Vector3(3.5f, 0, 0), "PathPoint"));
+        Shot(new Vector3(10, 0, 0), 50);
+        Assert.Equal(300, boss.HP);
+        GameObject line = Make("s6_MiniBoss1_Line");
+        line.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box<BoxCollider2D>(line);
+        s6_MiniBoss1_Line bossLine = line.AddComponent<s6_MiniBoss1_Line>();
+        bossLine.srceenMoveSpeed = 3;
+        bossLine.miniBoss1 = bossGo;
+        bossLine.weaponLCreator = weaponL.gameObject;
+        camera.s6_miniBossLine1 = line.transform;
+
+        Engine.Step();
+        Assert.True(weaponL.isON);
+        Assert.True(camera.autoRunRight);
+        Assert.False(boss.isON);
+        Engine.Run(1f);
+        Assert.True(line == null);
+        Assert.True(boss.isON);
+        Assert.Equal("Enemy", bossGo.tag);
+        Engine.Run(1.4f);
+        Assert.Equal(1, Count("WeaponL(Clone)"));
+        Assert.Equal(1, Count("WeaponYellowL(Clone)"));
+        Assert.Equal(1, Count("MiniBoss1Bullet(Clone)"));
+        Shot(new Vector3(10, 0, 0), 50);
+        Assert.Equal(250, boss.HP);
+        Assert.Equal(10, player.score);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBossRagesAtAThirdThenItsDeathTakesItsWallItsBulletsAndTheLDrops()
+    {
+        DontDestroyPlayerSelected state = State(0, 0);
+        Player player = OnePlayer(new Vector3(0, -20, 0));
+        CameraControllerState6 camera = Camera6();
+        camera.autoRunRight = true;
+        camera.s6_miniBossLine1 = Make("s6_MiniBoss1_Line", new Vector3(-5, 0, 0)).transform;
+        GameObject bossGo = Make("s6_MiniBoss1", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(bossGo, 2, 2);
+        Animator animator = bossGo.AddComponent<Animator>();
+        s6_MiniBoss1 boss = bossGo.AddComponent<s6_MiniBoss1>();
+        boss.HP = 400;
+        boss.countShootTime = 5;
+        boss.miniBossDeath = Engine.Prefab("MiniBossDeath");
+        GameObject zone = Make("MiniBossZone", new Vector3(30, 0, 0));
+        GameObject wall = Make("WallR", new Vector3(30, 0, 0));
+        wall.transform.parent = zone.transform;
+        s6_MiniBossWallR wallR = wall.AddComponent<s6_MiniBossWallR>();
+        wallR.miniBoss1 = bossGo;
+        wallR.wallR_Death = Engine.Prefab("WallRDeath");
+        wallR.groupDeath = zone;
+        wallR.deathEffectPosition = new Transform[6];
+        for (int i = 0; i < 6; i++) wallR.deathEffectPosition[i] = wall.transform;
+        GameObject group = Make("BulletGroup", new Vector3(0, 40, 0));
+        GameObject bulletGo = Make("Bullet", new Vector3(0, 40, 0), "Enemy");
+        bulletGo.transform.parent = group.transform;
+        bulletGo.AddComponent<Rigidbody2D>().gravityScale = 0;
+        s6_MiniBoss1_Bullet bullet = bulletGo.AddComponent<s6_MiniBoss1_Bullet>();
+        bullet.HP = 5;
+        bullet.countStartFollowTime = 100;
+        bullet.BulletDeath = Engine.Prefab("BulletDeath");
+        bullet.BulletGroupDeath = group;
+        WeaponLCreatorForMiniBossZone weaponL = Make("WeaponLCreator", new Vector3(0, 30, 0)).AddComponent<WeaponLCreatorForMiniBossZone>();
+
+        Engine.Step();
+        Assert.Equal(100, boss.HP);
+        Assert.Equal(7f, boss.countShootTime);
+        Shot(Vector3.zero, 70);
+        Assert.Equal(80, boss.HP);
+        Assert.True(boss.crazyMode);
+        Assert.True(animator.GetBool("CrazyMode"));
+        Assert.Equal(6f, boss.countShootTime);
+        Shot(Vector3.zero, 70);
+        Shot(Vector3.zero, 70);
+        Assert.True(bossGo == null);
+        Assert.True(zone == null);
+        Assert.True(group == null);
+        Assert.Equal(1, Count("MiniBossDeath(Clone)"));
+        Assert.Equal(6, Count("WallRDeath(Clone)"));
+        Assert.Equal(1, Count("BulletDeath(Clone)"));
+        Assert.Equal(30 + 5000 + 3, player.score);
+        Assert.True(state.canPause);
+        Assert.True(camera.isFollowing);
+        Assert.False(camera.autoRunRight);
+        Engine.Step();
+        Assert.True(weaponL == null);
+        Assert.Empty(Engine.Errors);
+    }
+}
