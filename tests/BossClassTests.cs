@@ -435,3 +435,94 @@ public class MiniBoss1Tests : BossFightTest
         Assert.Empty(Engine.Errors);
     }
 }
+
+public class Stage6HolderTests : BossFightTest
+{
+    [Fact]
+    public void FinishMusicOpensTheLeaveDoorOfStage6ThenLoadsTheNextInfoPage()
+    {
+        Engine.Reset("LeveL6");
+        OnePlayer(Vector3.zero);
+        GameObject finish = Make("FinishMusic");
+        AudioSource audio = finish.AddComponent<AudioSource>();
+        audio.enabled = false;
+        finish.AddComponent<FinishMusic>().StartAudioDelay = 0.5f;
+        GameObject door = Make("LeaveDoor", new Vector3(10, 0, 0));
+        BoxCollider2D doorBox = Box<BoxCollider2D>(door, 1, 2, false);
+        doorBox.enabled = false;
+        door.AddComponent<Boss6P2_LeaveDoorController>();
+
+        Engine.Run(0.6f);
+        Assert.True(audio.enabled);
+        Assert.True(doorBox.enabled);
+        Assert.True(doorBox.isTrigger);
+        Engine.Run(7f);
+        Assert.Equal("6To7_Info", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void CutSceneTurnsTheFormTwoMusicOnAndTheFormTwoBossTakesItAwayOnDeath()
+    {
+        OnePlayer(Vector3.zero);
+        CameraControllerState6 camera = Camera6();
+        GameObject black = Make("BlackColorUse");
+        black.AddComponent<SpriteRenderer>();
+        black.AddComponent<BlackColorUse>();
+        Make("CameraShakeComeBack").AddComponent<CameraShakeComeBack>();
+        GameObject part2 = Make("DeleteS6_Part2", new Vector3(0, 200, 0));
+        part2.AddComponent<DeleteS6_Part2>();
+        GameObject bossGo = Make("Boss6P2_2Mode", new Vector3(50, 0, 0));
+        bossGo.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Boss6P2_2Mode boss = bossGo.AddComponent<Boss6P2_2Mode>();
+        boss.HP = 100;
+        boss.countOpeningEyesTime = 100;
+        AudioSource music = Music<Boss6P2_2ModeMusic>("Boss6P2_2ModeMusic", false);
+        Boss6P2_1ModeTo2Mode cut = Make("Boss6P2_1ModeTo2Mode").AddComponent<Boss6P2_1ModeTo2Mode>();
+        cut.loadingStatus = 1;
+        cut.countColorChangeTime = 0.5f;
+        cut.canGoDelayTime = 0.5f;
+        cut.Boss6P2_2ModeReadySound = Engine.Prefab("ReadySound");
+        cut.blackColorPIC = Make("BlackColorPIC");
+        cut.playerLastStartPoint = cut.cameraLastStartPoint = Make("LastStartPoint", new Vector3(40, 0, 0)).transform;
+
+        Engine.Run(9.5f);
+        Assert.False(music.enabled);
+        Engine.Run(0.5f);
+        Assert.True(music.enabled);
+        Assert.True(boss.isON);
+        Assert.True(part2 == null);
+        boss.HP = 0;
+        Engine.Step();
+        Assert.True(music == null);
+        Assert.True(bossGo == null);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void GunMachineBulletsAimFromTheLaserCreatorNotFromTheMachine()
+    {
+        State(0, 0);
+        OnePlayer(new Vector3(3, 0, 0));
+        GameObject machine = Make("E_GunMachine");
+        E_GunMachine gun = machine.AddComponent<E_GunMachine>();
+        gun.groupDeath = machine;
+        gun.EnemyDie = Engine.Prefab("EnemyDie");
+        GameObject bullet = Engine.Prefab("E_Bullet");
+        bullet.AddComponent<Rigidbody2D>().gravityScale = 0;
+        bullet.AddComponent<E_BulletStateForGunMachine>().BulletSpeed = 5;
+        gun.EnemyBullet = bullet;
+        gun.ShootPoint0 = gun.ShootPoint1 = gun.ShootPoint2 = machine.transform;
+        gun.anglesRotChange = new float[3];
+        gun.PlayerSensorRage = Box<CircleCollider2D>(Make("PlayerSensor"));
+        gun.PlayerSensorRage.radius = 5;
+        gun.P0_SensorRage = gun.P1_SensorRage = Box<BoxCollider2D>(Make("P0P1Sensor", new Vector3(0, 50, 0)));
+        gun.P2_SensorRage = Box<BoxCollider2D>(Make("P2Sensor", new Vector3(3, 0, 0)));
+        gun.P1_CircleSensor = Box<CircleCollider2D>(Make("P1CircleSensor", new Vector3(0, 60, 0)));
+        Make("E_BulletLaserCreator", new Vector3(10, 0, 0)).AddComponent<E_BulletLaserCreator>();
+
+        Engine.Run(3.6f);
+        Rigidbody2D shot = Object.FindObjectOfType<E_BulletStateForGunMachine>().GetComponent<Rigidbody2D>();
+        Assert.Equal(-5f, shot.velocity.x, 3);
+        Assert.Empty(Engine.Errors);
+    }
+}
