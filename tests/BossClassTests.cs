@@ -325,6 +325,33 @@ public class Boss6Tests : BossFightTest
         Assert.False(wallRight.enabled);
         Assert.Empty(Engine.Errors);
     }
+    [Fact]
+    public void WallMonsterShotsAimAtThePlayerWhileBoss6sZoneMonstersLiveThenRise()
+    {
+        OnePlayer(new Vector3(0, -10, 0));
+        GameObject monsters = Make("BossZoneMonsters", new Vector3(0, 60, 0));
+        Boss6 boss = Make("Boss6", new Vector3(20, 0, 0)).AddComponent<Boss6>();
+        boss.HP = 100;
+        boss.bossZoneMonsters = monsters;
+        Rigidbody2D down = WallMonsterShot();
+        Object.Destroy(monsters);
+        Engine.Step();
+        Rigidbody2D up = WallMonsterShot();
+        Assert.Equal(-2f, down.velocity.y, 3);
+        Assert.Equal(2f, up.velocity.y, 3);
+    }
+
+    static Rigidbody2D WallMonsterShot()
+    {
+        GameObject go = Make("WallMonsterBullet", Vector3.zero, "E_Bullet");
+        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0;
+        WallMonsterBullet shot = go.AddComponent<WallMonsterBullet>();
+        shot.startmoveSpeed = 2;
+        shot.countStartActionTime = 100;
+        Engine.Step();
+        return body;
+    }
 }
 
 public class MiniBoss1Tests : BossFightTest
