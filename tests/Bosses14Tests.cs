@@ -339,7 +339,9 @@ public class Bosses14Tests : SceneTest
         Rigidbody2D body = hand.GetComponent<Rigidbody2D>();
         Engine.Run(0.5f);
         Assert.Equal("Untagged", hand.tag);
-        Make("Boss2").AddComponent<Boss2>().HP = 100;
+        Boss2 boss = Make("Boss2").AddComponent<Boss2>();
+        boss.enabled = false;
+        boss.HP = 100;
         Engine.Step();
         Assert.Equal("Enemy", hand.tag);
         Engine.Run(2f);
@@ -373,7 +375,7 @@ public class Bosses14Tests : SceneTest
         Shot(Vector3.zero, 50);
         Engine.Run(0.1f);
         Assert.Equal(99, hand.HP);
-        Make("Boss2").AddComponent<Boss2>();
+        Make("Boss2").AddComponent<Boss2>().enabled = false;
         Engine.Step();
         Assert.True(hand == null);
         Assert.Equal(1, Count("HandDeath(Clone)"));
@@ -428,7 +430,9 @@ public class Bosses14Tests : SceneTest
         Engine.Run(0.1f);
         Assert.True(ready == null);
 
-        Make("Boss2").AddComponent<Boss2>().ScanInLeft02 = true;
+        Boss2 boss = Make("Boss2").AddComponent<Boss2>();
+        boss.enabled = false;
+        boss.ScanInLeft02 = true;
         GameObject beam = Make("LaserFinish");
         SpriteRenderer beamSprite = beam.AddComponent<SpriteRenderer>();
         beam.AddComponent<LaserFinish>().scaleSpeed = 1f;

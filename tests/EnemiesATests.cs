@@ -341,6 +341,7 @@ public class EnemiesATests : SceneTest, System.IDisposable
         Game(0);
         Player p1 = P1(new Vector3(-10f, 0f));
         Boss5 boss = Make("Boss5").AddComponent<Boss5>();
+        boss.enabled = false;
         boss.HP = 100;
         GameObject go = Make("BoomerMachine");
         Box<BoxCollider2D>(go);
@@ -714,6 +715,7 @@ public class EnemiesATests : SceneTest, System.IDisposable
     {
         P1(new Vector3(0f, -5f));
         Boss6 boss = Make("Boss6").AddComponent<Boss6>();
+        boss.enabled = false;
         boss.bossZoneMonsters = Make("ZoneMonsters");
         GameObject first = Seeker(Vector3.zero);
         Engine.Step();
