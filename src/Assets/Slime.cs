@@ -288,7 +288,7 @@ public class Slime : MonoBehaviour {
 				countSecondShootDelay += Time.deltaTime;
 				countSecondShootFinishDelay += Time.deltaTime;
 				
-				if (countSecondShootDelay > countFirstShootTime)
+				if (countSecondShootDelay > countSecondShootTime)
 				{
 					if (transform.localScale.x > 0)
 					{

@@ -17,7 +17,7 @@ public class SpiderMonsterAttackZone : MonoBehaviour
 	
 	private void  OnTriggerEnter2D (Collider2D ifTouch)
 	{
-		if (ifTouch.tag == "Solid" && ifTouch.tag == "OneWay") {
+		if (ifTouch.tag == "Solid" || ifTouch.tag == "OneWay") {
 			spiderMonster.GetComponent<SpiderMonster> ().actionStatus = 0;
 		}
 		if (tag == "Enemy" && ifTouch.tag == "EnemiesKiller") {
