@@ -39,9 +39,16 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parentTransform == null ? localPos : parentTransform.position + parentTransform.rotation * localPos; }
-            set { localPos = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position); }
+            get { return parentTransform == null ? localPos : parentTransform.position + parentTransform.rotation * Vector3.Scale(parentTransform.LossyScale, localPos); }
+            set
+            {
+                if (parentTransform == null) { localPos = value; return; }
+                Vector3 v = Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position), s = parentTransform.LossyScale;
+                localPos = new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
+            }
         }
+        // As in Unity, a child's offset is scaled by its parents' scale (a flipped parent mirrors its children).
+        internal Vector3 LossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.LossyScale, localScale); } }
         public Quaternion rotation
         {
             get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
