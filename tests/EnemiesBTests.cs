@@ -151,3 +151,383 @@ public class AlienRunnerTests : EnemyScene
         Assert.Empty(Engine.Errors);
     }
 }
+
+public class AlienSTests : EnemyScene
+{
+    [Fact]
+    public void SpawnerWaitsWhilePausedThenSpawnsUntilTheCameraSwitchesItOff()
+    {
+        DontDestroyPlayerSelected game = Game(2);
+        game.isStop = true;
+        GameObject creator = Make("Creator");
+        Box<BoxCollider2D>(creator);
+        AlienSCreator c = creator.AddComponent<AlienSCreator>();
+        c.importEnemy = Engine.Prefab("AlienS");
+        c.createEnemiesDelay = 5.5f;
+        c.isON = true;
+        Engine.Run(2f);
+        Assert.Equal(0, Count("AlienS(Clone)"));
+        game.isStop = false;
+        Engine.Run(0.6f);
+        Assert.Equal(1, Count("AlienS(Clone)"));
+        Box<BoxCollider2D>(Make("Camera", Vector3.zero, "MainCamera"));
+        Engine.Run(5f);
+        Assert.False(c.isON);
+        Assert.Equal(1, Count("AlienS(Clone)"));
+    }
+
+    [Fact]
+    public void SuicideAlienWalksToThePlayerAndExplodesTwoSecondsLater()
+    {
+        Game(2);
+        Player p = P1(3f, 0.5f);
+        Ground();
+        GameObject go = Make("AlienS", new Vector3(0f, 0.5f));
+        go.AddComponent<AudioSource>().enabled = false;
+        AlienS a = Body<AlienS>(go);
+        a.moveSpeed = -3f;
+        a.ground = GroundMask;
+        a.groundSensor = Child(go, "Ground", new Vector3(0f, -0.5f)).transform;
+        a.cliffSensor = Child(go, "Cliff", new Vector3(-0.5f, -0.5f)).transform;
+        a.playerSensor = Box<CircleCollider2D>(Child(go, "Sensor", Vector3.zero));
+        a.playerSensor.radius = 1f;
+        a.boomAttack = Engine.Prefab("BoomAttack");
+        a.boomEffect = Engine.Prefab("BoomEffect");
+        Animator anim = Child(go, "Body", Vector3.zero).AddComponent<Animator>();
+        GameObject zone = Child(go, "Zone", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(zone);
+        zone.AddComponent<AlienS_AttackZone>().alienS = go;
+        Engine.Run(0.3f);
+        Assert.Equal(5, a.HP);
+        Assert.Equal(-1f, go.transform.localScale.x);
+        Assert.Equal(3f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(0.6f);
+        Assert.True(anim.GetBool("ReadyBoom"));
+        Assert.True(go.GetComponent<AudioSource>().enabled);
+        Assert.Equal(1.5f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(2.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("BoomAttack(Clone)"));
+        Assert.Equal(1, Count("BoomEffect(Clone)"));
+        Assert.Equal(5, p.score);
+    }
+}
+
+public class MiniUFOTests : EnemyScene
+{
+    [Fact]
+    public void UfoDropsToThePlayerWandersAndFiresAThreeWaySpread()
+    {
+        Game(2);
+        P1();
+        Make("Camera", new Vector3(2f, 0f), "MainCamera").AddComponent<Camera>();
+        GameObject bullet = Engine.Prefab("UFO_BulletL");
+        bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        bullet.AddComponent<SpriteRenderer>();
+        bullet.AddComponent<MiniUFO_Bullet>().moveSpeed = 6f;
+        GameObject go = Make("MiniUFO", new Vector3(5f, 10f), "Enemy");
+        Box<BoxCollider2D>(go);
+        MiniUFO u = Body<MiniUFO>(go);
+        u.isON = true;
+        u.rotChange = new[] { 30f, -30f };
+        u.countChangeIsUpTime = 1f;
+        u.countChangeIsLeftTime = 1f;
+        u.countBulletShootTime = 0.5f;
+        u.UFO_BulletL = bullet;
+        u.UFO_BulletR = Engine.Prefab("UFO_BulletR");
+        u.UFO_ShootEffect = Engine.Prefab("ShootEffect");
+        Engine.Run(1.8f);
+        Assert.Equal(1, u.actionStatus);
+        Assert.InRange(go.transform.position.y, 1.5f, 3.5f);
+        Assert.Equal(new Vector3(1f, 1f, 1f), go.transform.localScale);
+        Engine.Run(6.3f);
+        Assert.Equal(3, u.actionStatus);
+        Assert.Equal(3, Count("UFO_BulletL(Clone)"));
+        Assert.Equal(1, Count("ShootEffect(Clone)"));
+        Engine.Run(3f);
+        Assert.Equal(0, Count("UFO_BulletL(Clone)"));
+    }
+}
+
+public class SlimeTests : EnemyScene
+{
+    static Transform[] Points(GameObject go, int n)
+    {
+        var points = new Transform[n];
+        for (int i = 0; i < n; i++) points[i] = Child(go, "Point" + i, new Vector3(i * 0.1f, 1f)).transform;
+        return points;
+    }
+
+    [Fact]
+    public void BigSlimeShootsTwoVolleysThenDiesIntoFourEggs()
+    {
+        Game(2);
+        Player p = P1(-5f);
+        Ground();
+        GameObject go = Make("SlimeB", Vector3.zero);
+        Box<BoxCollider2D>(go, 2f, 2f, false);
+        Slime s = Body<Slime>(go);
+        s.isON = true;
+        s.ground = GroundMask;
+        s.groundSensor = go.transform;
+        s.shootOneAndTwoPoint = Child(go, "Shoot", new Vector3(-1f, 0f)).transform;
+        s.crazyShootPoint = Points(go, 8);
+        s.deathEffectPoint = Points(go, 12);
+        s.shootBulletL = Engine.Prefab("BulletL");
+        s.shootBulletR = Engine.Prefab("BulletR");
+        s.countFirstShootTime = 0.5f;
+        s.countSecondShootTime = 1f;
+        s.slimeB_Death = Engine.Prefab("SlimeDeath");
+        s.slimeB_DeathBigSound = Engine.Prefab("BigSound");
+        s.slimeEgg = Engine.Prefab("SlimeEgg");
+        Animator anim = Child(go, "Body", Vector3.zero).AddComponent<Animator>();
+        GameObject zone = Child(go, "Zone", Vector3.zero);
+        Box<BoxCollider2D>(zone, 2f, 2f);
+        zone.AddComponent<SlimeAttackZone>().slimeMonster = go;
+        Engine.Run(4.1f);
+        Assert.Equal(new Vector3(0.4f, 0.4f, 1f), go.transform.localScale);
+        Assert.Equal(3, anim.GetInteger("ActionStatus"));
+        Engine.Run(0.5f);
+        Assert.Equal(1, Count("BulletL(Clone)"));
+        Engine.Run(2.8f);
+        Assert.Equal(4, s.actionStatus);
+        Assert.Equal(1, Count("BulletL(Clone)"));
+        Engine.Run(0.3f);
+        Assert.Equal(2, Count("BulletL(Clone)"));
+        Shot(go.transform.position, 40);
+        Engine.Run(0.1f);
+        Assert.True(anim.GetBool("isDeath"));
+        Assert.Equal(6, anim.GetInteger("ActionStatus"));
+        Assert.Equal("Untagged", zone.tag);
+        Engine.Run(4.2f);
+        Assert.True(go == null);
+        Assert.Equal(40, Count("SlimeDeath(Clone)"));
+        Assert.Equal(4, Count("SlimeEgg(Clone)"));
+        Assert.Equal(2015, p.score);
+    }
+
+    [Fact]
+    public void EggFallsLandsHatchesASmallSlimeAndGoes()
+    {
+        Ground();
+        GameObject go = Make("SlimeEgg", new Vector3(0f, 1f));
+        go.AddComponent<CapsuleCollider2D>().enabled = false;
+        SlimeEgg e = Body<SlimeEgg>(go);
+        e.moveSpeed = 1f;
+        e.gravity = 5f;
+        e.slimeS = Engine.Prefab("SlimeS");
+        Animator anim = go.AddComponent<Animator>();
+        Engine.Step();
+        Assert.NotEqual(0f, go.transform.rotation.eulerAngles.z);
+        for (int i = 0; i < 200 && e.actionStatus == 0; i++) Engine.Step();
+        Assert.True(go.GetComponent<CapsuleCollider2D>().isTrigger);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Assert.Equal(Quaternion.identity, go.transform.rotation);
+        Assert.Equal(new Vector3(0.4f, 0.4f, 1f), go.transform.localScale);
+        Engine.Run(0.5f);
+        Assert.Equal(1, Count("SlimeS(Clone)"));
+        Engine.Run(1.6f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("SlimeS(Clone)"));
+    }
+
+    [Fact]
+    public void SmallSlimeWalksJumpAttacksLandsAndDies()
+    {
+        Player p = P1(5f);
+        Ground();
+        GameObject go = Make("SlimeS", new Vector3(0f, 0.5f), "Enemy");
+        go.transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+        Box<BoxCollider2D>(go);
+        SlimeS s = Body<SlimeS>(go);
+        s.HP = 3;
+        s.moveSpeed = 2f;
+        s.jumpHeight = 5f;
+        s.gravity = 0.1f;
+        s.countJumpTime = 1f;
+        s.ground = GroundMask;
+        s.groundSensor = Child(go, "Ground", new Vector3(0f, -0.5f)).transform;
+        s.slimeS_Death = Engine.Prefab("SlimeSDeath");
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+        Engine.Run(0.5f);
+        Assert.Equal(new Vector2(2f, 0f), body.velocity);
+        Engine.Run(0.6f);
+        Assert.Equal(1, s.actionStatus);
+        Assert.Equal(5f, body.velocity.x);
+        Engine.Run(2.5f);
+        Assert.Equal(2, s.actionStatus);
+        Assert.Equal(new Vector2(-1f, 0f), body.velocity);
+        Shot(go.transform.position, 3);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("SlimeSDeath(Clone)"));
+        Assert.Equal(6, p.score);
+    }
+
+    [Fact]
+    public void SlimeShotsFlyAndOnlyTheStraightOneCanBeShotDown()
+    {
+        GameObject normal = Make("SlimeNormalBullet", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(normal);
+        SlimeNormalBullet n = Body<SlimeNormalBullet>(normal);
+        n.HP = 2;
+        n.moveSpeed = -6f;
+        n.bulletDeath = Engine.Prefab("BulletDeath");
+        GameObject crazy = Make("SlimeCrazyBullet", new Vector3(0f, 20f));
+        SlimeCrazyBullet c = Body<SlimeCrazyBullet>(crazy);
+        c.moveSpeed = 2f;
+        c.gravity = 3f;
+        Engine.Run(0.1f);
+        Assert.Equal(-6f, normal.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Contains(normal.GetComponent<Rigidbody2D>().velocity.y, new[] { 0f, 0.22f, 0.44f, -0.22f, -0.44f });
+        Assert.InRange(crazy.GetComponent<Rigidbody2D>().velocity.x, 2f, 6f);
+        Assert.True(crazy.GetComponent<Rigidbody2D>().velocity.y > 0f);
+        Shot(normal.transform.position, 2);
+        Engine.Run(3f);
+        Assert.True(normal == null);
+        Assert.Equal(1, Count("BulletDeath(Clone)"));
+        Assert.True(crazy.GetComponent<Rigidbody2D>().velocity.y < 0f);
+    }
+}
+
+public class SnailTests : EnemyScene
+{
+    [Fact]
+    public void SnailCrawlsSpeedsUpAtAQuarterHpAndDiesInALongBlast()
+    {
+        Game(0);
+        Player p = P1(-20f);
+        GameObject cam = Make("Camera", Vector3.zero, "MainCamera");
+        cam.AddComponent<CameraControllerState8>().cameraBounds = Box<BoxCollider2D>(cam, 1f, 1f, false);
+        GameObject go = Make("Snail", new Vector3(10f, 0f));
+        Snail s = Body<Snail>(go);
+        s.snailDeath = Engine.Prefab("SnailDeath");
+        s.deathEffectPoint = new Transform[9];
+        for (int i = 0; i < 9; i++) s.deathEffectPoint[i] = Child(go, "Point" + i, new Vector3(i, 1f)).transform;
+        Animator anim = Child(go, "Body", Vector3.zero).AddComponent<Animator>();
+        GameObject zone = Child(go, "Zone", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(zone, 2f, 2f);
+        zone.AddComponent<SnailAttackZone>().snail = go;
+        s.snailAttackZone = zone;
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+        Engine.Run(0.1f);
+        Assert.Equal(new Vector2(-0.25f, 0f), body.velocity);
+        Shot(go.transform.position, 230);
+        Engine.Run(0.1f);
+        Assert.Equal(70f, s.HP);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Assert.Equal(-0.5f, body.velocity.x);
+        Shot(go.transform.position, 70);
+        Engine.Run(0.1f);
+        Assert.True(anim.GetBool("isDeath"));
+        Assert.Equal("Untagged", zone.tag);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Engine.Run(3.5f);
+        Assert.True(go == null);
+        Assert.Equal(42, Count("SnailDeath(Clone)"));
+        Assert.Equal(5020, p.score);
+    }
+}
+
+public class SnowBoomTests : EnemyScene
+{
+    [Fact]
+    public void LauncherSwitchedOnFiresSnowballsThatBurstOnTheGround()
+    {
+        Game(2);
+        Ground();
+        GameObject ball = Engine.Prefab("SnowBoom");
+        Box<CircleCollider2D>(ball);
+        SnowBoom b = Body<SnowBoom>(ball);
+        b.boomMoveSpeed = 4f;
+        b.gravity = 10f;
+        b.SnowAction = Engine.Prefab("SnowAction");
+        GameObject creator = Make("SnowBoomCreator", new Vector3(0f, 3f));
+        Box<BoxCollider2D>(creator);
+        SnowBoomCreator c = creator.AddComponent<SnowBoomCreator>();
+        c.snowBoom = ball;
+        c.countFinish = 3f;
+        Engine.Run(0.5f);
+        Assert.Equal(0, Count("SnowBoom(Clone)"));
+        Box<BoxCollider2D>(Make("On", new Vector3(0f, 3f), "EnemyCreatorON"), 1f, 1f, false);
+        Engine.Run(0.1f);
+        Assert.True(c.isON);
+        Assert.Equal(1, Count("SnowBoom(Clone)"));
+        Engine.Run(0.6f);
+        Assert.Equal(0, Count("SnowBoom(Clone)"));
+        Assert.Equal(1, Count("SnowAction(Clone)"));
+        Engine.Run(3f);
+        Assert.Equal(2, Count("SnowAction(Clone)"));
+        Box<BoxCollider2D>(Make("EnemyCreatorOnOFF_Left", new Vector3(0f, 3f)), 1f, 1f, false);
+        Engine.Run(0.1f);
+        Assert.True(creator == null);
+    }
+}
+
+public class SpiderTests : EnemyScene
+{
+    SpiderMonster Spider(GameObject go)
+    {
+        Box<CircleCollider2D>(go).radius = 3f;
+        SpiderMonster s = Body<SpiderMonster>(go);
+        s.ground = GroundMask;
+        s.groundSensor = Child(go, "Ground", new Vector3(0f, -0.5f)).transform;
+        s.cliffSensor = Child(go, "Cliff", new Vector3(-0.6f, -0.5f)).transform;
+        s.spiderDeath = Engine.Prefab("SpiderDeath");
+        s.jumpHeight = 6f;
+        s.gravity = 10f;
+        GameObject zone = Child(go, "Zone", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(zone);
+        zone.AddComponent<SpiderMonsterAttackZone>().spiderMonster = go;
+        return s;
+    }
+
+    [Fact]
+    public void SpiderWakesOnCameraLungesStandsAndDiesToShots()
+    {
+        Game(1);
+        Player p = P1(-20f);
+        Ground();
+        GameObject go = Make("Spider", new Vector3(0f, 0.5f));
+        SpiderMonster s = Spider(go);
+        s.countRunTime = 1f;
+        s.countActionTime = 100f;
+        Animator anim = Child(go, "Body", Vector3.zero).AddComponent<Animator>();
+        Box<BoxCollider2D>(Make("Camera", Vector3.zero, "MainCamera"), 1f, 1f, false);
+        Engine.Run(0.5f);
+        Assert.True(anim.GetBool("isON"));
+        Assert.Equal(16, s.HP);
+        Engine.Run(0.6f);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Assert.Equal(-9f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(0.8f);
+        Assert.Equal(0, anim.GetInteger("ActionStatus"));
+        Assert.Equal(0f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Shot(go.transform.position, 16);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("SpiderDeath(Clone)"));
+        Assert.Equal(1001, p.score);
+    }
+
+    [Fact]
+    public void SprintingSpiderStandsWhenItsZoneMeetsSolid()
+    {
+        Engine.Seed(1);
+        Game(1);
+        P1(-2f, 0.5f);
+        Ground();
+        GameObject go = Make("Spider", new Vector3(0f, 0.5f));
+        SpiderMonster s = Spider(go);
+        s.isON = true;
+        s.countRunTime = 100f;
+        s.countActionTime = 0.9f;
+        Box<BoxCollider2D>(Make("Wall", new Vector3(-8f, 1f), "Solid"), 1f, 2f, false);
+        Engine.Run(1f);
+        Assert.Equal(2, s.actionStatus);
+        Engine.Run(0.5f);
+        Assert.Equal(-27f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(0.3f);
+        Assert.Equal(0, s.actionStatus);
+    }
+}
