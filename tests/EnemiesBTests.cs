@@ -2,8 +2,11 @@ using UnityEngine;
 using Xunit;
 
 // Enemies, part B (issue 10): each job run through the stand-in's frames.
-public abstract class EnemyScene : SceneTest
+public abstract class EnemyScene : SceneTest, System.IDisposable
 {
+    // Every job runs without the scripts throwing; a test that expects an error clears it.
+    public void Dispose() { Assert.Empty(Engine.Errors); }
+
     protected static Player P1(float x = 0f, float y = 0f, bool box = false)
     {
         GameObject go = Make("Player", new Vector3(x, y), "Player");
@@ -148,7 +151,6 @@ public class AlienRunnerTests : EnemyScene
         Assert.True(go == null);
         Assert.Equal(1, Count("Death(Clone)"));
         Assert.Equal(6, p.score);
-        Assert.Empty(Engine.Errors);
     }
 }
 
@@ -529,5 +531,166 @@ public class SpiderTests : EnemyScene
         Assert.Equal(-27f, go.GetComponent<Rigidbody2D>().velocity.x);
         Engine.Run(0.3f);
         Assert.Equal(0, s.actionStatus);
+    }
+}
+
+public class WormTests : EnemyScene
+{
+    [Fact]
+    public void WormWalksToThePlayerWindsUpDashesRestsAndDies()
+    {
+        Game(2);
+        Player p = P1(5f);
+        GameObject go = Make("Worm", Vector3.zero);
+        go.transform.localScale = new Vector3(0.7f, 0.7f, 1f);
+        Worm w = Body<Worm>(go);
+        w.canAttack = true;
+        w.countReadyToAttackTime = 0.5f;
+        w.countFinishAttackTime = 0.3f;
+        w.countComeBackTime = 0.5f;
+        w.playerScan = Box<CircleCollider2D>(go);
+        w.playerScan.radius = 3f / 0.7f;
+        w.wormPoint = Child(go, "WormPoint", new Vector3(0f, 1f)).transform;
+        w.wormDeath = Engine.Prefab("WormDeath");
+        GameObject zone = Child(go, "Zone", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(zone);
+        zone.AddComponent<WormAttackZone>().worm = go;
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+        Engine.Run(0.5f);
+        Assert.Equal(new Vector2(2f, 0f), body.velocity);
+        Engine.Run(0.6f);
+        Assert.Equal(1, w.actionStatus);
+        Assert.False(w.canAttack);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Engine.Run(0.5f);
+        Assert.Equal(2, w.actionStatus);
+        Assert.Equal(12f, body.velocity.x);
+        Engine.Run(0.3f);
+        Assert.Equal(3, w.actionStatus);
+        Engine.Run(0.5f);
+        Assert.Equal(0, w.actionStatus);
+        Shot(go.transform.position, 12);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("WormDeath(Clone)"));
+        Assert.Equal(103, p.score);
+    }
+}
+
+public class StoneTests : EnemyScene
+{
+    [Fact]
+    public void CameraStartsTheDropperWhoseStoneFallsBouncesAndCanBeShot()
+    {
+        Game(2);
+        Player p = P1(-20f);
+        GameObject stone = Engine.Prefab("Stone");
+        stone.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        stone.GetComponent<Rigidbody2D>().simulated = false;
+        Box<CircleCollider2D>(stone, 1f, 1f, false);
+        Stone s = stone.AddComponent<Stone>();
+        s.gravity = 10f;
+        s.Rebound = 4f;
+        s.stoneDeath = Engine.Prefab("StoneDeath");
+        Child(stone, "Body", Vector3.zero).AddComponent<Animator>();
+        Box<BoxCollider2D>(Make("Platform", new Vector3(0f, -0.5f), "OneWay"), 4f, 1f, false);
+        GameObject creator = Make("StoneCreator", new Vector3(0f, 5f));
+        Box<BoxCollider2D>(creator);
+        creator.AddComponent<StoneCreator>().importStone = stone;
+        Engine.Run(1f);
+        Box<BoxCollider2D>(Make("Camera", new Vector3(0f, 5f), "MainCamera"), 1f, 1f, false);
+        Engine.Run(1.3f);
+        Assert.Equal(0, Count("Stone(Clone)"));
+        Engine.Run(0.2f);
+        Assert.Equal(1, Count("Stone(Clone)"));
+        GameObject clone = Object.FindObjectOfType<Stone>().gameObject;
+        Animator anim = clone.GetComponentInChildren<Animator>();
+        Engine.Run(1.9f);
+        Assert.False(anim.GetBool("isRun"));
+        Assert.Equal(new Vector3(0f, 5f, 0f), clone.transform.position);
+        Engine.Run(0.2f);
+        Assert.True(anim.GetBool("Rotate"));
+        Assert.True(clone.GetComponent<CircleCollider2D>().isTrigger);
+        for (int i = 0; i < 200 && clone.GetComponent<Rigidbody2D>().velocity.y <= 0f; i++) Engine.Step();
+        Assert.Equal(3.8f, clone.GetComponent<Rigidbody2D>().velocity.y, 3);
+        Assert.InRange(clone.transform.position.y, -0.5f, 0.6f);
+        Shot(clone.transform.position, 8);
+        Engine.Run(0.1f);
+        Assert.True(clone == null);
+        Assert.Equal(1, Count("StoneDeath(Clone)"));
+        Assert.Equal(3, p.score);
+    }
+}
+
+public class StoneDownTests : EnemyScene
+{
+    static T Block<T>(string name, Vector3 at) where T : MonoBehaviour
+    {
+        GameObject go = Make(name, at, "EnemyAttack");
+        Box<BoxCollider2D>(go);
+        return Body<T>(go);
+    }
+
+    [Fact]
+    public void FallingBlockLandsShakesTheCameraScattersDebrisAndPushesThePlayerBack()
+    {
+        GameObject cam = Make("Camera");
+        CameraShakeForStage7 shake = cam.AddComponent<CameraShakeForStage7>();
+        shake.comeBackTarget = Make("ComeBack");
+        shake.comeBackTarget.AddComponent<CameraShakeComeBack>();
+        Ground();
+        Box<BoxCollider2D>(Make("BulletKiller", new Vector3(0f, -15f), "BulletKiller"), 100f, 20f, false);
+        GameObject debris = Engine.Prefab("Debris");
+        Box<BoxCollider2D>(debris, 0.2f, 0.2f);
+        StoneDownEffectGoDown d = Body<StoneDownEffectGoDown>(debris);
+        d.moveSpeed = 500f;
+        d.gravity = 20f;
+        StoneDown b = Block<StoneDown>("StoneDownC", new Vector3(0f, 5f));
+        b.groupMove = Make("Group").AddComponent<Rigidbody2D>();
+        b.groupMove.gravityScale = 0f;
+        b.moveSpeed = 50f;
+        b.stoneDownEffect = debris;
+        b.isON = true;
+        Engine.Run(0.3f);
+        Assert.True(b.groupMove.velocity.y < -5f);
+        Engine.Run(0.2f);
+        Assert.False(b.isON);
+        Assert.Equal("Solid", b.tag);
+        Assert.Equal(Vector2.zero, b.groupMove.velocity);
+        Assert.True(shake.isShaking);
+        GameObject piece = GameObject.Find("Debris(Clone)");
+        Assert.True(piece.GetComponent<Rigidbody2D>().velocity.y > 0f);
+        Engine.Run(2f);
+        Assert.True(piece == null);
+        Player p = P1(b.transform.position.x - 0.9f, b.transform.position.y, true);
+        p.KeyRight = -1f;
+        Engine.Run(0.1f);
+        Assert.Equal(b.transform.position.x - 1.08f, p.transform.position.x, 3);
+    }
+
+    [Fact]
+    public void AttackBlockLandsOnlyOnSolidPlaceThenRemovesItsGroup()
+    {
+        Ground(0f);
+        Box<BoxCollider2D>(Make("SolidPlace", new Vector3(0f, -8f), "Solid"), 10f, 1f, false);
+        GameObject group = Make("Group");
+        StoneDownAttack b = Block<StoneDownAttack>("StoneDownAttack", new Vector3(0f, 3f));
+        b.transform.SetParent(group.transform);
+        Animator anim = b.gameObject.AddComponent<Animator>();
+        b.groupMove = Make("GroupMove").AddComponent<Rigidbody2D>();
+        b.groupMove.gravityScale = 0f;
+        b.groupDeath = group;
+        b.moveSpeed = 50f;
+        b.isON = true;
+        Engine.Run(0.5f);
+        Assert.True(b.isON);
+        Assert.True(b.transform.position.y < 0f);
+        Engine.Run(0.3f);
+        Assert.False(b.isON);
+        Assert.True(anim.GetBool("LetCountDestroy"));
+        Engine.Run(2.3f);
+        Assert.True(group != null);
+        Engine.Run(0.3f);
+        Assert.True(group == null);
     }
 }
