@@ -694,3 +694,169 @@ public class StoneDownTests : EnemyScene
         Assert.True(group == null);
     }
 }
+
+public class WallGunnerTests : EnemyScene
+{
+    [Fact]
+    public void GunnerOpensOnThePlayerAimsFromTheSensorBoxAndFiresBursts()
+    {
+        Game(2);
+        Player p = P1(-3f);
+        GameObject group = Make("Group");
+        GameObject go = Make("WallGunner");
+        go.transform.SetParent(group.transform);
+        Box<BoxCollider2D>(go);
+        WallGunner g = go.AddComponent<WallGunner>();
+        g.groupDeath = group;
+        g.EnemyBullet = Engine.Prefab("EnemyBullet");
+        g.EnemyDie = Engine.Prefab("EnemyDie");
+        g.anglesRotChange = new[] { 0f, 10f, 20f, 30f, 40f, 50f, 60f, 70f, 80f, 90f, 100f, 110f };
+        g.ShootPoint1 = Make("ShootPoint1", new Vector3(-0.5f, 0.2f)).transform;
+        g.ShootPoint0 = g.ShootPoint2 = g.ShootPoint3 = g.ShootPoint4 = g.ShootPoint5 = g.ShootPoint6 = g.ShootPoint7
+            = g.ShootPoint8 = g.ShootPoint9 = g.ShootPoint10 = g.ShootPoint11 = Make("Other").transform;
+        g.P1_SensorRage = Box<BoxCollider2D>(Make("P1", new Vector3(-3f, 0f)), 2f, 2f);
+        g.P0_SensorRage = g.P2_SensorRage = g.P3_SensorRage = g.P4_SensorRage = g.P5_SensorRage = g.P6_SensorRage = g.P7_SensorRage
+            = g.P8_SensorRage = g.P9_SensorRage = g.P10_SensorRage = g.P11_SensorRage = Box<BoxCollider2D>(Make("Far", new Vector3(100f, 100f)));
+        g.PlayerSensorRage = Box<CircleCollider2D>(Make("Sensor"));
+        g.PlayerSensorRage.radius = 5f;
+        g.P3_LeftSensor = Box<CircleCollider2D>(Make("Left", new Vector3(50f, 50f)));
+        g.P9_RightSensor = Box<CircleCollider2D>(Make("Right", new Vector3(60f, 50f)));
+        Animator anim = go.AddComponent<Animator>();
+        Engine.Run(0.1f);
+        Assert.Equal("EnemyWaiting", group.tag);
+        Assert.True(anim.GetBool("opening"));
+        Engine.Run(0.2f);
+        Assert.True(g.seeYouNow);
+        Assert.Equal("Enemy", go.tag);
+        Assert.True(anim.GetBool("P1"));
+        Engine.Run(1.35f);
+        Assert.Equal(0, Count("EnemyBullet(Clone)"));
+        Engine.Run(0.15f);
+        Assert.Equal(1, Count("EnemyBullet(Clone)"));
+        Engine.Run(0.4f);
+        Assert.Equal(3, Count("EnemyBullet(Clone)"));
+        Transform bullet = GameObject.Find("EnemyBullet(Clone)").transform;
+        Assert.Equal(g.ShootPoint1.position, bullet.position);
+        Assert.Equal(10f, bullet.rotation.eulerAngles.z, 3);
+        Engine.Run(2.45f);
+        Assert.Equal(4, Count("EnemyBullet(Clone)"));
+        Shot(go.transform.position, 15);
+        Engine.Run(0.1f);
+        Assert.True(group == null);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("EnemyDie(Clone)"));
+        Assert.Equal(352, p.score);
+    }
+}
+
+public class WaterAttackTests : EnemyScene
+{
+    [Fact]
+    public void WaterRisesWithTheScrollUntilAPathPoint()
+    {
+        GameObject line = Make("StartLine");
+        line.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        line.GetComponent<Rigidbody2D>().velocity = new Vector2(2f, 0f);
+        GameObject point = Make("WaterPathPoint1", new Vector3(0f, 3f));
+        point.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(point, 1f, 1f, false);
+        GameObject go = Make("Water");
+        Box<BoxCollider2D>(go);
+        WaterAttack w = Body<WaterAttack>(go);
+        w.startLineBody = line;
+        w.stopPoint1 = point;
+        w.isON = true;
+        w.upSpeed = 1f;
+        Engine.Run(1f);
+        Assert.Equal(new Vector2(2f, 1f), go.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(2f, point.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal(go.transform.position.x, point.transform.position.x, 3);
+        Engine.Run(1.1f);
+        Assert.False(w.isON);
+        Assert.True(point == null);
+        Assert.Equal(new Vector2(2f, 0f), go.GetComponent<Rigidbody2D>().velocity);
+    }
+}
+
+public class BoomerTests : EnemyScene
+{
+    [Fact]
+    public void BoomerSwitchedOnLobsBombsThatExplodeAndCanBeHitOnlyWhileUp()
+    {
+        Game(2);
+        Player p = P1(-20f);
+        Ground(-1f);
+        GameObject boom = Engine.Prefab("BulletBoom");
+        boom.AddComponent<BoomerBulletBoom>().Boom_TimeOfDeath = 0.5f;
+        GameObject bomb = Engine.Prefab("BoomerBullet");
+        Box<BoxCollider2D>(bomb, 0.5f, 0.5f);
+        BoomerBullet b = Body<BoomerBullet>(bomb);
+        b.BulletSpeed = 8f;
+        b.BulletSpinningSpeed = 90f;
+        b.gravity = 20f;
+        b.bulletBoom = boom;
+        GameObject go = Make("Boomer", Vector3.zero, "Enemy");
+        BoxCollider2D box = Box<BoxCollider2D>(go);
+        Boomer m = Body<Boomer>(go);
+        m.BoomerBullet = bomb;
+        m.BoomerDeath = Engine.Prefab("BoomerDeath");
+        Animator anim = go.AddComponent<Animator>();
+        Box<BoxCollider2D>(Make("BoomerON"), 1f, 1f, false);
+        Engine.Run(0.1f);
+        Assert.True(anim.GetBool("isON"));
+        Assert.False(box.enabled);
+        Assert.False(go.GetComponent<Rigidbody2D>().simulated);
+        Shot(Vector3.zero, 4);
+        Engine.Run(4.6f);
+        Assert.True(go != null);
+        Engine.Run(0.1f);
+        Assert.Equal(1, Count("BoomerBullet(Clone)"));
+        Assert.True(go == null);
+        Assert.Equal(1, Count("BoomerDeath(Clone)"));
+        Assert.Equal(9, p.score);
+        Engine.Run(0.4f);
+        Assert.Equal(0, Count("BoomerBullet(Clone)"));
+        Assert.Equal(1, Count("BulletBoom(Clone)"));
+        Engine.Run(0.5f);
+        Assert.Equal(0, Count("BulletBoom(Clone)"));
+    }
+}
+
+public class EnemyRunningTests : EnemyScene
+{
+    [Fact]
+    public void RunnerRunsTurnsAtAWallAndDiesToAShot()
+    {
+        Game(1);
+        Player p = P1(-20f);
+        Ground();
+        GameObject wall = Make("Wall", new Vector3(-3f, 1f), "Solid");
+        wall.layer = 9;
+        Box<BoxCollider2D>(wall, 1f, 2f, false);
+        GameObject go = Make("EnemyRunning", new Vector3(0f, 0.5f), "Enemy");
+        Box<BoxCollider2D>(go);
+        EnemyRunning r = Body<EnemyRunning>(go);
+        Animator anim = go.AddComponent<Animator>();
+        r.moveSpeed = 8f;
+        r.jumpHeight = 5f;
+        r.gravity = 10f;
+        r.ground = GroundMask;
+        r.wall = 1 << 9;
+        r.groundSensor = Child(go, "Ground", new Vector3(0f, -0.5f)).transform;
+        r.cliffSensor = Child(go, "Cliff", new Vector3(-0.6f, -0.5f)).transform;
+        r.wallSensor = Child(go, "WallSensor", new Vector3(-0.6f, 0f)).transform;
+        r.EnemyDie = Engine.Prefab("EnemyDie");
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+        Engine.Run(0.1f);
+        Assert.True(anim.GetBool("onGround"));
+        Assert.Equal(-6f, body.velocity.x);
+        Engine.Run(0.5f);
+        Assert.Equal(-1f, go.transform.localScale.x);
+        Assert.Equal(6f, body.velocity.x);
+        Shot(go.transform.position, 2);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("EnemyDie(Clone)"));
+        Assert.Equal(3, p.score);
+    }
+}
