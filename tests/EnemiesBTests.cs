@@ -860,3 +860,191 @@ public class EnemyRunningTests : EnemyScene
         Assert.Equal(3, p.score);
     }
 }
+
+public class EyesBallTests : EnemyScene
+{
+    static GameObject Eye(out GameObject zone)
+    {
+        GameObject go = Make("EyesBall", new Vector3(0f, 3f));
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        zone = Child(go, "Zone", Vector3.zero);
+        Box<BoxCollider2D>(zone);
+        return go;
+    }
+
+    [Fact]
+    public void YellowEyeWakesDriftsToThePlayerShootsAndDies()
+    {
+        Game(2);
+        Player p = P1();
+        Box<BoxCollider2D>(Make("BulletKiller", new Vector3(0f, 10f), "BulletKiller"), 20f, 2f, false);
+        GameObject magic = Engine.Prefab("MagicBullet");
+        Box<BoxCollider2D>(magic, 0.2f, 0.2f);
+        Body<EyesBallMagicBullet>(magic).moveSpeed = 5f;
+        GameObject go = Eye(out GameObject zone);
+        EyesBallMonster e = go.AddComponent<EyesBallMonster>();
+        e.playerSensor = Box<CircleCollider2D>(go);
+        e.playerSensor.radius = 5f;
+        e.EyesMonsterAttackZone = zone;
+        e.eyesBallMagicShoot = magic;
+        e.EyesMonsterDeath = Engine.Prefab("EyesDeath");
+        zone.AddComponent<EyesBallMonsterAttackZone>().GroupDeath = go;
+        Engine.Run(1f);
+        Assert.True(e.isON);
+        Assert.Equal("Enemy", zone.tag);
+        Assert.InRange(go.transform.position.y, 1.8f, 2f);
+        Engine.Run(3.1f);
+        Assert.Equal(1, Count("MagicBullet(Clone)"));
+        float y = go.transform.position.y;
+        Engine.Run(2f);
+        Assert.Equal(y, go.transform.position.y);
+        Assert.Equal(0, Count("MagicBullet(Clone)"));
+        Shot(go.transform.position, 12);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("EyesDeath(Clone)"));
+        Assert.Equal(805, p.score);
+    }
+
+    [Fact]
+    public void BlueEyeHalvesItsSensorOnWakingAndDiesWhenItsZoneGoes()
+    {
+        Game(3);
+        Player p = P1();
+        GameObject go = Eye(out GameObject zone);
+        EyesBallMonsterBlue e = go.AddComponent<EyesBallMonsterBlue>();
+        e.playerSensor = Box<CircleCollider2D>(go);
+        e.playerSensor.radius = 5f;
+        e.EyesMonsterAttackZone = zone;
+        e.EyesMonsterDeath = Engine.Prefab("EyesDeath");
+        zone.AddComponent<EyesBallMonsterBlueAttackZone>().GroupDeath = go;
+        Engine.Run(0.1f);
+        Assert.True(e.isON);
+        Assert.Equal(30, e.HP);
+        Assert.Equal(2.5f, e.playerSensor.radius);
+        Assert.Equal("Enemy", zone.tag);
+        Shot(zone.transform.position, 10);
+        Engine.Run(0.1f);
+        Assert.Equal(20, e.HP);
+        Object.Destroy(zone);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("EyesDeath(Clone)"));
+        Assert.Equal(805, p.score);
+    }
+}
+
+public class GunMachineTests : EnemyScene
+{
+    [Fact]
+    public void TurretFacesThePlayerOpensAimsFromItsSensorAndShootsPeriodically()
+    {
+        Game(2);
+        Player p = P1(-4f);
+        GameObject group = Make("Group");
+        GameObject go = Make("E_GunMachine");
+        go.transform.SetParent(group.transform);
+        Box<BoxCollider2D>(go);
+        E_GunMachine g = go.AddComponent<E_GunMachine>();
+        g.groupDeath = group;
+        g.EnemyBullet = Engine.Prefab("EnemyBullet");
+        g.EnemyDie = Engine.Prefab("EnemyDie");
+        g.anglesRotChange = new[] { 65f, 25f, 0f };
+        g.PlayerSensorRage = Box<CircleCollider2D>(Make("Sensor"));
+        g.PlayerSensorRage.radius = 6f;
+        g.P1_SensorRage = Box<BoxCollider2D>(Make("P1", new Vector3(-4f, 0f)), 2f, 2f);
+        g.P0_SensorRage = g.P2_SensorRage = Box<BoxCollider2D>(Make("Far", new Vector3(100f, 100f)));
+        g.P1_CircleSensor = Box<CircleCollider2D>(Make("Circle", new Vector3(100f, 100f)));
+        g.ShootPoint1 = Make("ShootPoint1", new Vector3(-0.5f, 0.3f)).transform;
+        g.ShootPoint0 = g.ShootPoint2 = Make("Other").transform;
+        Animator anim = go.AddComponent<Animator>();
+        Engine.Run(0.05f);
+        Assert.Equal("EnemyWaiting", group.tag);
+        Assert.Equal(1f, group.transform.localScale.x);
+        Assert.True(g.seeYouNow);
+        Assert.Equal("Enemy", go.tag);
+        Assert.True(anim.GetBool("isUP25"));
+        Engine.Run(0.1f);
+        Assert.Equal(1, Count("EnemyBullet(Clone)"));
+        Transform bullet = GameObject.Find("EnemyBullet(Clone)").transform;
+        Assert.Equal(g.ShootPoint1.position, bullet.position);
+        Assert.Equal(25f, bullet.rotation.eulerAngles.z, 3);
+        Engine.Run(2f);
+        Assert.Equal(2, Count("EnemyBullet(Clone)"));
+        Shot(go.transform.position, 30);
+        Engine.Run(0.1f);
+        Assert.True(group == null);
+        Assert.Equal(1, Count("EnemyDie(Clone)"));
+        Assert.Equal(1003, p.score);
+    }
+}
+
+public class MiniCarTests : EnemyScene
+{
+    [Fact]
+    public void CarStartsOnCameraDrivesTurnsAtTheLedgeAndDies()
+    {
+        Game(2);
+        Player p = P1(-20f);
+        Ground(0f, "Solid", -3f, 10f);
+        GameObject go = Make("E_MiniCar", new Vector3(0f, 0.5f));
+        Box<BoxCollider2D>(go);
+        E_MiniCar c = Body<E_MiniCar>(go);
+        c.ground = GroundMask;
+        c.wall = 1 << 9;
+        c.groundSensor = Child(go, "Ground", new Vector3(-0.6f, -0.5f)).transform;
+        c.wallSensor = Child(go, "Wall", new Vector3(-0.6f, 0f)).transform;
+        c.MiniCarDeath = Engine.Prefab("MiniCarDeath");
+        GameObject zone = Child(go, "Zone", Vector3.zero);
+        Box<BoxCollider2D>(zone);
+        zone.AddComponent<E_MiniCarAttackZone>().MiniCar = go;
+        Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+        Engine.Run(0.5f);
+        Assert.Equal(0f, body.velocity.x);
+        Box<BoxCollider2D>(Make("Camera", Vector3.zero, "MainCamera"), 1f, 1f, false);
+        Engine.Run(0.3f);
+        Assert.True(c.isON);
+        Assert.Equal(-4f, body.velocity.x);
+        Engine.Run(0.6f);
+        Assert.Equal(-1f, go.transform.localScale.x);
+        Assert.Equal(4f, body.velocity.x);
+        Shot(go.transform.position, 8);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("MiniCarDeath(Clone)"));
+        Assert.Equal(31, p.score);
+    }
+}
+
+public class ThornTests : EnemyScene
+{
+    [Fact]
+    public void SpikesDropEachPeriodAndStandAgainAfterTheirTime()
+    {
+        GameObject go = Make("Thorn");
+        Box<BoxCollider2D>(go, 1f, 1f, false);
+        E_Thorn t = go.AddComponent<E_Thorn>();
+        t.isStand = true;
+        t.countActionTime = 2f;
+        t.countResetToZero = true;
+        Animator anim = go.AddComponent<Animator>();
+        GameObject longGo = Make("ThornLong", new Vector3(5f, 0f));
+        Box<BoxCollider2D>(longGo, 1f, 1f, false);
+        E_ThornLong l = longGo.AddComponent<E_ThornLong>();
+        l.isStand = true;
+        l.countActionDelay = 1f;
+        l.countActionTime = 3f;
+        Animator longAnim = longGo.AddComponent<Animator>();
+        Engine.Run(1.9f);
+        Assert.True(anim.GetBool("isStand") && longAnim.GetBool("isStand"));
+        Engine.Run(0.2f);
+        Assert.False(anim.GetBool("isStand") || longAnim.GetBool("isStand"));
+        Engine.Run(0.5f);
+        Assert.True(anim.GetBool("isStand"));
+        Assert.False(longAnim.GetBool("isStand"));
+        Engine.Run(0.8f);
+        Assert.True(longAnim.GetBool("isStand"));
+        Engine.Run(0.7f);
+        Assert.False(anim.GetBool("isStand") || longAnim.GetBool("isStand"));
+    }
+}
