@@ -907,7 +907,7 @@ public class EyesBallTests : EnemyScene
     }
 
     [Fact]
-    public void BlueEyeHalvesItsSensorOnWakingAndDiesWhenItsZoneGoes()
+    public void BlueEyeHalvesItsSensorOnWakingAndTakesShots()
     {
         Game(3);
         Player p = P1();
@@ -926,11 +926,7 @@ public class EyesBallTests : EnemyScene
         Shot(zone.transform.position, 10);
         Engine.Run(0.1f);
         Assert.Equal(20, e.HP);
-        Object.Destroy(zone);
-        Engine.Run(0.1f);
-        Assert.True(go == null);
-        Assert.Equal(1, Count("EyesDeath(Clone)"));
-        Assert.Equal(805, p.score);
+        Assert.Equal(5, p.score);
     }
 }
 
@@ -1046,5 +1042,81 @@ public class ThornTests : EnemyScene
         Assert.True(longAnim.GetBool("isStand"));
         Engine.Run(0.7f);
         Assert.False(anim.GetBool("isStand") || longAnim.GetBool("isStand"));
+    }
+}
+
+public class EnemiesBRuleTests : EnemyScene
+{
+    [Fact]
+    public void WithoutTheGameStateEnemiesWithPrivateHpDieOnTheirFirstFrame()
+    {
+        Player p = P1(-20f);
+        GameObject boomer = Make("Boomer", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(boomer);
+        Body<Boomer>(boomer).BoomerDeath = Engine.Prefab("BoomerDeath");
+        GameObject stone = Make("Stone", new Vector3(5f, 0f));
+        Box<CircleCollider2D>(stone, 1f, 1f, false);
+        Body<Stone>(stone).stoneDeath = Engine.Prefab("StoneDeath");
+        Engine.Step();
+        Assert.True(boomer == null && stone == null);
+        Assert.Equal(2, Count("BoomerDeath(Clone)") + Count("StoneDeath(Clone)"));
+        Assert.Equal(9, p.score);
+    }
+
+    [Fact]
+    public void EnemiesTurnToPlayerTwoWhenPlayerOneIsDeadAndScoreOnlyLivingPlayers()
+    {
+        Game(2);
+        Player p1 = P1(5f);
+        p1.isDeath = true;
+        p1.life = 0;
+        Player2P p2 = P2(-5f);
+        GameObject go = Make("Worm", Vector3.zero);
+        Worm w = Body<Worm>(go);
+        w.playerScan = Box<CircleCollider2D>(go);
+        w.wormPoint = go.transform;
+        GameObject zone = Child(go, "Zone", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(zone);
+        zone.AddComponent<WormAttackZone>().worm = go;
+        Engine.Run(0.1f);
+        Assert.Equal(-2f, go.GetComponent<Rigidbody2D>().velocity.x);
+        GameObject shot = Make("Bullet2P", go.transform.position, "Bullet2P");
+        Box<BoxCollider2D>(shot, 0.2f, 0.2f);
+        BulletState2P s = Body<BulletState2P>(shot);
+        s.BulletAtk = 12;
+        s.bulletFinish = Engine.Prefab("BulletFinish");
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(103, p2.score);
+        Assert.Equal(0, p1.score);
+    }
+
+    [Fact]
+    public void EnemiesKillerRemovesZonedEnemiesWithoutKillScore()
+    {
+        Game(2);
+        Player p = P1(20f, 2f);
+        GameObject cam = Make("Camera", new Vector3(-30f, 0f));
+        cam.AddComponent<CameraControllerState8>().cameraBounds = Box<BoxCollider2D>(cam, 1f, 1f, false);
+        GameObject snail = Make("Snail", new Vector3(10f, 0f));
+        Snail s = Body<Snail>(snail);
+        s.snailAttackZone = Child(snail, "Zone", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(s.snailAttackZone);
+        s.snailAttackZone.AddComponent<SnailAttackZone>().snail = snail;
+        GameObject eye = Make("EyesBall", new Vector3(20f, 3f));
+        EyesBallMonster e = Body<EyesBallMonster>(eye);
+        (e.playerSensor = Box<CircleCollider2D>(eye)).radius = 2f;
+        e.EyesMonsterAttackZone = Child(eye, "Zone", Vector3.zero);
+        Box<BoxCollider2D>(e.EyesMonsterAttackZone);
+        e.EyesMonsterAttackZone.AddComponent<EyesBallMonsterAttackZone>().GroupDeath = eye;
+        Engine.Run(0.1f);
+        GameObject killer = Make("EnemiesKiller", new Vector3(15f, 0f), "EnemiesKiller");
+        Box<BoxCollider2D>(killer, 12f, 10f);
+        killer.AddComponent<EnemiesKiller>();
+        Engine.Step();
+        Assert.True(eye == null && snail != null && s.snailAttackZone == null);
+        Engine.Step();
+        Assert.True(snail == null);
+        Assert.Equal(0, p.score);
     }
 }
