@@ -10,18 +10,15 @@ public abstract class EnemyScene : SceneTest, System.IDisposable
     protected static Player P1(float x = 0f, float y = 0f, bool box = false)
     {
         GameObject go = Make("Player", new Vector3(x, y), "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         if (box) Box<BoxCollider2D>(go);
-        Player p = go.AddComponent<Player>();
+        Player p = Body<Player>(go);
         p.life = 3;
         return p;
     }
 
     protected static Player2P P2(float x = 0f, float y = 0f)
     {
-        GameObject go = Make("Player2P", new Vector3(x, y), "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        Player2P p = go.AddComponent<Player2P>();
+        Player2P p = Body<Player2P>(Make("Player2P", new Vector3(x, y), "Player"));
         p.life = 3;
         return p;
     }
@@ -35,12 +32,11 @@ public abstract class EnemyScene : SceneTest, System.IDisposable
     }
 
     // A player's shot: moves by its own BulletSpeed (0 here), so tests place it on the target.
-    protected static GameObject Shot(Vector3 at, int atk, string tag = "Bullet")
+    protected static GameObject Shot(Vector3 at, int atk)
     {
-        GameObject go = Make("Bullet", at, tag);
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        GameObject go = Make("Bullet", at, "Bullet");
         Box<BoxCollider2D>(go, 0.2f, 0.2f);
-        BulletState s = go.AddComponent<BulletState>();
+        BulletState s = Body<BulletState>(go);
         s.BulletAtk = atk;
         s.bulletFinish = Engine.Prefab("BulletFinish");
         return go;
@@ -60,9 +56,9 @@ public abstract class EnemyScene : SceneTest, System.IDisposable
     }
 
     // Ground on layer 8, its top at y = top, from x = -50 to 50 unless given.
-    protected static GameObject Ground(float top = 0f, string tag = "Solid", float left = -50f, float right = 50f)
+    protected static GameObject Ground(float top = 0f, float left = -50f, float right = 50f)
     {
-        GameObject go = Make("Ground", new Vector3((left + right) / 2f, top - 0.5f), tag);
+        GameObject go = Make("Ground", new Vector3((left + right) / 2f, top - 0.5f), "Solid");
         go.layer = 8;
         Box<BoxCollider2D>(go, right - left, 1f, false);
         return go;
@@ -207,11 +203,13 @@ public class AlienSTests : EnemyScene
         Assert.True(anim.GetBool("ReadyBoom"));
         Assert.True(go.GetComponent<AudioSource>().enabled);
         Assert.Equal(1.5f, go.GetComponent<Rigidbody2D>().velocity.x);
-        Engine.Run(2.1f);
+        Shot(zone.transform.position, 5);
+        Engine.Run(0.1f);
+        Assert.Equal("Untagged", zone.tag);
+        Engine.Run(2f);
         Assert.True(go == null);
-        Assert.Equal(1, Count("BoomAttack(Clone)"));
-        Assert.Equal(1, Count("BoomEffect(Clone)"));
-        Assert.Equal(5, p.score);
+        Assert.Equal(2, Count("BoomAttack(Clone)") + Count("BoomEffect(Clone)"));
+        Assert.Equal(6, p.score);
     }
 }
 
@@ -221,7 +219,7 @@ public class MiniUFOTests : EnemyScene
     public void UfoDropsToThePlayerWandersAndFiresAThreeWaySpread()
     {
         Game(2);
-        P1();
+        Player p = P1();
         Make("Camera", new Vector3(2f, 0f), "MainCamera").AddComponent<Camera>();
         GameObject bullet = Engine.Prefab("UFO_BulletL");
         bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
@@ -236,7 +234,7 @@ public class MiniUFOTests : EnemyScene
         u.countChangeIsLeftTime = 1f;
         u.countBulletShootTime = 0.5f;
         u.UFO_BulletL = bullet;
-        u.UFO_BulletR = Engine.Prefab("UFO_BulletR");
+        u.UFO_Death = Engine.Prefab("UFO_Death");
         u.UFO_ShootEffect = Engine.Prefab("ShootEffect");
         Engine.Run(1.8f);
         Assert.Equal(1, u.actionStatus);
@@ -248,6 +246,11 @@ public class MiniUFOTests : EnemyScene
         Assert.Equal(1, Count("ShootEffect(Clone)"));
         Engine.Run(3f);
         Assert.Equal(0, Count("UFO_BulletL(Clone)"));
+        Shot(go.transform.position, 10);
+        Engine.Run(0.1f);
+        Assert.True(go == null);
+        Assert.Equal(1, Count("UFO_Death(Clone)"));
+        Assert.Equal(1, p.score);
     }
 }
 
@@ -982,7 +985,7 @@ public class MiniCarTests : EnemyScene
     {
         Game(2);
         Player p = P1(-20f);
-        Ground(0f, "Solid", -3f, 10f);
+        Ground(0f, -3f, 10f);
         GameObject go = Make("E_MiniCar", new Vector3(0f, 0.5f));
         Box<BoxCollider2D>(go);
         E_MiniCar c = Body<E_MiniCar>(go);
