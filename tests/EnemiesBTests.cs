@@ -156,6 +156,7 @@ public class AlienSTests : EnemyScene
     public void SpawnerWaitsWhilePausedThenSpawnsUntilTheCameraSwitchesItOff()
     {
         DontDestroyPlayerSelected game = Game(2);
+        game.canPause = true;
         game.isStop = true;
         GameObject creator = Make("Creator");
         Box<BoxCollider2D>(creator);
@@ -666,7 +667,7 @@ public class StoneDownTests : EnemyScene
         Engine.Run(2f);
         Assert.True(piece == null);
         Player p = P1(b.transform.position.x - 0.9f, b.transform.position.y, true);
-        p.KeyRight = -1f;
+        Engine.Press(KeyCode.D);
         Engine.Run(0.1f);
         Assert.Equal(b.transform.position.x - 1.08f, p.transform.position.x, 3);
     }
