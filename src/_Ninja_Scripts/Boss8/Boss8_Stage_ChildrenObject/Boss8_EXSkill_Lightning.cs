@@ -120,6 +120,8 @@ public class Boss8_EXSkill_Lightning : MonoBehaviour
                 Destroy(gameObject);
             }
         }
+
+        Animate();
     }
 
 
