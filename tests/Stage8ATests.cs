@@ -1,0 +1,225 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class Stage8ATests : SceneTest
+{
+    static Player P1(float x, float y = 0f)
+    {
+        GameObject go = Make("Player", new Vector3(x, y, 0f), "Player");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        Player p = go.AddComponent<Player>();
+        p.life = 5;
+        return p;
+    }
+
+    static Player2P P2(float x, float y = 0f)
+    {
+        GameObject go = Make("Player2P", new Vector3(x, y, 0f), "Player");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        Player2P p = go.AddComponent<Player2P>();
+        p.life = 5;
+        return p;
+    }
+
+    static T Off<T>(GameObject go) where T : Behaviour
+    {
+        T c = go.AddComponent<T>();
+        c.enabled = false;
+        return c;
+    }
+
+    static Transform[] Points(string name, int count, float y = 0f)
+    {
+        return Enumerable.Range(0, count).Select(i => Make(name + i, new Vector3(i * 2f, y, 0f)).transform).ToArray();
+    }
+
+    // The Inspector's prefab and point slots still empty: a prefab or point named after the field.
+    static T Fill<T>(T c) where T : Component
+    {
+        float y = 40f;
+        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.GetValue(c) != null) continue;
+            y += 3f;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, Engine.Prefab(f.Name));
+            else if (f.FieldType == typeof(GameObject[])) f.SetValue(c, Enumerable.Range(0, 7).Select(i => Engine.Prefab(f.Name + i)).ToArray());
+            else if (f.FieldType == typeof(Transform)) f.SetValue(c, Make(f.Name, new Vector3(0f, y, 0f)).transform);
+            else if (f.FieldType == typeof(Transform[])) f.SetValue(c, Points(f.Name, 16, y));
+        }
+        return c;
+    }
+
+    static int At(string name, Transform point)
+    {
+        return Object.FindObjectsOfType<Transform>().Count(t => t.name == name && t.position == point.position);
+    }
+
+    static CameraControllerState8 Cam() { return Off<CameraControllerState8>(Make("Camera")); }
+
+    static CameraShakeForStage8 Shake()
+    {
+        GameObject target = Make("ComeBack");
+        Off<CameraShakeComeBack>(target);
+        CameraShakeForStage8 shake = Off<CameraShakeForStage8>(Make("Main Camera"));
+        shake.comeBackTarget = target;
+        return shake;
+    }
+
+    static GameObject Bullet(Vector3 position, int atk = 10)
+    {
+        GameObject go = Make("Bullet", position, "Bullet");
+        Box<BoxCollider2D>(go, 0.2f, 0.2f);
+        BulletState state = Off<BulletState>(go);
+        state.BulletAtk = atk;
+        state.bulletFinish = Engine.Prefab("bulletFinish");
+        return go;
+    }
+
+    static S8_MiniBoss MiniBoss(float hp = 1000f)
+    {
+        GameObject go = Make("S8_MiniBoss", new Vector3(50f, 0f, 0f));
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        S8_MiniBoss boss = Off<S8_MiniBoss>(go);
+        boss.HP = hp;
+        boss.isON = true;
+        return boss;
+    }
+
+    static WeaponBox[] WeaponBoxes(int count)
+    {
+        return Enumerable.Range(0, count).Select(i => Off<WeaponBox>(Make("weaponBox" + i, new Vector3(-50f, 0f, 0f)))).ToArray();
+    }
+
+    [Fact]
+    public void ElevatorZoneRunsItsWavesThenReopensTheWay()
+    {
+        CameraControllerState8 cam = Cam();
+        cam.isFollowingL = true;
+        GameObject go = Make("WarZone01", new Vector3(10f, 0f, 0f));
+        Box<BoxCollider2D>(go, 2f, 10f);
+        Stage8_WarZone01 zone = go.AddComponent<Stage8_WarZone01>();
+        WeaponBox[] boxes = WeaponBoxes(6);
+        zone.weaponBox = boxes.Select(b => b.gameObject).ToArray();
+        zone.boss8_InStage01 = Make("Boss8_InStage01");
+        Boss8_InStage01 cameo = Off<Boss8_InStage01>(zone.boss8_InStage01);
+        BoxCollider2D next = Box<BoxCollider2D>(Make("NextTrigger"), 1f, 1f, false);
+        next.enabled = false;
+        zone.openNextTrigger = new[] { next };
+        Fill(zone);
+        zone.countCreatorMonsterTime = 2f;
+        zone.countCreateLTime = 4f;
+        zone.countCreateRTime = 4f;
+        P1(10f);
+
+        Engine.Step();
+        Engine.Step();
+        Assert.True(zone.isON);
+        Assert.False(go.GetComponent<BoxCollider2D>().enabled);
+        Assert.False(cam.isFollowingL);
+        Assert.True(cameo.isON);
+        Assert.Equal(zone.createPointR[2].position, cameo.transform.position);
+        Assert.True(boxes[0].startFLY);
+        Assert.Equal(zone.createPointL[1].position, boxes[0].transform.position);
+
+        Engine.Run(2.1f);
+        Assert.True(boxes[1].startFLY);
+        Engine.Run(9.2f);
+        Assert.Equal(3, At("worm(Clone)", zone.createPointL[0]));
+        Assert.Equal(1, At("snail(Clone)", zone.createPointR[1]));
+        Assert.True(boxes[2].startFLY);
+        Engine.Run(21.2f);
+        Assert.Equal(1, At("snail(Clone)", zone.createPointL[1]));
+        Assert.Equal(3, At("worm(Clone)", zone.createPointR[0]));
+        Assert.True(boxes[3].startFLY && !boxes[4].startFLY);
+        Engine.Run(45.2f);
+        Assert.Equal(new[] { 0, 0, 1, 1, 1 }, zone.createPointL.Take(5).Select(p => At("monsterEyesBlue(Clone)", p)));
+        Assert.Equal(new[] { 1, 1, 0, 0, 0 }, zone.createPointL.Take(5).Select(p => At("monsterEyesYellow(Clone)", p)));
+        Assert.Equal(new[] { 1, 1, 1, 1, 0 }, zone.createPointR.Take(5).Select(p => At("monsterEyesYellow(Clone)", p)));
+        Assert.Equal(1, At("monsterEyesBlue(Clone)", zone.createPointR[4]));
+        Assert.True(boxes[4].startFLY);
+        Engine.Run(3.1f);
+        Assert.Equal(2, At("snail(Clone)", zone.createPointL[1]));
+        Assert.Equal(2, At("snail(Clone)", zone.createPointR[1]));
+        Assert.True(boxes[5].startFLY);
+        Assert.True(zone != null);
+
+        Engine.Run(13.2f);
+        Assert.Equal(1, At("monsterEyesBlue(Clone)", zone.createPointCenter));
+        Assert.True(zone == null);
+        Assert.True(next.enabled && next.isTrigger);
+        Assert.True(cam.isFollowingL);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void InTwoPlayerGamesTheElevatorZoneStartsForTheLeftMostPlayerOnly()
+    {
+        CameraControllerState8 cam = Cam();
+        cam.isFollowingL = true;
+        GameObject go = Make("WarZone01", new Vector3(10f, 0f, 0f));
+        Box<BoxCollider2D>(go, 2f, 10f);
+        Stage8_WarZone01 zone = go.AddComponent<Stage8_WarZone01>();
+        zone.countCreatorMonsterTime = 1000f;
+        zone.weaponBox = WeaponBoxes(1).Select(b => b.gameObject).ToArray();
+        zone.boss8_InStage01 = Make("Boss8_InStage01");
+        Off<Boss8_InStage01>(zone.boss8_InStage01);
+        Fill(zone);
+        P1(10f);
+        Player2P p2 = P2(0f);
+        Engine.Run(0.1f);
+        Assert.False(zone.isON);
+        Assert.True(cam.isFollowingL);
+
+        p2.transform.position = new Vector3(9.5f, 0f, 0f);
+        Engine.Run(0.1f);
+        Assert.True(zone.isON);
+        Assert.False(cam.isFollowingL);
+    }
+
+    [Fact]
+    public void SecondWarZoneRunsItsWavesAndOpensTheNextTriggers()
+    {
+        CameraControllerState8 cam = Cam();
+        cam.isFollowingR = true;
+        GameObject go = Make("WarZone02", new Vector3(10f, 0f, 0f));
+        Box<BoxCollider2D>(go, 2f, 10f);
+        Stage8_WarZone02 zone = go.AddComponent<Stage8_WarZone02>();
+        WeaponBox[] boxes = WeaponBoxes(7);
+        zone.weaponBox = boxes.Select(b => b.gameObject).ToArray();
+        BoxCollider2D next = Box<BoxCollider2D>(Make("NextTrigger"), 1f, 1f, false);
+        next.enabled = false;
+        zone.openNextTrigger = new[] { next };
+        Fill(zone);
+        zone.countCreatorMonsterTime = 1f;
+        P1(10f);
+
+        Engine.Run(1.1f);
+        Assert.False(cam.isFollowingR);
+        Assert.Equal(1, At("slime(Clone)", zone.createPointT[0]));
+        Assert.True(boxes[0].startFLY);
+        Assert.Equal(6.5f, boxes[0].boxMoveSpeed);
+        Assert.Equal(zone.createWeaponBoxPoint[2].position, boxes[0].transform.position);
+
+        Engine.Run(8.2f);
+        Assert.Equal(1, At("demon(Clone)", zone.createPointL[3]));
+        Assert.Equal(1, At("monsterEyesYellow(Clone)", zone.createPointR[1]));
+        Assert.Equal(1, At("monsterEyesYellow(Clone)", zone.createPointR[0]));
+        Assert.True(boxes[1].startFLY && !boxes[2].startFLY);
+
+        Engine.Run(80f);
+        Assert.True(zone == null);
+        Assert.True(next.enabled && next.isTrigger);
+        Assert.All(boxes, b => Assert.True(b.startFLY && b.boxMoveSpeed == 6.5f));
+        Assert.Equal(7, Count("slime(Clone)"));
+        Assert.Equal(8, Count("demon(Clone)"));
+        Assert.Equal(9, Count("monsterEyesYellow(Clone)"));
+        Assert.Equal(6, Count("monsterEyesBlue(Clone)"));
+        Assert.Equal(4, At("demon(Clone)", zone.createPointR[2]));
+        Assert.False(cam.isFollowingR);
+        Assert.Empty(Engine.Errors);
+    }
+}
