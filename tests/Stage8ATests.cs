@@ -222,4 +222,198 @@ public class Stage8ATests : SceneTest
         Assert.False(cam.isFollowingR);
         Assert.Empty(Engine.Errors);
     }
+
+    static GameObject Marker(string name, string tag, float x)
+    {
+        GameObject go = Make(name, new Vector3(x, 0f, 0f), tag);
+        Box<BoxCollider2D>(go, 1f, 1f, false);
+        return go;
+    }
+
+    static S8_CameraChange Follower(string name)
+    {
+        GameObject go = Make(name, new Vector3(-20f, 0f, 0f));
+        go.AddComponent<Rigidbody2D>().isKinematic = true;
+        Box<BoxCollider2D>(go, 0.5f, 0.5f);
+        return go.AddComponent<S8_CameraChange>();
+    }
+
+    static void MoveTo(Component c, float x)
+    {
+        c.transform.position = new Vector3(x, 0f, 0f);
+        Engine.Step();
+        Engine.Step();
+    }
+
+    [Fact]
+    public void CameraTriggerFollowsThePlayerAndSwitchesTheFollowFlagsAtMarkers()
+    {
+        CameraControllerState8 cam = Cam();
+        Player p = P1(-20f);
+        S8_CameraChange trigger = Follower("ChangeCameraTrigger(FollowPlayer)");
+        GameObject onL = Marker("FollowX_ON_L", "CameraFollowX", 10f), onR = Marker("FollowX_ON_R", "CameraFollowX", 20f);
+        GameObject down = Marker("FollowY_ON_D", "CameraFollowY", 30f), step2 = Marker("FollowX_OFF_Step2", "CameraFollowX", 40f);
+        GameObject yOff = Marker("FollowY_OFF", "CameraFollowY", 50f);
+
+        MoveTo(p, 10f);
+        Assert.Equal(p.transform.position, trigger.transform.position);
+        Assert.True(cam.isFollowingL && onL == null);
+        MoveTo(p, 20f);
+        Assert.True(cam.isFollowingR && onR == null);
+        MoveTo(p, 30f);
+        Assert.True(cam.isFollowingYD && down == null);
+
+        MoveTo(p, 40f);
+        Assert.True(cam.isFollowingL && cam.isFollowingR && step2 != null);
+        MoveTo(p, 35f);
+        p.forStage8UsePositionPoint = 1;
+        MoveTo(p, 40f);
+        Assert.False(cam.isFollowingL || cam.isFollowingR);
+        Assert.True(step2 == null);
+        MoveTo(p, 50f);
+        Assert.False(cam.isFollowingYD);
+        Assert.True(yOff == null);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void InTwoPlayerGamesFollowLeftIsSwitchedOnlyByTheLeftMostPlayer()
+    {
+        CameraControllerState8 cam = Cam();
+        Player p1 = P1(-20f);
+        Player2P p2 = P2(-25f);
+        Follower("ChangeCameraTrigger(FollowPlayer)");
+        Follower("ChangeCameraTrigger(FollowPlayer)2P");
+        GameObject onL = Marker("FollowX_ON_L", "CameraFollowX", 10f);
+
+        MoveTo(p1, 10f);
+        Assert.False(cam.isFollowingL);
+        Assert.True(onL != null);
+        MoveTo(p2, 9.8f);
+        Assert.True(cam.isFollowingL);
+        Assert.True(onL == null);
+    }
+
+    static S8_MiniBossStart Half(string name, float y)
+    {
+        GameObject go = Make(name, new Vector3(0f, y, 0f));
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<SpriteRenderer>();
+        Box<BoxCollider2D>(go, 2f, 2f);
+        S8_MiniBossStart half = go.AddComponent<S8_MiniBossStart>();
+        half.moveSpeed = 5f;
+        return half;
+    }
+
+    [Fact]
+    public void MiniBossHalvesMeetAndStartTheMiniBossWhileCreatorsSpawnDemons()
+    {
+        Make("S8_MiniBallBA5_PointUP");
+        Make("S8_MiniBallBA5_PointDown");
+        GameObject bossGo = Make("S8_MiniBoss", new Vector3(50f, 0f, 0f));
+        bossGo.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        SpriteRenderer sprite = bossGo.AddComponent<SpriteRenderer>();
+        sprite.enabled = false;
+        CapsuleCollider2D capsule = bossGo.AddComponent<CapsuleCollider2D>();
+        capsule.enabled = false;
+        S8_MiniBoss boss = bossGo.AddComponent<S8_MiniBoss>();
+        boss.HP = 1000f;
+        boss.countSelectBallTime = 1000f;
+        boss.soundEffectForStart = Engine.Prefab("startSound");
+        S8_MiniBossStart top = Half("S8_MiniBossTop", 5f), under = Half("S8_MiniBossUnder", -5f);
+        top.s8_MiniBoss = bossGo;
+        S8_MiniBossDemonCreator creator = Make("DemonCreator", new Vector3(-30f, 2f, 0f)).AddComponent<S8_MiniBossDemonCreator>();
+        creator.demon = Engine.Prefab("demon");
+        creator.countCreateTime = 0.5f;
+        top.isON = under.isON = creator.isON = true;
+
+        Engine.Run(0.5f);
+        Assert.True(top.transform.position.y < 5f && under.transform.position.y > -5f);
+        Assert.False(boss.isON);
+        Engine.Run(0.6f);
+        Assert.True(top == null && under == null);
+        Assert.True(boss.isON && sprite.enabled && capsule.enabled && capsule.isTrigger);
+        Assert.Equal(1, Count("startSound(Clone)"));
+        Assert.Equal(2, At("demon(Clone)", creator.transform));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBossHurtBoxPassesBulletDamageOnAndClosesDuringShieldedAttacks()
+    {
+        S8_MiniBoss boss = MiniBoss();
+        boss.ballAttackStatus = 1;
+        GameObject go = Make("AttackZone", Vector3.zero, "Enemy");
+        CapsuleCollider2D capsule = go.AddComponent<CapsuleCollider2D>();
+        go.AddComponent<S8_MiniBossAttackZone>().s8_MiniBoss = boss.gameObject;
+        Player p = P1(-10f);
+        Bullet(Vector3.zero, 30);
+
+        Engine.Step();
+        Assert.Equal(970f, boss.HP);
+        Assert.Equal(2, p.score);
+        Assert.True(capsule.enabled && capsule.isTrigger);
+        foreach (int status in new[] { 3, 4, 5, 7, 8 })
+        {
+            boss.ballAttackStatus = status;
+            Engine.Step();
+            Assert.False(capsule.enabled);
+        }
+        boss.ballAttackStatus = 6;
+        Engine.Step();
+        Assert.True(capsule.enabled);
+        boss.isDeath = true;
+        Engine.Step();
+        Assert.False(capsule.enabled);
+    }
+
+    [Fact]
+    public void ShootingASelectionBallPicksItsAttackAndTheOtherBallsDie()
+    {
+        foreach (int k in new[] { 1, 3, 4, 6, 8 })
+        {
+            Engine.Reset();
+            S8_MiniBoss boss = MiniBoss();
+            GameObject[] balls = Enumerable.Range(1, 8).Select(i =>
+            {
+                GameObject go = Make("Ball" + i, new Vector3(i * 3f, 0f, 0f));
+                go.AddComponent<CircleCollider2D>().isTrigger = true;
+                go.AddComponent<Bulletkiller>();
+                GameObject sprite = Make("Sprite");
+                sprite.transform.SetParent(go.transform);
+                sprite.AddComponent<Animator>();
+                Component ball = go.AddComponent(typeof(S8_MiniBoss).Assembly.GetType("S8_MiniBossBallType" + i));
+                ball.GetType().GetField("HP").SetValue(ball, 1);
+                ball.GetType().GetField("ballDeath").SetValue(ball, Engine.Prefab("ballDeath"));
+                ball.GetType().GetField("ballDeathEffectPoint").SetValue(ball, go.transform);
+                return go;
+            }).ToArray();
+            GameObject picked = balls[k - 1];
+
+            Engine.Step();
+            Assert.Equal((k * 45 - 30) % 360, picked.transform.eulerAngles.z, 2);
+            Engine.Run(0.5f);
+            GameObject early = Bullet(picked.transform.position);
+            Engine.Step();
+            Assert.True(early == null);
+            Assert.Equal("Untagged", picked.tag);
+
+            Engine.Run(0.5f);
+            Assert.Equal("Enemy", picked.tag);
+            Assert.False(picked.GetComponent<Bulletkiller>().enabled);
+            Bullet(picked.transform.position);
+            Engine.Step();
+            Engine.Step();
+            Assert.True(picked.GetComponentInChildren<Animator>().GetBool("Selected"));
+            Assert.False(picked.GetComponent<CircleCollider2D>().enabled);
+            Assert.Equal(7, Count("ballDeath(Clone)"));
+            Assert.Equal(0, boss.ballAttackStatus);
+
+            Engine.Run(3f);
+            Assert.Equal(k, boss.ballAttackStatus);
+            Assert.True(picked == null);
+            Assert.Equal(8, Count("ballDeath(Clone)"));
+            Assert.Empty(Engine.Errors);
+        }
+    }
 }
