@@ -58,6 +58,12 @@ public class Stage8ATests : SceneTest
         return Object.FindObjectsOfType<Transform>().Count(t => t.name == name && t.position == point.position);
     }
 
+    static float Angle(GameObject go)
+    {
+        float z = go.transform.eulerAngles.z;
+        return z > 180f ? z - 360f : z;
+    }
+
     static CameraControllerState8 Cam() { return Off<CameraControllerState8>(Make("Camera")); }
 
     static CameraShakeForStage8 Shake()
@@ -415,5 +421,243 @@ public class Stage8ATests : SceneTest
             Assert.Equal(8, Count("ballDeath(Clone)"));
             Assert.Empty(Engine.Errors);
         }
+    }
+
+    static GameObject BallBody(string name, float x, float y = 0f, string tag = "Enemy")
+    {
+        GameObject go = Make(name, new Vector3(x, y, 0f), tag);
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        GameObject sprite = Make("Sprite");
+        sprite.transform.SetParent(go.transform);
+        sprite.AddComponent<Animator>();
+        return go;
+    }
+
+    [Fact]
+    public void SpinningBallWaitsRollsLeftAndGoesWhenItLeavesTheView()
+    {
+        Make("Main Camera", new Vector3(0f, 0f, -10f), "MainCamera").AddComponent<Camera>();
+        MiniBoss();
+        Player p = P1(-20f, 20f);
+        GameObject go = BallBody("BallType01EX", 3f);
+        go.AddComponent<SpriteRenderer>();
+        S8_MiniBossBallAttackType01EX ball = go.AddComponent<S8_MiniBossBallAttackType01EX>();
+        ball.HP = 100;
+        ball.moveSpeed = 5f;
+        S8_MiniBossBallAttackType01EX shot = BallBody("ShotBall", 3f, 3f).AddComponent<S8_MiniBossBallAttackType01EX>();
+        shot.HP = 10;
+        shot.ballDeath = Engine.Prefab("ballDeath");
+        Bullet(shot.transform.position);
+
+        Engine.Step();
+        Assert.Equal(-1f, go.transform.position.z);
+        Assert.Equal(0.2f, Mathf.Abs(Angle(go)), 3);
+        Engine.Step();
+        Assert.True(shot == null);
+        Assert.Equal(1, Count("ballDeath(Clone)"));
+        Assert.Equal(3, p.score);
+
+        Engine.Run(2.5f);
+        Assert.Equal(new Vector2(-5f, 0f), go.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(1, go.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Engine.Run(2.5f);
+        Assert.True(go == null);
+    }
+
+    [Fact]
+    public void TurretRidesWithTheMiniBossFiresItsShotsThenGoes()
+    {
+        S8_MiniBoss boss = MiniBoss();
+        boss.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 2f);
+        GameObject go = BallBody("BallType02EX", 0f);
+        S8_MiniBossBallAttackType02EX turret = go.AddComponent<S8_MiniBossBallAttackType02EX>();
+        turret.ballType02 = Engine.Prefab("ballType02");
+        turret.countShootTime = 0.5f;
+        turret.shootBallTime = 3;
+
+        Engine.Run(3f);
+        Assert.Equal(new Vector2(0f, 2f), go.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(0, Count("ballType02(Clone)"));
+        Engine.Run(0.6f);
+        Assert.Equal(1, go.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Assert.Equal(1, Count("ballType02(Clone)"));
+        Engine.Run(1.1f);
+        Assert.Equal(3, Count("ballType02(Clone)"));
+        Assert.True(go == null);
+    }
+
+    [Fact]
+    public void ChildBallRunsLeftSoonerAndFasterInCrazyModeAndDiesWithItsParent()
+    {
+        MiniBoss().crazyMode = true;
+        S8_MiniBossBallAttackType03EX parent = Off<S8_MiniBossBallAttackType03EX>(Make("BallType03EX"));
+        parent.HP = 5;
+        GameObject go = BallBody("BallType03", 0f);
+        S8_MiniBossBallAttackType03 ball = go.AddComponent<S8_MiniBossBallAttackType03>();
+        ball.moveSpeed = 4f;
+        ball.countStartToRunTime = 1f;
+        ball.ballDeath = Engine.Prefab("ballDeath");
+
+        Engine.Run(0.45f);
+        Assert.Equal(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.1f);
+        Assert.Equal(new Vector2(-9f, 0f), go.GetComponent<Rigidbody2D>().velocity);
+        parent.HP = 0;
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(1, Count("ballDeath(Clone)"));
+    }
+
+    [Fact]
+    public void SplitterSpawnsFourChildrenThenChargesAndPaysOnDeath()
+    {
+        MiniBoss();
+        Player p = P1(-20f, 20f);
+        Player2P p2 = P2(-25f, 20f);
+        GameObject go = BallBody("BallType04EX", 0f, 0f, "Untagged");
+        S8_MiniBossBallAttackType04EX ball = Fill(go.AddComponent<S8_MiniBossBallAttackType04EX>());
+        ball.HP = 20;
+        ball.moveSpeed = 3f;
+        ball.countStartMoveTime = 1f;
+
+        Engine.Run(1.3f);
+        Assert.Equal(0, Count("ballTypeUp1(Clone)"));
+        Engine.Run(0.2f);
+        Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "ballTypeUp1", "ballTypeUp2", "ballTypeDown1", "ballTypeDown2" }.Select(n => At(n + "(Clone)", go.transform)));
+        Assert.Equal("Enemy", go.tag);
+        Assert.Equal(1, go.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Engine.Run(1f);
+        Assert.Equal(new Vector2(-3f, 0f), go.GetComponent<Rigidbody2D>().velocity);
+
+        Bullet(go.transform.position);
+        Engine.Step();
+        Assert.Equal(10, ball.HP);
+        Assert.Equal(1, p.score);
+        Bullet(go.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(1, Count("ballDeath(Clone)"));
+        Assert.Equal(152, p.score);
+        Assert.Equal(150, p2.score);
+    }
+
+    [Fact]
+    public void SprayerSlowsDownSprayingThenBurstsFromEveryPoint()
+    {
+        MiniBoss();
+        Player p = P1(-20f, 20f);
+        GameObject go = BallBody("BallType06EX", 0f);
+        S8_MiniBossBallAttackType06EX ball = go.AddComponent<S8_MiniBossBallAttackType06EX>();
+        ball.HP = 2;
+        ball.moveSpeed = 2f;
+        ball.countShootTime = 0.5f;
+        ball.ballType06 = Engine.Prefab("ballType06");
+        ball.ballDeath = Engine.Prefab("ballDeath");
+        ball.shootPoint = Points("shootPoint", 9, 5f);
+
+        Engine.Run(1f);
+        Assert.Equal(-1f, go.GetComponent<Rigidbody2D>().velocity.x, 2);
+        Engine.Run(1.1f);
+        Assert.Equal(-2f, go.GetComponent<Rigidbody2D>().velocity.x, 3);
+        Assert.Equal(4, Count("ballType06(Clone)"));
+        Engine.Run(0.8f);
+        Assert.Equal(13, Count("ballType06(Clone)"));
+        Assert.All(ball.shootPoint, point => Assert.True(At("ballType06(Clone)", point) >= 1));
+
+        Bullet(go.transform.position, 1);
+        Engine.Step();
+        Assert.Equal(1, p.score);
+        Bullet(go.transform.position, 1);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(102, p.score);
+    }
+
+    [Fact]
+    public void WeavingBallDriftsLeftAlongItsSwingingHeading()
+    {
+        MiniBoss();
+        Player p = P1(-20f, 20f);
+        GameObject go = Make("BallType07", Vector3.zero, "Enemy");
+        Box<BoxCollider2D>(go);
+        S8_MiniBossBallAttackType07 ball = go.AddComponent<S8_MiniBossBallAttackType07>();
+        ball.HP = 2;
+        ball.ballDeath = Engine.Prefab("ballDeath");
+
+        Engine.Step();
+        Assert.Equal(2.5f, Mathf.Abs(Angle(go)), 3);
+        float low = 0f, high = 0f;
+        for (int i = 0; i < 50; i++)
+        {
+            Engine.Step();
+            low = Mathf.Min(low, go.transform.position.y);
+            high = Mathf.Max(high, go.transform.position.y);
+            Assert.True(Mathf.Abs(Angle(go)) <= 27.5f);
+        }
+        Assert.InRange(go.transform.position.x, -3.32f, -2.9f);
+        Assert.True(high - low > 0.1f);
+
+        Bullet(go.transform.position, 1);
+        Engine.Step();
+        Bullet(go.transform.position, 1);
+        Engine.Step();
+        Engine.Step();
+        Assert.True(go == null);
+        Assert.Equal(7, p.score);
+    }
+
+    static S8_MiniBossBallAttackType08 Ball08(float x, float wait)
+    {
+        GameObject go = BallBody("BallType08", x);
+        S8_MiniBossBallAttackType08 ball = Fill(go.AddComponent<S8_MiniBossBallAttackType08>());
+        ball.HP = 50;
+        ball.countWaitTime = wait;
+        return ball;
+    }
+
+    [Fact]
+    public void LaserBallChargesFiresAndGoesOrPaysWhenTheMiniBossDies()
+    {
+        S8_MiniBoss boss = MiniBoss();
+        Player p = P1(-20f, 20f);
+        S8_MiniBossBallAttackType08 ball = Ball08(0f, 1f), other = Ball08(5f, 1000f);
+        ball.transform.rotation = Quaternion.Euler(0f, 0f, 30f);
+
+        Engine.Run(1.1f);
+        Assert.Equal(1, ball.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Assert.Equal(1, At("ballType8_Effect(Clone)", ball.transform));
+        Assert.Equal(0, Count("ballType8_Laser(Clone)"));
+        Engine.Run(0.5f);
+        Assert.Equal(1, At("ballType8_Laser(Clone)", ball.transform));
+        Assert.Equal(30f, GameObject.Find("ballType8_Laser(Clone)").transform.eulerAngles.z, 3);
+        Engine.Run(1f);
+        Assert.True(ball == null);
+        Assert.Equal(0, p.score);
+
+        boss.HP = 0f;
+        Engine.Step();
+        Assert.True(other == null);
+        Assert.Equal(1, Count("ballDeath(Clone)"));
+        Assert.Equal(100, p.score);
+    }
+
+    [Fact]
+    public void RidingBallCopiesTheMiniBossVelocityEveryFrame()
+    {
+        Rigidbody2D bossBody = MiniBoss().GetComponent<Rigidbody2D>();
+        bossBody.velocity = new Vector2(1f, -2f);
+        GameObject go = Make("Ball");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<S8_MiniBossBallFollowBossSpeed>();
+
+        Engine.Run(1f);
+        Assert.Equal(new Vector2(1f, -2f), go.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(0.98f, go.transform.position.x, 3);
+        bossBody.velocity = new Vector2(3f, 0f);
+        Engine.Step();
+        Assert.Equal(new Vector2(3f, 0f), go.GetComponent<Rigidbody2D>().velocity);
     }
 }
