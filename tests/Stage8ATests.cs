@@ -660,4 +660,239 @@ public class Stage8ATests : SceneTest
         Engine.Step();
         Assert.Equal(new Vector2(3f, 0f), go.GetComponent<Rigidbody2D>().velocity);
     }
+
+    [Fact]
+    public void FinalArenaBringsTheBossInFadesTheMusicShakesAndOpensTheArena()
+    {
+        CameraControllerState8 cam = Cam();
+        AudioSource music = Make("BG").AddComponent<AudioSource>();
+        Off<BG_music>(music.gameObject);
+        DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
+        state.canPause = true;
+        GameObject line = Make("Boss8_FinalLine", new Vector3(0f, -5f, 0f));
+        Box<BoxCollider2D>(line, 10f, 1f, false);
+        GameObject powerUp = Make("Item", new Vector3(-30f, 0f, 0f), "PowerUP");
+        GameObject appearance = Engine.Prefab("Boss8_Appearance");
+        appearance.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(appearance, 2f, 2f);
+        Boss8_Appearance arrival = appearance.AddComponent<Boss8_Appearance>();
+        arrival.isON = true;
+        arrival.moveSpeed = 10f;
+        arrival.appearanceEffect = Engine.Prefab("appearanceEffect");
+        GameObject go = Make("WarZone06", new Vector3(20f, 0f, 0f));
+        Box<BoxCollider2D>(go, 2f, 10f);
+        Stage8_WarZone06 zone = go.AddComponent<Stage8_WarZone06>();
+        zone.cameraShake = Shake();
+        zone.boss8_Appearance = appearance;
+        zone.boss8_AppearancePoint = Make("AppearancePoint", new Vector3(0f, 10f, 0f)).transform;
+        zone.countNextStatusTime = 1f;
+        GameObject stone = Make("FlyStone");
+        stone.AddComponent<S8_FlyStone_Place>();
+        zone.placeDestroyList = new[] { stone };
+        zone.lastBossZonePositionMove = Make("LastZone", new Vector3(0f, 3f, 0f)).transform;
+        GameObject arena = Make("Arena"), oldPart = Make("OldPart");
+        arena.SetActive(false);
+        zone.activeList = new[] { arena };
+        zone.deletePartALL = new[] { oldPart };
+        P1(20f);
+
+        Engine.Run(0.1f);
+        Assert.True(zone.isON);
+        Assert.False(state.canPause || cam.isFollowingR);
+        Engine.Run(1f);
+        Assert.Equal(1, Count("Boss8_Appearance(Clone)"));
+        Engine.Run(1.5f);
+        Assert.True(line == null);
+        Assert.Equal(0, Count("Boss8_Appearance(Clone)"));
+        Assert.InRange(Count("appearanceEffect(Clone)"), 8, 11);
+        Assert.True(music.volume < 1f && cam.transform.position.y < -2f);
+        Engine.Run(4f);
+        Assert.True(zone.cameraShake.isShakingX);
+        Assert.Equal(0.2f, zone.cameraShake.shakeAmount);
+        Assert.InRange(cam.transform.position.y, -10.8f, -10.4f);
+        Engine.Run(3.1f);
+        Assert.True(stone == null && powerUp == null);
+        Assert.True(cam.isFollowingYD);
+        Assert.True(arena.activeSelf);
+        Assert.Equal(new Vector3(cam.transform.position.x, 3f, 10f), zone.lastBossZonePositionMove.position);
+        Assert.True(oldPart != null);
+        Engine.Run(5f);
+        Assert.True(oldPart == null);
+    }
+
+    static GameObject Aura(string name)
+    {
+        GameObject go = Make(name);
+        go.AddComponent<SpriteRenderer>().enabled = false;
+        go.AddComponent<Animator>().enabled = false;
+        return go;
+    }
+
+    // Boss 8 as the arena holds it: a floor below it and a sleeping laser-column point.
+    static Boss8 Boss()
+    {
+        Box<BoxCollider2D>(Make("ZoneSolidPlace", new Vector3(0f, -3f, 0f), "Solid"), 100f, 1f, false);
+        Box<BoxCollider2D>(Make("SuperJumpStopLine", new Vector3(0f, 10f, 0f)), 100f, 1f, false);
+        GameObject go = Make("Boss8", Vector3.zero, "EnemyAttack");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go, 2f, 2f);
+        GameObject body = Make("Body");
+        body.transform.SetParent(go.transform);
+        body.AddComponent<Animator>();
+        Boss8 boss = go.AddComponent<Boss8>();
+        boss.cameraShake = Shake();
+        boss.BG_MusicChange_OFF = Make("BossMusic").AddComponent<AudioSource>();
+        boss.Boss8_Effect = Aura("Effect");
+        boss.Boss8_EffectEX = Aura("EffectEX");
+        boss.bigLaserColoumTurnON = Off<Boss8_Skill6_BigLaserColoumShootPoint>(Make("ColumnShootPoint"));
+        boss.superJumpFallingPoint = Points("FallingPoint", 5, 6f);
+        boss.curseCreatePoint = Points("CursePoint", 44, 20f);
+        Fill(boss);
+        boss.HP = 10000f;
+        boss.countActionTime = 1000f;
+        boss.countJumpedAction01Time = 1000f;
+        return boss;
+    }
+
+    static void Grounded(Boss8 boss, int status)
+    {
+        Engine.Step();
+        boss.isON = true;
+        boss.jumped = false;
+        boss.actionStatus = status;
+    }
+
+    [Fact]
+    public void BossEightHitPointsFollowDifficultyAndPlayerCount()
+    {
+        foreach (var (difficulty, selected, hp) in new[] { (3, 0, 30000f), (3, 1, 45000f), (2, 0, 20000f), (2, 1, 28000f), (1, 0, 13000f), (0, 1, 18000f) })
+        {
+            Engine.Reset();
+            DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
+            state.difficultyStatus = difficulty;
+            state.selected = selected;
+            Boss8 boss = Boss();
+            Engine.Step();
+            Assert.Equal(hp, boss.HP);
+        }
+    }
+
+    [Fact]
+    public void BossEightRagesBelowHalfAndATenthThenBurstsApartOnDeath()
+    {
+        DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
+        state.difficultyStatus = 2;
+        state.selected = 1;
+        Boss8 boss = Boss();
+        P1(-10f);
+        boss.countDeathEffectTime = 0.1f;
+        boss.countDE_Time = 3;
+        Engine.Step();
+        Assert.Equal(1400f, boss.curseShieldHP);
+
+        boss.HP = 13000f;
+        Engine.Step();
+        Assert.True(boss.crazyMode);
+        Assert.Equal(14500f, boss.HP);
+        Assert.False(boss.BG_MusicChange_OFF.enabled);
+        Assert.True(boss.Boss8_Effect.GetComponent<SpriteRenderer>().enabled && boss.Boss8_Effect.GetComponent<Animator>().enabled);
+        Assert.Equal(1, Count("boss8_SoundEffect4(Clone)"));
+        boss.HP = 2000f;
+        Engine.Step();
+        Assert.Equal(2250f, boss.HP);
+        Assert.Equal(1, Count("curseCancalEffect(Clone)"));
+
+        boss.HP = 0f;
+        Engine.Step();
+        Assert.True(boss.GetComponentInChildren<Animator>().GetBool("isDeath"));
+        Engine.Run(0.5f);
+        Assert.True(boss == null);
+        Assert.Equal(6, Count("boss8_Death(Clone)"));
+        Assert.Equal(1, Count("boss8_DeathBig(Clone)"));
+        Assert.Equal(2, Count("boss8_SoundEffect4(Clone)"));
+        Assert.Equal(1, Count("finish(Clone)"));
+    }
+
+    [Fact]
+    public void BossEightSuperJumpsLandsIdlesFacingThePlayerJumpAttacksAndPicksSkills()
+    {
+        Boss8 boss = Boss();
+        P1(-10f);
+        boss.isON = true;
+        boss.superJumpSpeed = 20f;
+        boss.countJumpedAction01Time = 0.2f;
+        boss.countJumpedAction02Time = 0.3f;
+        boss.countJumpedAction03Time = 0.3f;
+        boss.gravity = 10f;
+        boss.jumpAttackMoveSpeed = 2f;
+        boss.jumpAttackJumpHeight = 5f;
+
+        Engine.Run(0.25f);
+        Assert.Equal(new Vector2(0f, 20f), boss.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.45f);
+        Assert.Equal(1, boss.actionStatus);
+        Transform fall = boss.superJumpFallingPoint[boss.superJumpPosition];
+        Assert.Equal(fall.position, boss.transform.position);
+        Assert.Equal(1, At("superJumpDownEffect(Clone)", fall));
+        Engine.Run(0.35f);
+        Assert.Equal(2, boss.actionStatus);
+        Assert.Equal(4, Count("superJumpBall(Clone)"));
+        Assert.Equal(0, At("superJumpBall(Clone)", fall));
+        Engine.Run(0.45f);
+        Assert.Equal(99, boss.actionStatus);
+        Assert.False(boss.jumped);
+        Assert.Equal(2.2f, boss.cameraShake.shakeAmount);
+        Engine.Run(0.35f);
+        Assert.Equal(0, boss.actionStatus);
+        Assert.Equal(1f, boss.transform.localScale.x);
+
+        boss.actionStatus = 4;
+        boss.jumped = true;
+        Engine.Step();
+        Assert.Equal(-4f, boss.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(0.5f);
+        Assert.Equal(99, boss.actionStatus);
+        Assert.Equal(0.4f, boss.cameraShake.shakeAmount);
+
+        boss.countActionTime = 0.1f;
+        Engine.Run(0.45f);
+        Assert.True(boss.actionStatus != 0 || boss.jumped);
+    }
+
+    [Fact]
+    public void BossEightSwordVolleyFiresNineSwordsThenRests()
+    {
+        Boss8 boss = Boss();
+        P1(-10f);
+        boss.countSwordShootTime = 0.1f;
+        boss.countSwordActionTime = 2f;
+        Grounded(boss, 1);
+
+        Engine.Run(1.1f);
+        Assert.Equal(9, Count("swordBullet(Clone)"));
+        Assert.All(boss.swordShootPoint.Take(9), point => Assert.Equal(1, At("swordBullet(Clone)", point)));
+        Engine.Run(1f);
+        Assert.Equal(1, boss.GetComponentInChildren<Animator>().GetInteger("SwordStep"));
+        Engine.Run(3.1f);
+        Assert.Equal(0, boss.actionStatus);
+        Assert.Equal(9, Count("swordBullet(Clone)"));
+    }
+
+    [Fact]
+    public void BossEightSuperBallShowsItsChargeFiresOneBallThenIdles()
+    {
+        Boss8 boss = Boss();
+        P1(-10f);
+        boss.countSuperBallShootTime = 0.5f;
+        Grounded(boss, 2);
+
+        Engine.Step();
+        Assert.Equal(1, At("superBallReadyEffect(Clone)", boss.superBallReadyEffectPoint));
+        Engine.Run(1.1f);
+        Assert.Equal(0, Count("superBall(Clone)"));
+        Engine.Run(0.2f);
+        Assert.Equal(1, At("superBall(Clone)", boss.superBallShootPoint[0]));
+        Engine.Run(2.3f);
+        Assert.Equal(0, boss.actionStatus);
+    }
 }
