@@ -895,4 +895,177 @@ public class Stage8ATests : SceneTest
         Engine.Run(2.3f);
         Assert.Equal(0, boss.actionStatus);
     }
+
+    static int Clones(string name, int count) { return Enumerable.Range(0, count).Sum(i => Count(name + i + "(Clone)")); }
+
+    [Fact]
+    public void BossEightBigLaserSkillLeavesTheStageFiresLaserRowsAndColumnsThenComesBack()
+    {
+        Boss8 boss = Boss();
+        P1(-10f);
+        boss.countBigLaserShootTime = 0.2f;
+        boss.countBigLaser_Time = 8;
+        GameObject stone = Make("FlyStone");
+        stone.AddComponent<S8_FlyStone_Place>();
+        Grounded(boss, 3);
+
+        Engine.Step();
+        Assert.Equal(new Vector2(-0.8f, 0f), boss.GetComponent<Rigidbody2D>().velocity);
+        Assert.True(stone == null);
+        Engine.Run(1.1f);
+        Assert.True(boss.transform.position.y > 99f);
+        Assert.Equal(8, Clones("stayPlaceForBigLaserSkill", 4));
+        Assert.Equal(1, Count("boss8_SoundEffect3(Clone)"));
+        Engine.Run(3.5f);
+        Assert.True(boss.bigLaserColoumTurnON.isON);
+        Assert.Equal(4, boss.bisLaserListShootPoint.Take(8).Sum(p => At("bigLaserList(Clone)", p)));
+        Assert.Equal(6, Count("bigLaserList(Clone)"));
+        Engine.Run(7f);
+        Assert.True(boss.transform.position.y < 1f);
+        Assert.Equal(4, Clones("stayPlaceForNormal", 2));
+        Assert.Equal(0, boss.actionStatus);
+    }
+
+    [Fact]
+    public void LaserRowWarningDriftsTowardThePlayerAndHitsDelayItsShot()
+    {
+        Off<Boss8>(Make("Boss8"));
+        Make("MainCamera");
+        P1(-10f, -3f);
+        GameObject shot = Make("ListShoot");
+        Boss8_Skill7_BigLaserListShoot shoot = Off<Boss8_Skill7_BigLaserListShoot>(shot);
+        shot.AddComponent<AudioSource>().enabled = false;
+        GameObject go = Make("BigLaserList", new Vector3(5f, 2f, 0f), "Enemy");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        CapsuleCollider2D capsule = go.AddComponent<CapsuleCollider2D>();
+        capsule.isTrigger = true;
+        Boss8_Skill7_BigLaserListShootReady ready = go.AddComponent<Boss8_Skill7_BigLaserListShootReady>();
+        ready.upAndDownMoveSpeed = 1f;
+        ready.countNextActionStatusTime = 1f;
+        ready.bigLaserListShootON = shot;
+
+        Engine.Step();
+        Assert.Equal(-1f, go.transform.localScale.x);
+        Assert.Equal(new Vector2(0f, -1f), go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(1f);
+        Assert.Equal(1, ready.actionStatus);
+        Bullet(go.transform.position);
+        Engine.Run(2.1f);
+        Assert.Equal(1, ready.actionStatus);
+        Engine.Run(0.2f);
+        Assert.Equal(2, ready.actionStatus);
+        Assert.Equal("EnemyAttack", go.tag);
+        Assert.False(capsule.enabled);
+        Assert.True(shoot.isON && shot.GetComponent<AudioSource>().enabled);
+        Engine.Run(6.4f);
+        Assert.True(go == null);
+    }
+
+    [Fact]
+    public void LaserColumnWarmsUpBeamsLongerInCrazyModeWithAShakeThenGoes()
+    {
+        CameraShakeForStage8 shake = Shake();
+        Off<Boss8>(Make("Boss8")).crazyMode = true;
+        GameObject go = BallBody("Column", 1f);
+        go.AddComponent<Boss8_Skill6_BigLaserColoum>();
+
+        Engine.Step();
+        Assert.Equal(-5f, go.transform.position.z);
+        Assert.True(shake.isShaking);
+        Assert.Equal(6.8f, shake.shakeTimer);
+        Engine.Run(0.45f);
+        Assert.Equal(1, go.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Engine.Run(6.5f);
+        Assert.Equal(2, go.GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+        Engine.Run(0.55f);
+        Assert.True(go == null);
+    }
+
+    [Fact]
+    public void BossEightImpactDashSpeedsUpLeavesEffectsAndTurnsAtTheWall()
+    {
+        Boss8 boss = Boss();
+        P1(-30f);
+        boss.countImpactNextActionTime = 0.5f;
+        boss.impactMoveSpeed = 5f;
+        boss.countImpactAndWindLaserTime = 0.3f;
+        Box<BoxCollider2D>(Make("ImpactStopWallL", new Vector3(-8f, 0f, 0f)), 1f, 10f, false);
+        Grounded(boss, 4);
+
+        Engine.Run(0.5f);
+        Assert.Equal(Vector2.zero, boss.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.5f);
+        Assert.InRange(boss.GetComponent<Rigidbody2D>().velocity.x, -7.6f, -7.3f);
+        Assert.Equal(6, Clones("ImpactEffectAfterSuperJump", 2));
+        Assert.Equal(1, At("windLaser(Clone)", boss.windLaserCreatePointR[0]));
+        Engine.Run(1f);
+        Assert.Equal(-1f, boss.transform.localScale.x);
+        Assert.True(boss.jumped);
+        Assert.Equal(4, boss.actionStatus);
+        Assert.Equal(0, boss.impactStep);
+        Assert.Equal(5f, boss.impactMoveSpeed);
+    }
+
+    [Fact]
+    public void BossEightWindLaserJumpPassesThePlayerHoversDropsAndFiresWindLasers()
+    {
+        Boss8 boss = Boss();
+        P1(-5f);
+        Boss8_WindLaserAfterJump laser = boss.windLaser.AddComponent<Boss8_WindLaserAfterJump>();
+        laser.windLaserSound = Engine.Prefab("windLaserSound");
+        boss.windJumpMoveSpeed = 10f;
+        boss.windJumpHeight = 10f;
+        boss.gravity = 1f;
+        boss.countWindLaserNextActionTime = 1f;
+        boss.countWindLaser_Time = 1;
+        Grounded(boss, 0);
+        Engine.Step();
+        boss.jumped = true;
+        boss.actionStatus = 5;
+
+        Engine.Step();
+        Assert.Equal(1, Count("boss8_SoundEffect2(Clone)"));
+        Assert.Equal(new Vector2(-10f, 10f), boss.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.7f);
+        Assert.Equal(2, boss.windLaserStep);
+        Assert.True(boss.transform.position.x < -5f && boss.transform.position.y > 2f);
+        Engine.Run(1f);
+        Assert.False(boss.jumped);
+        Assert.Equal(0, boss.actionStatus);
+        Assert.Equal(1.2f, boss.cameraShake.shakeAmount);
+        int lasers = Count("windLaser(Clone)");
+        Assert.InRange(lasers, 8, 12);
+        Engine.Run(2f);
+        Assert.Equal(lasers, Count("windLaserSound(Clone)"));
+        Engine.Run(0.3f);
+        Assert.Equal(0, Count("windLaser(Clone)"));
+    }
+
+    [Fact]
+    public void BossEightWaterHoleLeavesTheStageDropsStayZonesAndHolesThenClearsThem()
+    {
+        Boss8 boss = Boss();
+        P1(-10f);
+        boss.boss8_StayZone.AddComponent<Boss8_StayZone>().deathTime = 100f;
+        boss.countWaterHoleNextActionTime = 0.3f;
+        boss.countWaterHole_Time = 2;
+        GameObject old = Make("OldStayZone");
+        old.AddComponent<Boss8_StayZone>().deathTime = 100f;
+        Grounded(boss, 5);
+
+        Engine.Step();
+        Assert.True(old == null);
+        Engine.Run(1.1f);
+        Assert.True(boss.transform.position.y > 99f);
+        Assert.Equal(8, Clones("waterHoleStayPlace", 4));
+        Engine.Run(1.6f);
+        Assert.Equal(3, Count("boss8_StayZone(Clone)"));
+        Engine.Run(0.6f);
+        Assert.Equal(2, Enumerable.Range(0, 4).Sum(k => At("waterHole" + k + "(Clone)", boss.waterHoleCreatePoint[k])));
+        Engine.Run(10.3f);
+        Assert.True(boss.transform.position.y < 1f);
+        Assert.Equal(4, Clones("stayPlaceForNormal", 2));
+        Assert.Equal(0, Count("boss8_StayZone(Clone)"));
+        Assert.Equal(0, boss.actionStatus);
+    }
 }
