@@ -1068,4 +1068,124 @@ public class Stage8ATests : SceneTest
         Assert.Equal(0, Count("boss8_StayZone(Clone)"));
         Assert.Equal(0, boss.actionStatus);
     }
+
+    // Crazy mode by the boss's own rule (HP under half), then the next pick comes 0.6 s later.
+    static void Crazy(Boss8 boss)
+    {
+        Grounded(boss, 0);
+        boss.HP = 4000f;
+        Engine.Step();
+        boss.countActionTime = 0.6f;
+        Engine.Run(0.65f);
+    }
+
+    [Fact]
+    public void BossEightLightningCallsThunderAroundItsSpinningWheelThenDashes()
+    {
+        Boss8 boss = Boss();
+        P1(-10f);
+        Boss8_EXSkill_Lightning wheel = boss.LightningMain.AddComponent<Boss8_EXSkill_Lightning>();
+        wheel.countNextActionTime = 11f;
+        wheel.lightning = Enumerable.Range(0, 8).Select(i =>
+        {
+            GameObject bolt = Make("Bolt" + i);
+            bolt.AddComponent<AudioSource>().enabled = false;
+            bolt.AddComponent<SpriteRenderer>().enabled = false;
+            bolt.AddComponent<Animator>().enabled = false;
+            Box<BoxCollider2D>(bolt, 1f, 1f, false).enabled = false;
+            bolt.transform.SetParent(boss.LightningMain.transform);
+            return bolt;
+        }).ToArray();
+        boss.countLightningSkillCD_Time = 0.5f;
+        boss.countCurseSkillCD_Time = 1000f;
+        boss.countLightningNextActionTime = 0.3f;
+        Crazy(boss);
+        Assert.Equal(6, boss.actionStatus);
+
+        Engine.Run(2.05f);
+        Assert.True(boss.cameraShake.isShakingX);
+        Assert.Equal(0.3f, boss.cameraShake.shakeAmount);
+        Assert.Equal(6, Clones("stayPlaceForLightningSkill", 4));
+        Assert.Equal("Untagged", boss.tag);
+        Engine.Run(3f);
+        Assert.Equal(1, At("LightningMain(Clone)", boss.LightningMainCreatePoint[0]));
+        Assert.Equal(1, At("bigWorm(Clone)", boss.bigWormCreatePoint[1]));
+        Boss8_EXSkill_Lightning main = Object.FindObjectOfType<Boss8_EXSkill_Lightning>();
+        float rotate = main.rotate;
+        Engine.Step();
+        Assert.Equal(4f, Mathf.Abs(main.rotate - rotate));
+        Assert.Equal(main.rotate, Angle(main.gameObject), 2);
+        Engine.Run(7.3f);
+        Assert.Equal(4, boss.lightningStep);
+        Assert.Equal(new[] { 3, 2, 2 }, new[] { "thunder", "electricShock", "bigWorm" }.Select(n => Count(n + "(Clone)")));
+
+        Engine.Run(5f);
+        Assert.All(main.GetComponentsInChildren<BoxCollider2D>(), c => Assert.True(c.enabled && c.isTrigger));
+        Assert.All(main.GetComponentsInChildren<Animator>(), a => Assert.Equal(1, a.GetInteger("ActionStatus")));
+        Engine.Run(4f);
+        Assert.True(Count("thunder(Clone)") > 4);
+        Assert.Equal(1, Count("boss8_SoundEffect5(Clone)"));
+        Engine.Run(3.2f);
+        Assert.True(main == null);
+        Assert.Equal(4, Clones("stayPlaceForNormal", 2));
+        Assert.Equal("EnemyAttack", boss.tag);
+        Assert.Equal(4, boss.actionStatus);
+    }
+
+    [Fact]
+    public void BossEightCurseShieldsItselfChopsFiresDestroyLasersThenFallsBackIn()
+    {
+        Make("State").AddComponent<DontDestroyPlayerSelected>().difficultyStatus = 3;
+        Boss8 boss = Boss();
+        P1(-10f);
+        boss.boss8_StayZone.AddComponent<Boss8_StayZone>().deathTime = 1f;
+        GameObject beam = Make("Beam");
+        beam.AddComponent<Animator>();
+        beam.transform.SetParent(boss.destroyLaser.transform);
+        boss.destroyLaser.AddComponent<Boss8_DestoryLaser>();
+        boss.Boss8_EffectEX.AddComponent<Boss8_Effect>().boss8 = boss.gameObject;
+        Off<PowerUp>(Make("PowerUp1"));
+        Off<PowerUp>(Make("PowerUp2"));
+        Engine.Step();
+        boss.countLightningSkillCD_Time = 1000f;
+        boss.countCurseSkillCD_Time = 0.5f;
+        boss.countCurseShieldAttackTime = 2f;
+        boss.countCurseShiedAttackDEF_Time = 1f;
+        boss.countCurseNextActionTime = 0.2f;
+        boss.countCurse_Time = 2;
+        Crazy(boss);
+
+        Assert.Equal(7, boss.actionStatus);
+        Assert.Equal(7000f, boss.HP);
+        Assert.Equal(0.8f, boss.cameraShake.shakeAmount);
+        Assert.Equal(2f, boss.cameraShake.shakeTimer);
+        Assert.Equal(1, Count("boss8_SoundEffect6(Clone)"));
+        Assert.False(boss.Boss8_Effect.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(boss.Boss8_EffectEX.GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal(1, boss.Boss8_EffectEX.GetComponent<Animator>().GetInteger("ActionStatus"));
+        Assert.Equal(6, Count("boss8_StayZone(Clone)"));
+        Assert.Equal(0.5f, GameObject.Find("boss8_StayZone(Clone)").transform.localScale.x);
+        Engine.Run(1.1f);
+        Assert.True(boss.bigLaserColoumTurnON.isON);
+        Assert.Equal(0.1f, boss.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.Equal(0, Count("boss8_StayZone(Clone)"));
+        Engine.Run(1.5f);
+        Assert.Equal(8, Count("curseChop(Clone)"));
+        Engine.Run(1.1f);
+        Assert.Equal(16, Count("destroyLaser(Clone)"));
+        Assert.Equal(0.6f, boss.cameraShake.shakeAmount);
+        Assert.Empty(Object.FindObjectsOfType<PowerUp>());
+        Assert.Equal(-5f, GameObject.Find("destroyLaser(Clone)").transform.position.z);
+        Engine.Run(0.5f);
+        Assert.Equal(1, GameObject.Find("destroyLaser(Clone)").GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
+
+        Engine.Run(7f);
+        Assert.Equal(2, boss.actionStatus);
+        Assert.Equal(4, Count("superJumpBall(Clone)"));
+        Assert.True(boss.jumped);
+        Assert.Equal(0, boss.curseStep);
+        Assert.True(boss.Boss8_Effect.GetComponent<SpriteRenderer>().enabled);
+        Assert.False(boss.Boss8_EffectEX.GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal(0, boss.Boss8_EffectEX.GetComponent<Animator>().GetInteger("ActionStatus"));
+    }
 }
