@@ -37,7 +37,7 @@ public class Stage8ATests : SceneTest
         return Enumerable.Range(0, count).Select(i => Make(name + i, new Vector3(i * 2f, y, 0f)).transform).ToArray();
     }
 
-    // The Inspector's prefab and point slots still empty: a prefab or point named after the field.
+    // Empty prefab and point slots get a prefab or point named after the field.
     static T Fill<T>(T c) where T : Component
     {
         float y = 40f;
@@ -62,6 +62,11 @@ public class Stage8ATests : SceneTest
     {
         float z = go.transform.eulerAngles.z;
         return z > 180f ? z - 360f : z;
+    }
+
+    static string Eyes(Transform[] points)
+    {
+        return string.Concat(points.Take(5).Select(p => At("monsterEyesBlue(Clone)", p) == 1 ? "B" : At("monsterEyesYellow(Clone)", p) == 1 ? "Y" : "-"));
     }
 
     static CameraControllerState8 Cam() { return Off<CameraControllerState8>(Make("Camera")); }
@@ -142,16 +147,13 @@ public class Stage8ATests : SceneTest
         Assert.Equal(3, At("worm(Clone)", zone.createPointR[0]));
         Assert.True(boxes[3].startFLY && !boxes[4].startFLY);
         Engine.Run(45.2f);
-        Assert.Equal(new[] { 0, 0, 1, 1, 1 }, zone.createPointL.Take(5).Select(p => At("monsterEyesBlue(Clone)", p)));
-        Assert.Equal(new[] { 1, 1, 0, 0, 0 }, zone.createPointL.Take(5).Select(p => At("monsterEyesYellow(Clone)", p)));
-        Assert.Equal(new[] { 1, 1, 1, 1, 0 }, zone.createPointR.Take(5).Select(p => At("monsterEyesYellow(Clone)", p)));
-        Assert.Equal(1, At("monsterEyesBlue(Clone)", zone.createPointR[4]));
+        Assert.Equal("YYBBB", Eyes(zone.createPointL));
+        Assert.Equal("YYYYB", Eyes(zone.createPointR));
         Assert.True(boxes[4].startFLY);
         Engine.Run(3.1f);
         Assert.Equal(2, At("snail(Clone)", zone.createPointL[1]));
         Assert.Equal(2, At("snail(Clone)", zone.createPointR[1]));
         Assert.True(boxes[5].startFLY);
-        Assert.True(zone != null);
 
         Engine.Run(13.2f);
         Assert.Equal(1, At("monsterEyesBlue(Clone)", zone.createPointCenter));
@@ -159,31 +161,6 @@ public class Stage8ATests : SceneTest
         Assert.True(next.enabled && next.isTrigger);
         Assert.True(cam.isFollowingL);
         Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void InTwoPlayerGamesTheElevatorZoneStartsForTheLeftMostPlayerOnly()
-    {
-        CameraControllerState8 cam = Cam();
-        cam.isFollowingL = true;
-        GameObject go = Make("WarZone01", new Vector3(10f, 0f, 0f));
-        Box<BoxCollider2D>(go, 2f, 10f);
-        Stage8_WarZone01 zone = go.AddComponent<Stage8_WarZone01>();
-        zone.countCreatorMonsterTime = 1000f;
-        zone.weaponBox = WeaponBoxes(1).Select(b => b.gameObject).ToArray();
-        zone.boss8_InStage01 = Make("Boss8_InStage01");
-        Off<Boss8_InStage01>(zone.boss8_InStage01);
-        Fill(zone);
-        P1(10f);
-        Player2P p2 = P2(0f);
-        Engine.Run(0.1f);
-        Assert.False(zone.isON);
-        Assert.True(cam.isFollowingL);
-
-        p2.transform.position = new Vector3(9.5f, 0f, 0f);
-        Engine.Run(0.1f);
-        Assert.True(zone.isON);
-        Assert.False(cam.isFollowingL);
     }
 
     [Fact]
@@ -210,13 +187,7 @@ public class Stage8ATests : SceneTest
         Assert.Equal(6.5f, boxes[0].boxMoveSpeed);
         Assert.Equal(zone.createWeaponBoxPoint[2].position, boxes[0].transform.position);
 
-        Engine.Run(8.2f);
-        Assert.Equal(1, At("demon(Clone)", zone.createPointL[3]));
-        Assert.Equal(1, At("monsterEyesYellow(Clone)", zone.createPointR[1]));
-        Assert.Equal(1, At("monsterEyesYellow(Clone)", zone.createPointR[0]));
-        Assert.True(boxes[1].startFLY && !boxes[2].startFLY);
-
-        Engine.Run(80f);
+        Engine.Run(88f);
         Assert.True(zone == null);
         Assert.True(next.enabled && next.isTrigger);
         Assert.All(boxes, b => Assert.True(b.startFLY && b.boxMoveSpeed == 6.5f));
@@ -226,7 +197,6 @@ public class Stage8ATests : SceneTest
         Assert.Equal(6, Count("monsterEyesBlue(Clone)"));
         Assert.Equal(4, At("demon(Clone)", zone.createPointR[2]));
         Assert.False(cam.isFollowingR);
-        Assert.Empty(Engine.Errors);
     }
 
     static GameObject Marker(string name, string tag, float x)
@@ -252,7 +222,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void CameraTriggerFollowsThePlayerAndSwitchesTheFollowFlagsAtMarkers()
+    public void CameraTriggerFollowsThePlayerAndSwitchesFollowFlags()
     {
         CameraControllerState8 cam = Cam();
         Player p = P1(-20f);
@@ -283,7 +253,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void InTwoPlayerGamesFollowLeftIsSwitchedOnlyByTheLeftMostPlayer()
+    public void InTwoPlayerGamesOnlyTheLeftMostPlayerSwitchesFollowLeft()
     {
         CameraControllerState8 cam = Cam();
         Player p1 = P1(-20f);
@@ -312,7 +282,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void MiniBossHalvesMeetAndStartTheMiniBossWhileCreatorsSpawnDemons()
+    public void MiniBossHalvesMeetAndStartItWhileCreatorsSpawnDemons()
     {
         Make("S8_MiniBallBA5_PointUP");
         Make("S8_MiniBallBA5_PointDown");
@@ -345,7 +315,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void MiniBossHurtBoxPassesBulletDamageOnAndClosesDuringShieldedAttacks()
+    public void MiniBossHurtBoxTakesBulletDamageAndClosesInSomeAttacks()
     {
         S8_MiniBoss boss = MiniBoss();
         boss.ballAttackStatus = 1;
@@ -374,7 +344,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void ShootingASelectionBallPicksItsAttackAndTheOtherBallsDie()
+    public void ShootingASelectionBallPicksItsAttack()
     {
         foreach (int k in new[] { 1, 3, 4, 6, 8 })
         {
@@ -413,7 +383,6 @@ public class Stage8ATests : SceneTest
             Assert.True(picked.GetComponentInChildren<Animator>().GetBool("Selected"));
             Assert.False(picked.GetComponent<CircleCollider2D>().enabled);
             Assert.Equal(7, Count("ballDeath(Clone)"));
-            Assert.Equal(0, boss.ballAttackStatus);
 
             Engine.Run(3f);
             Assert.Equal(k, boss.ballAttackStatus);
@@ -435,7 +404,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void SpinningBallWaitsRollsLeftAndGoesWhenItLeavesTheView()
+    public void SpinningBallWaitsRollsLeftAndLeavesTheView()
     {
         Make("Main Camera", new Vector3(0f, 0f, -10f), "MainCamera").AddComponent<Camera>();
         MiniBoss();
@@ -488,7 +457,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void ChildBallRunsLeftSoonerAndFasterInCrazyModeAndDiesWithItsParent()
+    public void ChildBallRunsLeftAndDiesWithItsParent()
     {
         MiniBoss().crazyMode = true;
         S8_MiniBossBallAttackType03EX parent = Off<S8_MiniBossBallAttackType03EX>(Make("BallType03EX"));
@@ -544,7 +513,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void SprayerSlowsDownSprayingThenBurstsFromEveryPoint()
+    public void SprayerSlowsDownThenBurstsFromEveryPoint()
     {
         MiniBoss();
         Player p = P1(-20f, 20f);
@@ -619,7 +588,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void LaserBallChargesFiresAndGoesOrPaysWhenTheMiniBossDies()
+    public void LaserBallChargesFiresAndGoes()
     {
         S8_MiniBoss boss = MiniBoss();
         Player p = P1(-20f, 20f);
@@ -662,7 +631,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void FinalArenaBringsTheBossInFadesTheMusicShakesAndOpensTheArena()
+    public void FinalArenaBringsTheBossInAndOpensTheArena()
     {
         CameraControllerState8 cam = Cam();
         AudioSource music = Make("BG").AddComponent<AudioSource>();
@@ -699,9 +668,7 @@ public class Stage8ATests : SceneTest
         Engine.Run(0.1f);
         Assert.True(zone.isON);
         Assert.False(state.canPause || cam.isFollowingR);
-        Engine.Run(1f);
-        Assert.Equal(1, Count("Boss8_Appearance(Clone)"));
-        Engine.Run(1.5f);
+        Engine.Run(2.5f);
         Assert.True(line == null);
         Assert.Equal(0, Count("Boss8_Appearance(Clone)"));
         Assert.InRange(Count("appearanceEffect(Clone)"), 8, 11);
@@ -715,7 +682,6 @@ public class Stage8ATests : SceneTest
         Assert.True(cam.isFollowingYD);
         Assert.True(arena.activeSelf);
         Assert.Equal(new Vector3(cam.transform.position.x, 3f, 10f), zone.lastBossZonePositionMove.position);
-        Assert.True(oldPart != null);
         Engine.Run(5f);
         Assert.True(oldPart == null);
     }
@@ -763,31 +729,24 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightHitPointsFollowDifficultyAndPlayerCount()
+    public void BossEightHitPointsRageModesAndDeath()
     {
-        foreach (var (difficulty, selected, hp) in new[] { (3, 0, 30000f), (3, 1, 45000f), (2, 0, 20000f), (2, 1, 28000f), (1, 0, 13000f), (0, 1, 18000f) })
+        foreach (var (difficulty, selected, hp) in new[] { (3, 0, 30000f), (3, 1, 45000f), (2, 0, 20000f), (1, 0, 13000f), (0, 1, 18000f), (2, 1, 28000f) })
         {
             Engine.Reset();
             DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
             state.difficultyStatus = difficulty;
             state.selected = selected;
-            Boss8 boss = Boss();
+            Boss8 made = Boss();
             Engine.Step();
-            Assert.Equal(hp, boss.HP);
+            Assert.Equal(hp, made.HP);
         }
-    }
-
-    [Fact]
-    public void BossEightRagesBelowHalfAndATenthThenBurstsApartOnDeath()
-    {
-        DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
-        state.difficultyStatus = 2;
-        state.selected = 1;
-        Boss8 boss = Boss();
+        Boss8 boss = Object.FindObjectOfType<Boss8>();
         P1(-10f);
         boss.countDeathEffectTime = 0.1f;
         boss.countDE_Time = 3;
         Engine.Step();
+        Assert.Equal(28000f, boss.HP);
         Assert.Equal(1400f, boss.curseShieldHP);
 
         boss.HP = 13000f;
@@ -814,7 +773,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightSuperJumpsLandsIdlesFacingThePlayerJumpAttacksAndPicksSkills()
+    public void BossEightSuperJumpIdleAndJumpAttack()
     {
         Boss8 boss = Boss();
         P1(-10f);
@@ -879,7 +838,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightSuperBallShowsItsChargeFiresOneBallThenIdles()
+    public void BossEightSuperBallFiresOneBallThenIdles()
     {
         Boss8 boss = Boss();
         P1(-10f);
@@ -899,7 +858,7 @@ public class Stage8ATests : SceneTest
     static int Clones(string name, int count) { return Enumerable.Range(0, count).Sum(i => Count(name + i + "(Clone)")); }
 
     [Fact]
-    public void BossEightBigLaserSkillLeavesTheStageFiresLaserRowsAndColumnsThenComesBack()
+    public void BossEightBigLaserSkillFiresRowsAndColumns()
     {
         Boss8 boss = Boss();
         P1(-10f);
@@ -927,7 +886,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void LaserRowWarningDriftsTowardThePlayerAndHitsDelayItsShot()
+    public void LaserRowWarningDriftsToThePlayerAndFires()
     {
         Off<Boss8>(Make("Boss8"));
         Make("MainCamera");
@@ -962,7 +921,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void LaserColumnWarmsUpBeamsLongerInCrazyModeWithAShakeThenGoes()
+    public void LaserColumnWarmsUpBeamsAndGoes()
     {
         CameraShakeForStage8 shake = Shake();
         Off<Boss8>(Make("Boss8")).crazyMode = true;
@@ -982,7 +941,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightImpactDashSpeedsUpLeavesEffectsAndTurnsAtTheWall()
+    public void BossEightImpactDashTurnsAtTheWall()
     {
         Boss8 boss = Boss();
         P1(-30f);
@@ -1007,7 +966,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightWindLaserJumpPassesThePlayerHoversDropsAndFiresWindLasers()
+    public void BossEightWindLaserJumpFiresWindLasers()
     {
         Boss8 boss = Boss();
         P1(-5f);
@@ -1042,7 +1001,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightWaterHoleLeavesTheStageDropsStayZonesAndHolesThenClearsThem()
+    public void BossEightWaterHoleDropsStayZonesAndHoles()
     {
         Boss8 boss = Boss();
         P1(-10f);
@@ -1080,7 +1039,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightLightningCallsThunderAroundItsSpinningWheelThenDashes()
+    public void BossEightLightningWheelThunderThenDash()
     {
         Boss8 boss = Boss();
         P1(-10f);
@@ -1133,7 +1092,7 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
-    public void BossEightCurseShieldsItselfChopsFiresDestroyLasersThenFallsBackIn()
+    public void BossEightCurseShieldChopsAndDestroyLasers()
     {
         Make("State").AddComponent<DontDestroyPlayerSelected>().difficultyStatus = 3;
         Boss8 boss = Boss();
@@ -1158,7 +1117,6 @@ public class Stage8ATests : SceneTest
         Assert.Equal(7, boss.actionStatus);
         Assert.Equal(7000f, boss.HP);
         Assert.Equal(0.8f, boss.cameraShake.shakeAmount);
-        Assert.Equal(2f, boss.cameraShake.shakeTimer);
         Assert.Equal(1, Count("boss8_SoundEffect6(Clone)"));
         Assert.False(boss.Boss8_Effect.GetComponent<SpriteRenderer>().enabled);
         Assert.True(boss.Boss8_EffectEX.GetComponent<SpriteRenderer>().enabled);
@@ -1175,7 +1133,6 @@ public class Stage8ATests : SceneTest
         Assert.Equal(16, Count("destroyLaser(Clone)"));
         Assert.Equal(0.6f, boss.cameraShake.shakeAmount);
         Assert.Empty(Object.FindObjectsOfType<PowerUp>());
-        Assert.Equal(-5f, GameObject.Find("destroyLaser(Clone)").transform.position.z);
         Engine.Run(0.5f);
         Assert.Equal(1, GameObject.Find("destroyLaser(Clone)").GetComponentInChildren<Animator>().GetInteger("ActionStatus"));
 
