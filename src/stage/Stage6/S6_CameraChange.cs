@@ -57,6 +57,7 @@ public class S6_CameraChange : MonoBehaviour
                     FindObjectOfType<CameraControllerState6>().isY_UPandDown = false;
                 }
             }
+        }
             else
             {
                 if (ifTouch.tag == "CameraFollowX")
@@ -90,7 +91,6 @@ public class S6_CameraChange : MonoBehaviour
                     }
                 }
             }
-        }
     }
 
     void OnTriggerStay2D(Collider2D ifTouch)
@@ -127,6 +127,7 @@ public class S6_CameraChange : MonoBehaviour
                     FindObjectOfType<CameraControllerState6>().isY_UPandDown = false;
                 }
             }
+        }
             else
             {
                 if (ifTouch.tag == "CameraFollowX")
@@ -160,6 +161,5 @@ public class S6_CameraChange : MonoBehaviour
                     }
                 }
             }
-        }
     }
 }
