@@ -207,4 +207,428 @@ public class Stage6Tests : SceneTest
         Assert.Equal(new Vector3(2f, 1f, 1f), back.transform.position);
         Assert.Empty(Engine.Errors);
     }
+
+    // ---------- J4-J6: mini-boss 1 ----------
+
+    [Fact]
+    public void MiniBoss1LineScrollsTheScreenToItsPathPointThenStartsTheBoss()
+    {
+        Player p = P1(new Vector3(-3f, 0f, 0f), true);
+        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        WeaponLCreatorForMiniBossZone weapons = Make("WeaponLCreator").AddComponent<WeaponLCreatorForMiniBossZone>();
+        DontDestroyPlayerSelected state = State(2, 0);
+        state.canPause = true;
+        GameObject line = Make("MiniBossLine", Vector3.zero);
+        Rigidbody2D lineBody = Body(line);
+        BoxCollider2D lineBox = Box<BoxCollider2D>(line, 1f, 10f);
+        s6_MiniBoss1_Line l = line.AddComponent<s6_MiniBoss1_Line>();
+        l.srceenMoveSpeed = 3f;
+        l.miniBoss1 = boss.gameObject;
+        l.weaponLCreator = weapons.gameObject;
+        Box<BoxCollider2D>(Make("PathPoint", new Vector3(8f, 0f, 0f), "PathPoint"), 1f, 10f);
+        cam.s6_miniBossLine1 = line.transform;
+        cam.isFollowing = true;
+        Engine.Step();
+        p.transform.position = Vector3.zero;
+        Engine.Step();
+        Assert.Equal(3f, lineBody.velocity.x, 3);
+        Assert.False(cam.isFollowing);
+        Assert.True(cam.autoRunRight);
+        Assert.False(lineBox.isTrigger);
+        Assert.True(weapons.isON);
+        Assert.False(state.canPause);
+        Assert.Equal(1f, p.GetComponent<Rigidbody2D>().velocity.x, 3);
+        Engine.Run(1f);
+        Assert.Equal(line.transform.position.x, cam.transform.position.x, 3);
+        Engine.Run(1.5f);
+        Assert.True(boss.isON);
+        Assert.Equal("Enemy", boss.tag);
+        Assert.False(cam.autoRunRight);
+        Assert.Equal(0f, p.GetComponent<Rigidbody2D>().velocity.x, 3);
+        Assert.Equal(0, Count("MiniBossLine"));
+        Assert.Equal(0, Count("PathPoint"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    GameObject MiniBoss1Bullet(s6_MiniBoss1 boss, Vector3 pos, out s6_MiniBoss1_Bullet bullet)
+    {
+        GameObject group = Make("BulletGroup", pos);
+        GameObject b = Make("MiniBoss1Bullet", pos, "Enemy");
+        b.transform.SetParent(group.transform);
+        Body(b);
+        Box<BoxCollider2D>(b, 0.5f, 0.5f);
+        GameObject sensor = Make("PlayerSensor", pos);
+        sensor.transform.SetParent(group.transform);
+        CircleCollider2D circle = Box<CircleCollider2D>(sensor);
+        circle.radius = 1f;
+        sensor.AddComponent<s6_MiniBoss1_BulletPlayerSensorposition>().BulletPosition = b.transform;
+        bullet = b.AddComponent<s6_MiniBoss1_Bullet>();
+        bullet.HP = 2;
+        bullet.moveSpeed = 2f;
+        bullet.rotateSpeed = 0.1f;
+        bullet.countStartFollowTime = 0.5f;
+        bullet.countActionTime = 0.1f;
+        bullet.countAllFinishTime = 2f;
+        bullet.BulletDeath = Engine.Prefab("BulletDeath");
+        bullet.BulletGroupDeath = group;
+        bullet.playerSensor = circle;
+        return group;
+    }
+
+    [Fact]
+    public void MiniBoss1BulletRisesThenHomesOnThePlayerThenFliesOff()
+    {
+        Player p = P1(new Vector3(6f, 0f, 0f));
+        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        boss.HP = 100;
+        MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
+        Rigidbody2D body = bullet.GetComponent<Rigidbody2D>();
+        Transform sensor = GameObject.Find("PlayerSensor").transform;
+        Engine.Step();
+        Assert.Equal(new Vector2(0f, 2f), body.velocity);
+        Engine.Run(0.4f);
+        Assert.True(bullet.transform.position.y > 0.7f);
+        Engine.Run(0.3f);
+        Assert.True(bullet.followFunction);
+        Assert.Equal(Vector2.zero, body.velocity);
+        float before = Vector3.Distance(bullet.transform.position, p.transform.position);
+        Engine.Run(0.5f);
+        Assert.True(Vector3.Distance(bullet.transform.position, p.transform.position) < before * 0.8f);
+        Assert.Equal(bullet.transform.position, sensor.position);
+        Engine.Run(1.5f);
+        Assert.False(bullet.followFunction);
+        Assert.Equal(2f * Mathf.Sqrt(1f + (body.velocity.x != 0f && body.velocity.y != 0f ? 1f : 0f)), body.velocity.magnitude, 3);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBoss1BulletDiesFromShotsOrWithItsBossAndEnemiesKillerRemovesIt()
+    {
+        Player p = P1(new Vector3(20f, 0f, 0f));
+        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        boss.HP = 100;
+        MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
+        Engine.Step();
+        Shot("Bullet", 2, bullet.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(1, Clones("BulletDeath"));
+        Assert.Equal(0, Count("BulletGroup"));
+        Assert.Equal(1 + 3, p.score);
+
+        MiniBoss1Bullet(boss, new Vector3(0f, 10f, 0f), out bullet);
+        Engine.Step();
+        boss.HP = 0;
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(2, Clones("BulletDeath"));
+        Assert.Equal(0, Count("BulletGroup"));
+
+        boss.HP = 100;
+        MiniBoss1Bullet(boss, new Vector3(0f, 20f, 0f), out bullet);
+        Engine.Step();
+        Box<BoxCollider2D>(Make("EnemiesKiller", bullet.transform.position, "EnemiesKiller"));
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("BulletGroup"));
+        Assert.Equal(2, Clones("BulletDeath"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBoss1RightWallExplodesOnceAndLetsTheCameraFollowWhenTheBossDies()
+    {
+        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        cam.autoRunRight = true;
+        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        boss.HP = 10;
+        cam.s6_miniBossLine1 = Make("MiniBoss1Line").transform;
+        P1(Vector3.zero);
+        GameObject group = Make("MiniBossWallGroup");
+        GameObject wall = Make("WallR", new Vector3(8f, 0f, 0f));
+        wall.transform.SetParent(group.transform);
+        s6_MiniBossWallR w = wall.AddComponent<s6_MiniBossWallR>();
+        w.miniBoss1 = boss.gameObject;
+        w.wallR_Death = Engine.Prefab("WallRDeath");
+        w.groupDeath = group;
+        w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, new Vector3(8f, i, 0f), wall.transform)).ToArray();
+        Engine.Run(0.1f);
+        Assert.Equal(0, Clones("WallRDeath"));
+        boss.HP = 0;
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(6, Clones("WallRDeath"));
+        Assert.Equal(new Vector3(8f, 5f, 0f), GameObject.FindObjectsOfType<Transform>().Where(t => t.name == "WallRDeath(Clone)").Last().position);
+        Assert.False(cam.autoRunRight);
+        Assert.True(cam.isFollowing);
+        Assert.Equal(0, Count("MiniBossWallGroup"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    // ---------- J7-J9: boss 6 (part 1) ----------
+
+    [Fact]
+    public void FinalLineScrollsToTheBossArenaThenStartsBoss6AliensDropsAndBossMusic()
+    {
+        GameObject line = Make("s6_FinalLine", Vector3.zero);
+        Rigidbody2D lineBody = Body(line);
+        Box<BoxCollider2D>(line, 1f, 10f);
+        s6_FinalLine l = line.AddComponent<s6_FinalLine>();
+        l.srceenMoveSpeed = 4f;
+        GameObject bg = Make("BG_music");
+        bg.AddComponent<AudioSource>();
+        bg.AddComponent<BG_music>();
+        GameObject bossMusic = Make("BossZone_Music");
+        bossMusic.AddComponent<AudioSource>().enabled = false;
+        bossMusic.AddComponent<BossZone_Music>();
+        l.BG_music = bg;
+        l.BossZone_Music = bossMusic;
+        AlienCreator[] aliens = { Make("Aliens1").AddComponent<AlienCreator>(), Make("Aliens2").AddComponent<AlienCreator>() };
+        l.alienCreators = aliens.Select(a => a.gameObject).ToArray();
+        SuperWeaponCreator[] drops = { Make("DropsL").AddComponent<SuperWeaponCreator>(), Make("DropsR").AddComponent<SuperWeaponCreator>() };
+        drops[0].countCreateWeaponTime = drops[1].countCreateWeaponTime = 100f;
+        l.superWeaponCreatorL = drops[0].gameObject;
+        l.superWeaponCreatorR = drops[1].gameObject;
+        CameraControllerState6 cam = Cam(new Vector3(-1f, 0f, -10f));
+        cam.isFollowing = true;
+        Boss6 boss = Make("Boss6").AddComponent<Boss6>();
+        DontDestroyPlayerSelected state = State(2, 0);
+        state.canPause = true;
+        Player p = P1(new Vector3(-3f, 0f, 0f), true);
+        Box<BoxCollider2D>(Make("s6_FinalPathPoint", new Vector3(8f, 0f, 0f), "PathPoint"), 1f, 10f);
+        Engine.Step();
+        p.transform.position = Vector3.zero;
+        Engine.Step();
+        Assert.Equal(new Vector2(4f, 0f), lineBody.velocity);
+        Assert.False(cam.isFollowing);
+        Assert.True(cam.autoRunRight);
+        Assert.Equal(0.19f, p.jumpHeight);
+        Assert.Equal(2f, p.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.False(state.canPause);
+        Engine.Run(1f);
+        Assert.Equal(line.transform.position.x, cam.transform.position.x, 3);
+        Assert.False(boss.isON);
+        Engine.Run(1f);
+        Assert.True(aliens.All(a => a.isON));
+        Assert.True(drops.All(d => d.isON));
+        Assert.True(boss.isON);
+        Assert.False(cam.autoRunRight);
+        Assert.False(bg.GetComponent<AudioSource>().enabled);
+        Assert.True(bossMusic.GetComponent<AudioSource>().enabled);
+        Assert.Equal(Vector2.zero, p.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(Vector2.zero, lineBody.velocity);
+        Assert.Equal(1, Count("s6_FinalPathPoint"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    static Boss6_AttackZone Boss6Zone(Boss6 boss, string tag)
+    {
+        GameObject zone = Make("Boss6AttackZone", Vector3.zero, tag);
+        Box<BoxCollider2D>(zone, 2f, 2f);
+        Boss6_AttackZone z = zone.AddComponent<Boss6_AttackZone>();
+        z.boss6 = boss.gameObject;
+        z.attackBossSound = Engine.Prefab("HitSound");
+        return z;
+    }
+
+    [Fact]
+    public void Boss6HitBoxTakesTheShotsAttackAndGivesTenPoints()
+    {
+        Boss6 boss = Make("Boss6").AddComponent<Boss6>();
+        boss.HP = 100;
+        Player p = P1(new Vector3(-5f, 0f, 0f));
+        Boss6Zone(boss, "Enemy");
+        Shot("Bullet", 3, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(97, boss.HP);
+        Assert.Equal(10, p.score);
+        Assert.Equal(1, Clones("HitSound"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void WeaponHitRuleNeedsTheEnemyTagScoresOnlyLivingPlayersAndThrowsWithoutTheWeaponsState()
+    {
+        Boss6 boss = Make("Boss6").AddComponent<Boss6>();
+        boss.HP = 100;
+        Player p = P1(new Vector3(-5f, 0f, 0f));
+        Player2P p2 = P2(new Vector3(-5f, 0f, 0f));
+        Boss6_AttackZone zone = Boss6Zone(boss, "Untagged");
+        Shot("Bullet", 3, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(100, boss.HP);
+
+        zone.tag = "Enemy";
+        p.life = 0;
+        Object.Destroy(GameObject.Find("Shot"));
+        Engine.Step();
+        Shot("Bullet", 3, Vector3.zero);
+        Shot("BOOM2P", 5, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(100 - 3, boss.HP);   // BOOM2P: no BoomState2P in the scene
+        Assert.Equal(0, p.score);
+        Assert.Contains(Engine.Errors, e => e is System.NullReferenceException);
+
+        Engine.Errors.Clear();
+        Object.Destroy(GameObject.Find("Shot"));
+        Engine.Step();
+        Shot("Bullet2P", 4, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(93, boss.HP);
+        Assert.Equal(10, p2.score);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Part1FinishFadesWalksThePlayersTeleportsThemAndHandsControlBack()
+    {
+        Player p = P1(new Vector3(0f, 0f, 0f));
+        Player2P p2 = P2(new Vector3(1f, 0f, 0f));
+        p.transform.localScale = new Vector3(-1f, 1f, 1f);
+        p.isDeath = true;
+        p2.isDeath2P = true;
+        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        GameObject black = Make("BlackColor");
+        black.AddComponent<SpriteRenderer>();
+        BlackColorUse fade = black.AddComponent<BlackColorUse>();
+        fade.changeSpeed = 1f;
+        fade.isStopChange = true;
+        GameObject music = Make("BG_music2");
+        music.AddComponent<AudioSource>().enabled = false;
+        music.AddComponent<BG_music2>();
+        Make("Part1Objects").AddComponent<DeleteS6_Part1>();
+        WallRight wall = Make("WallRight").AddComponent<WallRight>();
+        wall.enabled = false;
+        GameObject go = Make("S6_part1_Finish");
+        go.AddComponent<AudioSource>();
+        S6_part1_Finish finish = go.AddComponent<S6_part1_Finish>();
+        finish.loadingStatus = 1;
+        finish.countColorChangeTime = 0.5f;
+        finish.StartAudioDelay = 0.5f;
+        finish.playerMoveSpeed = 2f;
+        finish.playerStartP2_Point = Point("P2Start", new Vector3(100f, 5f, 3f));
+        finish.cameraStartP2_Point = Point("CamStart", new Vector3(110f, 6f, 3f));
+        Engine.Step();
+        Assert.Equal(Vector3.one, p.transform.localScale);
+        Engine.Run(0.5f);
+        Assert.True(fade.goBlack);
+        Assert.False(fade.isStopChange);
+        Assert.Equal(0f, p.transform.position.x, 3);
+        Engine.Run(1.5f);
+        Assert.Equal(2f, p.transform.position.x, 1);
+        Assert.Equal(3f, p2.transform.position.x, 1);
+        Engine.Run(2.1f);
+        Assert.Equal(new Vector3(100f, 5f, 0f), p.transform.position);
+        Assert.Equal(new Vector3(100f, 5f, 0f), p2.transform.position);
+        Assert.Equal(new Vector3(110f, 6f, -10f), cam.transform.position);
+        Assert.True(fade.goWhite);
+        Assert.True(p.isDeath);
+        Engine.Run(3f);
+        Assert.False(p.isDeath);
+        Assert.False(p2.isDeath2P);
+        Assert.True(wall.enabled);
+        Assert.True(music.GetComponent<AudioSource>().enabled);
+        Assert.True(cam.isFollowing);
+        Assert.Equal(0, Count("Part1Objects"));
+        Assert.Equal(0, Count("S6_part1_Finish"));
+        Assert.Equal(new Vector3(100f, 5f, 0f), p.transform.position);
+        Assert.Empty(Engine.Errors);
+    }
+
+    // ---------- J10, J11: drops and the mini-boss 2 arena ----------
+
+    static SuperWeaponCreator Drops(Vector3 pos, float every)
+    {
+        SuperWeaponCreator c = Make("SuperWeaponCreator", pos).AddComponent<SuperWeaponCreator>();
+        c.countCreateWeaponTime = every;
+        c.weaponM = Engine.Prefab("M"); c.weaponF = Engine.Prefab("F"); c.weaponS = Engine.Prefab("S"); c.weaponL = Engine.Prefab("L");
+        c.weaponBlueM = Engine.Prefab("BlueM"); c.weaponGreenM = Engine.Prefab("GreenM"); c.weaponPurpleM = Engine.Prefab("PurpleM");
+        c.weaponBlueF = Engine.Prefab("BlueF"); c.weaponGreenF = Engine.Prefab("GreenF"); c.weaponPurpleF = Engine.Prefab("PurpleF");
+        c.weaponBlueS = Engine.Prefab("BlueS"); c.weaponGreenS = Engine.Prefab("GreenS"); c.weaponPurpleS = Engine.Prefab("PurpleS");
+        c.weaponBlueL = Engine.Prefab("BlueL"); c.weaponGreenL = Engine.Prefab("GreenL"); c.weaponPurpleL = Engine.Prefab("PurpleL");
+        return c;
+    }
+
+    static Transform[] Drops() { return Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("(Clone)")).ToArray(); }
+
+    [Fact]
+    public void SuperWeaponCreatorDropsAWeaponAndASuperWeaponEveryPeriodWhileOn()
+    {
+        SuperWeaponCreator c = Drops(new Vector3(3f, 4f, 0f), 1f);
+        Engine.Run(2f);
+        Assert.Empty(Drops());
+        c.isON = true;
+        Engine.Run(1.05f);
+        Transform[] drops = Drops();
+        Assert.Equal(2, drops.Length);
+        Assert.Contains(drops, t => new[] { "M", "F", "S", "L" }.Contains(t.name.Replace("(Clone)", "")));
+        Assert.Contains(drops, t => t.name.StartsWith("Blue") || t.name.StartsWith("Green") || t.name.StartsWith("Purple"));
+        Assert.All(drops, t => Assert.Equal(new Vector3(3f, 4f, 0f), t.position));
+        Engine.Run(2f);
+        Assert.Equal(6, Drops().Length);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SuperWeaponCreatorTurnsOnOnceTheFinalBossSecondFormIsOn()
+    {
+        SuperWeaponCreator c = Drops(Vector3.zero, 0.5f);
+        Boss6P2_2Mode boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
+        boss.enabled = false;
+        Engine.Run(0.2f);
+        Assert.False(c.isON);
+        boss.isON = true;
+        Engine.Run(0.6f);
+        Assert.True(c.isON);
+        Assert.Equal(2, Drops().Length);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBoss2LineLocksTheCameraStartsTheBossDropsAndMusicThenGoesWithTheBoss()
+    {
+        CameraControllerState6 cam = Cam(new Vector3(7f, 3f, -10f));
+        cam.isFollowing = true;
+        Player p = P1(new Vector3(-3f, 0f, 0f), true);
+        GameObject bossGo = Make("MiniBoss2", new Vector3(12f, 3f, 0f));
+        Body(bossGo);
+        s6_MiniBoss2 boss = bossGo.AddComponent<s6_MiniBoss2>();
+        boss.HP = 100;
+        boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = boss.countLRTime = 100f;
+        SuperWeaponCreator drops = Drops(new Vector3(12f, 8f, 0f), 100f);
+        CameraShakeComeBack back = Make("ComeBack", new Vector3(-50f, 0f, 0f)).AddComponent<CameraShakeComeBack>();
+        GameObject bg = Make("BG_music2");
+        bg.AddComponent<AudioSource>();
+        bg.AddComponent<BG_music2>();
+        GameObject zoneMusic = Make("MiniBossZoneMusic");
+        zoneMusic.AddComponent<AudioSource>().enabled = false;
+        zoneMusic.AddComponent<MiniBossZoneMusic>();
+        GameObject line = Make("MiniBoss2Line", Vector3.zero);
+        Box<BoxCollider2D>(line, 1f, 10f);
+        s6_MiniBoss2_Line l = line.AddComponent<s6_MiniBoss2_Line>();
+        l.miniBoss2 = bossGo;
+        l.superWeaponCreator = drops.gameObject;
+        l.comeBackTarget = back.gameObject;
+        l.miniBoss2Music = Make("MiniBoss2Music");
+        Engine.Step();
+        Assert.False(boss.isON);
+        p.transform.position = Vector3.zero;
+        Engine.Step();
+        Assert.False(bg.GetComponent<AudioSource>().enabled);
+        Assert.True(zoneMusic.GetComponent<AudioSource>().enabled);
+        Assert.False(cam.isFollowing);
+        Assert.True(boss.isON);
+        Assert.Equal(1, boss.nowMove);
+        Assert.True(drops.isON);
+        Assert.Equal(cam.transform.position, back.transform.position);
+        Engine.Run(0.5f);
+        Assert.Equal(1, Count("MiniBoss2Line"));
+        boss.HP = 0;
+        Engine.Step();
+        Assert.Equal(0, Count("MiniBoss2Line"));
+        Assert.Equal(0, Count("SuperWeaponCreator"));
+        Assert.Equal(0, Count("MiniBoss2"));
+        Assert.Empty(Engine.Errors);
+    }
 }
