@@ -631,4 +631,243 @@ public class Stage6Tests : SceneTest
         Assert.Equal(0, Count("MiniBoss2"));
         Assert.Empty(Engine.Errors);
     }
+
+    // ---------- J12-J16: mini-boss 2 ----------
+
+    s6_MiniBoss2 MiniBoss2(Vector3 pos)
+    {
+        GameObject go = Make("MiniBoss2", pos);
+        Body(go);
+        Box<BoxCollider2D>(go, 2f, 2f);
+        Make("Body").transform.SetParent(go.transform);
+        GameObject.Find("Body").AddComponent<Animator>();
+        s6_MiniBoss2 boss = go.AddComponent<s6_MiniBoss2>();
+        GameObject doorL = Make("DoorL", pos);
+        doorL.transform.SetParent(go.transform);
+        doorL.AddComponent<Animator>();
+        doorL.AddComponent<s6_MiniBoss2DoorLAnimator>().miniBoss2 = go;
+        GameObject doorR = Make("DoorR", pos);
+        doorR.transform.SetParent(go.transform);
+        doorR.AddComponent<Animator>();
+        doorR.AddComponent<s6_Miniboss2DoorRAnimator>().miniBoss2 = go;
+        boss.HP = 1000f;
+        boss.mainShootChance = boss.doorLShootChance = boss.doorRShootChance = boss.downAttackChance = true;
+        boss.moveSpeed = 2f;
+        boss.countLRTime = 3f;
+        boss.gravity = 10f;
+        boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = 100f;
+        boss.bossSuperBoom = Engine.Prefab("SuperBoom");
+        boss.mainShootPoint = new[] { Point("Main0", pos, go.transform), Point("Main1", pos, go.transform), Point("Main2", pos, go.transform) };
+        boss.bossBulletL = Engine.Prefab("WalkerL");
+        boss.bossBulletR = Engine.Prefab("WalkerR");
+        boss.DoorShootPoint = new[] { Point("DoorShootL", pos + Vector3.left, go.transform), Point("DoorShootR", pos + Vector3.right, go.transform) };
+        boss.bossSmallBullet = Engine.Prefab("SmallBullet");
+        boss.earthquakeSoundEffect = Engine.Prefab("Earthquake");
+        boss.miniBossDeath = Engine.Prefab("MiniBoss2Death");
+        return boss;
+    }
+
+    [Fact]
+    public void MiniBoss2PatrolsOpensItsDoorsAndBodyShootsThenSlamsTheFloor()
+    {
+        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        P1(new Vector3(-8f, 0f, 0f));
+        CameraShakeForS6MiniBoss2 shake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
+        shake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
+        s6_MiniBoss2 boss = MiniBoss2(new Vector3(0f, 5f, 0f));
+        boss.countBodyOpenTime = 1f;
+        boss.countDoorLOpenTime = 0.5f;
+        boss.countDoorROpenTime = 2f;
+        boss.cameraShake = shake;
+        boss.isON = true;
+        Box<BoxCollider2D>(Make("Floor", new Vector3(0f, -1f, 0f), "Solid"), 40f, 1f, false);
+        Animator body = GameObject.Find("Body").GetComponent<Animator>();
+        Animator doorL = GameObject.Find("DoorL").GetComponent<Animator>();
+        Animator doorR = GameObject.Find("DoorR").GetComponent<Animator>();
+        Rigidbody2D rb = boss.GetComponent<Rigidbody2D>();
+        Engine.Run(0.6f);
+        Assert.Equal(1, boss.doorL_ActionStatus);
+        Assert.False(doorL.GetBool("isClose"));
+        Assert.True(doorR.GetBool("isClose"));
+        Assert.Equal(new Vector2(2f, 0f), rb.velocity);
+        Engine.Run(0.5f);
+        Assert.Equal(1, body.GetInteger("ActionStatus"));
+        Assert.Equal(0, Clones("SuperBoom"));
+        Engine.Run(0.8f);
+        Assert.Equal(4, Clones("WalkerL"));
+        Engine.Run(0.2f);
+        Assert.Equal(1, Clones("SuperBoom"));
+        Assert.True(rb.velocity.y < 0f);
+        Engine.Run(1.5f);
+        Assert.Equal(7, Clones("SmallBullet"));
+        Assert.Equal(1, Clones("Earthquake"));
+        Assert.True(shake.isShaking);
+        Assert.True(rb.velocity.y >= 0f);
+        Assert.Equal(4, Clones("WalkerR"));
+        Assert.Equal(-2f, rb.velocity.x);
+        Engine.Run(2f);
+        Assert.Equal(0f, rb.velocity.y);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBoss2TakesHitsOnceOnGoesCrazyBelowAThirdAndDiesWithItsReward()
+    {
+        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        Player p = P1(new Vector3(-8f, 0f, 0f));
+        DontDestroyPlayerSelected state = State(1, 1);
+        s6_MiniBoss2 boss = MiniBoss2(new Vector3(0f, 0f, 0f));
+        boss.moveSpeed = 0f;
+        GameObject zone = Make("MiniBoss2Zone", Vector3.zero);
+        zone.transform.SetParent(boss.transform);
+        Box<BoxCollider2D>(zone, 2f, 2f);
+        zone.AddComponent<s6_MiniBoss2AttackZone>().miniBoss2 = boss.gameObject;
+        Engine.Step();
+        Assert.Equal(900f, boss.HP);
+        GameObject shot = Shot("Bullet", 10, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(900f, boss.HP);
+        Assert.Equal("Untagged", zone.tag);
+        Object.Destroy(shot);
+        boss.isON = true;
+        Engine.Step();
+        Assert.Equal("Enemy", zone.tag);
+        Shot("Bullet", 10, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(890f, boss.HP);
+        Assert.Equal(10, p.score);
+        Shot("Bullet", 600, Vector3.zero);
+        Engine.Step();
+        Assert.True(boss.crazyMode);
+        Assert.Equal(390f, boss.HP);
+        Assert.Equal(2f, boss.moveSpeed);
+        Assert.Equal(97f, boss.countBodyOpenTime);
+        Assert.True(GameObject.Find("Body").GetComponent<Animator>().GetBool("CrazyMode"));
+        Shot("Bullet", 390, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(1, Clones("MiniBoss2Death"));
+        Assert.Equal(30 + 7500, p.score);
+        Assert.True(state.canPause);
+        Assert.True(cam.isFollowing);
+        Assert.Equal(0, Count("MiniBoss2"));
+        Engine.Step();
+        Assert.Empty(Engine.Errors);
+    }
+
+    static T Walker<T>(Vector3 pos, float speed) where T : MonoBehaviour
+    {
+        GameObject go = Make(typeof(T).Name, pos, "Enemy");
+        Body(go);
+        Box<BoxCollider2D>(go, 0.5f, 0.5f);
+        Transform sensor = Point("GroundSensor", pos + new Vector3(0f, -0.3f, 0f), go.transform);
+        T w = go.AddComponent<T>();
+        if (w is s6_MiniBoss2_BulletR r) { r.HP = 2; r.moveSpeed = speed; r.jumpHeight = 4f; r.gravity = 10f; r.groundSensor = sensor; r.ground = 1 << 8; r.bulletDeath = Engine.Prefab("WalkerDeath"); }
+        if (w is s6_MiniBoss2_BulletL l) { l.HP = 2; l.moveSpeed = speed; l.jumpHeight = 4f; l.gravity = 10f; l.groundSensor = sensor; l.ground = 1 << 8; l.bulletDeath = Engine.Prefab("WalkerDeath"); }
+        return w;
+    }
+
+    [Fact]
+    public void DoorWalkerBulletsHopLandTurnTowardThePlayerAndDieFromPlayer1Shots()
+    {
+        P1(new Vector3(0f, 0f, 0f));
+        GameObject floor = Make("Floor", new Vector3(0f, -1f, 0f), "Solid");
+        floor.layer = 8;
+        Box<BoxCollider2D>(floor, 60f, 1f, false);
+        s6_MiniBoss2_BulletR r = Walker<s6_MiniBoss2_BulletR>(new Vector3(5f, 1f, 0f), 3f);
+        s6_MiniBoss2_BulletL l = Walker<s6_MiniBoss2_BulletL>(new Vector3(-5f, 1f, 0f), -3f);
+        Rigidbody2D rb = r.GetComponent<Rigidbody2D>();
+        Engine.Step();
+        Assert.True(rb.velocity.y > 0f);
+        Assert.True(rb.velocity.x > 0f);
+        Assert.True(l.GetComponent<Rigidbody2D>().velocity.x < 0f);
+        Engine.Run(3f);
+        Assert.True(rb.velocity.x < 0f);
+        Assert.Equal(-1f, r.transform.localScale.x);
+        Assert.True(l.GetComponent<Rigidbody2D>().velocity.x > 0f);
+        Assert.Equal(-1f, l.transform.localScale.x);
+        float y = r.transform.position.y;
+        Engine.Run(0.5f);
+        Assert.Equal(y, r.transform.position.y, 2);
+
+        Shot("Bullet2P", 5, r.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(1, Count("s6_MiniBoss2_BulletR"));
+        Shot("Bullet", 2, r.transform.position);
+        Engine.Run(0.1f);
+        Assert.Equal(0, Count("s6_MiniBoss2_BulletR"));
+        Assert.Equal(1, Clones("WalkerDeath"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SplashBulletLeapsThenFallsFasterAndDiesFromShots()
+    {
+        Player p = P1(new Vector3(-20f, 0f, 0f));
+        State(0, 0);
+        GameObject go = Make("SmallBullet", Vector3.zero, "Enemy");
+        Rigidbody2D rb = Body(go);
+        Box<BoxCollider2D>(go, 0.5f, 0.5f);
+        s6_MiniBoss2_SmallBullet b = go.AddComponent<s6_MiniBoss2_SmallBullet>();
+        b.HP = 2;
+        b.moveSpeed = 2f;
+        b.jumpHeight = 3f;
+        b.gravity = 5f;
+        b.smallBulletDeath = Engine.Prefab("SmallBulletDeath");
+        Engine.Step();
+        Assert.Equal(1, b.HP);
+        Assert.Equal(new Vector2(b.moveSpeed, b.jumpHeight), rb.velocity);
+        Assert.True(b.jumpHeight >= 3f);
+        Engine.Run(0.9f);
+        Assert.True(b.nowDown);
+        Assert.Equal(0f, rb.velocity.x);
+        float vy = rb.velocity.y;
+        Engine.Step();
+        Assert.True(rb.velocity.y < vy);
+        Shot("Bullet", 1, go.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("SmallBullet"));
+        Assert.Equal(1, Clones("SmallBulletDeath"));
+        Assert.Equal(1, p.score);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void SuperBoomWaitsThenDropsFasterAndExplodesAfterLanding()
+    {
+        GameObject go = Make("SuperBoom", new Vector3(0f, 5f, 0f));
+        Rigidbody2D rb = Body(go);
+        AudioSource audio = go.AddComponent<AudioSource>();
+        audio.enabled = false;
+        Box<BoxCollider2D>(go, 0.5f, 0.5f);
+        Make("Anim").transform.SetParent(go.transform);
+        Animator anim = GameObject.Find("Anim").AddComponent<Animator>();
+        SuperBoom boom = go.AddComponent<SuperBoom>();
+        boom.boom = Engine.Prefab("Boom");
+        boom.boomEffect = Engine.Prefab("BoomEffect");
+        boom.superBoomReadySound = Engine.Prefab("ReadySound");
+        boom.moveSpeed = 5f;
+        boom.countChangeDownTime = 0.5f;
+        Box<BoxCollider2D>(Make("Floor", Vector3.zero, "Solid"), 20f, 1f, false);
+        Engine.Step();
+        Assert.Equal(1, Clones("ReadySound"));
+        Engine.Run(0.4f);
+        Assert.Equal(5f, go.transform.position.y);
+        Engine.Run(0.2f);
+        Assert.True(audio.enabled);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Engine.Step();
+        float v = rb.velocity.y;
+        Engine.Step();
+        Assert.True(rb.velocity.y < v);
+        Engine.Run(2f);
+        Assert.Equal(2, anim.GetInteger("ActionStatus"));
+        Assert.Equal(Vector2.zero, rb.velocity);
+        Engine.Run(1f);
+        Assert.Equal(0, Count("SuperBoom"));
+        Assert.Equal(1, Clones("Boom"));
+        Assert.Equal(1, Clones("BoomEffect"));
+        Assert.Empty(Engine.Errors);
+    }
 }
