@@ -870,4 +870,228 @@ public class Stage6Tests : SceneTest
         Assert.Equal(1, Clones("BoomEffect"));
         Assert.Empty(Engine.Errors);
     }
+
+    // ---------- J17-J20: final boss form 1 ----------
+
+    Boss6P2_1Mode Form1()
+    {
+        GameObject go = Make("Boss6P2_1Mode", new Vector3(10f, 0f, 0f));
+        Make("Eyes").transform.SetParent(go.transform);
+        GameObject.Find("Eyes").AddComponent<Animator>();
+        Boss6P2_1Mode boss = go.AddComponent<Boss6P2_1Mode>();
+        boss.isCloseEyes = boss.closeEyesChance = boss.isCloseEyesForSecondAttack = true;
+        boss.HP = 300f;
+        boss.countGunShootTime = 3f;
+        boss.countEyesShootTime = 2f;
+        boss.countEyesBullet = 3;
+        boss.bossGunBullet = Engine.Prefab("GunBullet");
+        boss.bossEyesBullet = Engine.Prefab("EyesBullet");
+        boss.bossGunShootPoint = Point("GunPoint", new Vector3(8f, 0f, 0f), go.transform);
+        boss.bossEyesShootPoint = Point("EyesPoint", new Vector3(9f, 2f, 0f), go.transform);
+        GameObject zone = Make("Form1Zone", new Vector3(10f, 2f, 0f));
+        Box<BoxCollider2D>(zone, 2f, 2f);
+        zone.AddComponent<Boss6P2_1Mode_AttackZone>().boss6P2_1Mode = go;
+        boss.bossAttackZone = zone;
+        boss.bossDeath = Engine.Prefab("Form1Death");
+        boss.bossDeathNoSound = Engine.Prefab("Form1DeathNoSound");
+        boss.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("DeathPoint" + i, new Vector3(10f, i, 0f), go.transform)).ToArray();
+        boss.bossZoneGroupDeath = Make("Form1ZoneGroup");
+        boss.boss6P2_GoTo2Mode = Engine.Prefab("GoTo2Mode");
+        Make("MiniBossZoneMusic").AddComponent<MiniBossZoneMusic>();
+        return boss;
+    }
+
+    [Fact]
+    public void FinalBossForm1FiresGunVolleysAndOpensItsEyesForTwoEyeVolleys()
+    {
+        P1(Vector3.zero);
+        Boss6P2_1Mode boss = Form1();
+        boss.isON = true;
+        Animator eyes = GameObject.Find("Eyes").GetComponent<Animator>();
+        GameObject zone = GameObject.Find("Form1Zone");
+        Engine.Run(1.9f);
+        Assert.True(eyes.GetBool("isCloseEyes"));
+        Assert.Equal("Untagged", zone.tag);
+        Engine.Run(0.2f);
+        Assert.Equal("Enemy", zone.tag);
+        Assert.False(eyes.GetBool("isCloseEyes"));
+        Engine.Run(0.5f);
+        Assert.Equal(3, Clones("EyesBullet"));
+        Assert.Equal(0, Clones("GunBullet"));
+        Engine.Run(0.5f);
+        Assert.Equal(9, Clones("GunBullet"));
+        Engine.Run(2.6f);
+        Assert.Equal(6, Clones("EyesBullet"));
+        Assert.Equal(27, Clones("GunBullet"));
+        Engine.Run(0.5f);
+        Assert.Equal(36, Clones("GunBullet"));
+        Engine.Run(2.5f);
+        Assert.Equal(36, Clones("GunBullet"));
+        Assert.Equal("Untagged", zone.tag);
+        Assert.True(eyes.GetBool("isCloseEyes"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void FinalBossForm1HPFollowsDifficultyGoesCrazyAtAThirdAndDiesIntoTheSecondForm()
+    {
+        Player p = P1(Vector3.zero);
+        Player2P p2 = P2(Vector3.zero);
+        DontDestroyPlayerSelected state = State(1, 1);
+        Boss6P2_1Mode boss = Form1();
+        boss.countEyesShootTime = 0.1f;
+        boss.isON = true;
+        Engine.Run(0.2f);
+        Assert.Equal(600f, boss.HP);
+        Assert.Equal(11.5f, boss.countGunShootTime);
+        Shot("Bullet", 400, new Vector3(10f, 2f, 0f));
+        Engine.Step();
+        Assert.True(boss.crazyMode);
+        Assert.Equal(300f, boss.HP);
+        Assert.Equal(6, boss.countEyesBullet);
+        Assert.Equal(9f, boss.countGunShootTime);
+        Assert.Equal(5, p.score);
+        Shot("Bullet", 300, new Vector3(10f, 2f, 0f));
+        Engine.Step();
+        Assert.Equal(1, Clones("Form1Death"));
+        Assert.Equal(4, Clones("Form1DeathNoSound"));
+        Assert.Equal(10 + 35000, p.score);
+        Assert.Equal(35000, p2.score);
+        Assert.True(p.isDeath);
+        Assert.True(p2.isDeath2P);
+        Assert.True(state.canPause);
+        Assert.Equal(1, Clones("GoTo2Mode"));
+        Assert.Equal(0, Count("MiniBossZoneMusic"));
+        Assert.Equal(0, Count("Form1ZoneGroup"));
+        Assert.Equal(0, Count("Boss6P2_1Mode"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Form1GunBulletsArcLeftThenFallAndDieWhenShotOrWithTheBoss()
+    {
+        Player p = P1(new Vector3(-20f, 0f, 0f));
+        Boss6P2_1Mode boss = Form1();
+        GameObject prefab = Engine.Prefab("GunBullet");
+        prefab.tag = "Enemy";
+        prefab.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        prefab.AddComponent<BoxCollider2D>().isTrigger = true;
+        Boss6P2_1Mode_Bullet b = prefab.AddComponent<Boss6P2_1Mode_Bullet>();
+        b.HP = 2;
+        b.moveSpeed = 2f;
+        b.jumpHeight = 3f;
+        b.gravity = 5f;
+        b.bulletDeath = Engine.Prefab("GunBulletDeath");
+        boss.bossGunBullet = prefab;
+        boss.countGunShootTime = 0.1f;
+        boss.isON = true;
+        Engine.Run(0.12f);
+        boss.isON = false;
+        Engine.Step();
+        Boss6P2_1Mode_Bullet[] bullets = Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>();
+        Assert.Equal(9, bullets.Length);
+        Assert.All(bullets, x => Assert.Equal(new Vector2(-x.moveSpeed, x.jumpHeight), x.GetComponent<Rigidbody2D>().velocity));
+        Engine.Run(1.1f);
+        Assert.All(bullets, x => Assert.True(x.nowDown && x.GetComponent<Rigidbody2D>().velocity.x == 0f && x.GetComponent<Rigidbody2D>().velocity.y < 0f));
+        Shot("Bullet", 2, bullets[0].transform.position);
+        Engine.Step();
+        Engine.Step();
+        int killed = 9 - Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>().Length;
+        Assert.InRange(killed, 1, 8);
+        Assert.Equal(killed, Clones("GunBulletDeath"));
+        Assert.Equal(2 * killed, p.score);   // +1 for the hit, +1 for the kill
+        boss.HP = 0;
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(9, Clones("GunBulletDeath"));
+        Assert.Empty(Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Form1EyeBulletsDriftStopAndGoSlowDownInCrazyModeAndGoWithTheBoss()
+    {
+        Boss6P2_1Mode boss = Form1();
+        GameObject go = Make("EyesBullet", Vector3.zero);
+        Rigidbody2D rb = Body(go);
+        Boss6P2_1Mode_EyesBullet b = go.AddComponent<Boss6P2_1Mode_EyesBullet>();
+        b.moveSpeed = 2f;
+        b.moveDownSpeed = 1f;
+        b.countChangeTime = 0.5f;
+        Engine.Step();
+        Assert.Equal(new Vector2(-2f, -1f), rb.velocity);
+        Engine.Run(0.5f);
+        Assert.Equal(Vector2.zero, rb.velocity);
+        Engine.Run(0.5f);
+        Assert.Equal(new Vector2(-2f, -1f), rb.velocity);
+        boss.crazyMode = true;
+        Engine.Run(0.1f);
+        Assert.Equal(-1.2f, rb.velocity.x, 3);
+        Object.Destroy(boss.gameObject);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("EyesBullet"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Form1To2CutSceneFadesWalksTeleportsAndStartsTheSecondForm()
+    {
+        Player p = P1(new Vector3(0f, 0f, 0f));
+        Player2P p2 = P2(new Vector3(-1f, 0f, 0f));
+        p.isDeath = true;
+        p2.isDeath2P = true;
+        p2.transform.localScale = new Vector3(-1f, 1f, 1f);
+        CameraControllerState6 cam = Cam(new Vector3(5f, 1f, -10f));
+        GameObject black = Make("BlackColor");
+        black.AddComponent<SpriteRenderer>();
+        BlackColorUse fade = black.AddComponent<BlackColorUse>();
+        fade.changeSpeed = 1f;
+        fade.isStopChange = true;
+        CameraShakeComeBack back = Make("ComeBack").AddComponent<CameraShakeComeBack>();
+        GameObject music = Make("Boss6P2_2ModeMusic");
+        music.AddComponent<AudioSource>().enabled = false;
+        music.AddComponent<Boss6P2_2ModeMusic>();
+        Boss6P2_2Mode form2 = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
+        form2.enabled = false;
+        Make("Part2Objects").AddComponent<DeleteS6_Part2>();
+        GameObject go = Make("GoTo2Mode");
+        Boss6P2_1ModeTo2Mode cut = go.AddComponent<Boss6P2_1ModeTo2Mode>();
+        cut.loadingStatus = 1;
+        cut.countColorChangeTime = 0.5f;
+        cut.canGoDelayTime = 0.5f;
+        cut.playerMoveSpeed = 2f;
+        cut.player2PMoveSpeed = 3f;
+        cut.playerLastStartPoint = Point("LastStart", new Vector3(200f, 4f, 2f));
+        cut.cameraLastStartPoint = Point("LastCamera", new Vector3(210f, 5f, 2f));
+        cut.Boss6P2_2ModeReadySound = Engine.Prefab("ReadySound");
+        cut.blackColorPIC = Make("BlackPic");
+        Engine.Step();
+        Assert.Equal(Vector3.one, p2.transform.localScale);
+        Assert.Equal(cam.transform.position, cut.blackColorPIC.transform.position);
+        Engine.Run(0.5f);
+        Assert.True(fade.goBlack);
+        Assert.Equal(1, Clones("ReadySound"));
+        Engine.Run(1.5f);
+        Assert.True(cam.isFollowing);
+        Assert.InRange(p.transform.position.x, 1.9f, 2.2f);
+        Assert.InRange(p2.transform.position.x, 1.9f, 2.2f);
+        Engine.Run(3.3f);
+        Assert.Equal(new Vector3(200f, 4f, 0f), p.transform.position);
+        Assert.Equal(new Vector3(200f, 4f, 0f), p2.transform.position);
+        Assert.Equal(new Vector3(210f, 5f, -10f), cam.transform.position);
+        Assert.Equal(new Vector3(210f, 5f, 1f), back.transform.position);
+        Assert.Equal(cam.transform.position, cut.blackColorPIC.transform.position);
+        Assert.True(fade.goWhite);
+        Assert.False(form2.isON);
+        Engine.Run(4.6f);
+        Assert.False(p.isDeath);
+        Assert.False(p2.isDeath2P);
+        Assert.True(music.GetComponent<AudioSource>().enabled);
+        Assert.False(cam.isFollowing);
+        Assert.True(form2.isON);
+        Assert.Equal(0, Count("Part2Objects"));
+        Assert.Equal(0, Count("GoTo2Mode"));
+        Assert.Empty(Engine.Errors);
+    }
 }

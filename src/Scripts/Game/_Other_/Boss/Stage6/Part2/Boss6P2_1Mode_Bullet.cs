@@ -24,6 +24,7 @@ public class Boss6P2_1Mode_Bullet : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mybody = GetComponent<Rigidbody2D> ();
+		boss6P2_1Mode = FindObjectOfType<Boss6P2_1Mode> ().gameObject;
 		if (FindObjectsOfType (typeof(DontDestroyPlayerSelected)).Length >= 1) {//如果場景上有DontDestroyPlayerSelected
 			if (FindObjectOfType<DontDestroyPlayerSelected>().difficultyStatus != 2) {//如果不是瘋狂
 				HP -= 1;//生命-1
