@@ -1094,4 +1094,148 @@ public class Stage6Tests : SceneTest
         Assert.Equal(0, Count("GoTo2Mode"));
         Assert.Empty(Engine.Errors);
     }
+
+    // ---------- J24-J27: form-2 bullets and the assault effect ----------
+
+    static Boss6P2_2ModeJumpBullet JumpBullets()
+    {
+        Boss6P2_2ModeJumpBullet j = Make("JumpBulletCreator").AddComponent<Boss6P2_2ModeJumpBullet>();
+        j.jumpBulletL = Engine.Prefab("JumpL");
+        j.jumpBulletR = Engine.Prefab("JumpR");
+        j.crazyJumpBulletL = Engine.Prefab("CrazyJumpL");
+        j.crazyJumpBulletR = Engine.Prefab("CrazyJumpR");
+        j.L_Point = Point("LPoint", new Vector3(-1f, 0f, 0f));
+        j.R_Point = Point("RPoint", new Vector3(1f, 0f, 0f));
+        j.countBulletTime = 0.2f;
+        j.countBulletFinishTime = 3;
+        return j;
+    }
+
+    [Fact]
+    public void LandingSpawnerEmitsBulletPairsThenGoesAndTriplesThemInCrazyMode()
+    {
+        JumpBullets();
+        Engine.Run(0.25f);
+        Assert.Equal(1, Clones("JumpL"));
+        Assert.Equal(1, Clones("JumpR"));
+        Assert.Equal(new Vector3(1f, 0f, 0f), GameObject.Find("JumpR(Clone)").transform.position);
+        Engine.Run(0.5f);
+        Assert.Equal(3, Clones("JumpL"));
+        Assert.Equal(0, Count("JumpBulletCreator"));
+
+        Boss6P2_2Mode boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
+        boss.enabled = false;
+        boss.crazyMode = true;
+        JumpBullets();
+        Engine.Run(0.5f);
+        Assert.Equal(4, Clones("CrazyJumpR"));   // every T/2, counted past it: 6 frames
+        Engine.Run(0.7f);
+        Assert.Equal(9, Clones("CrazyJumpL"));
+        Assert.Equal(3, Clones("JumpL"));
+        Assert.Equal(0, Count("JumpBulletCreator"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    static T HideBullet<T>(Vector3 pos) where T : MonoBehaviour
+    {
+        GameObject go = Make(typeof(T).Name, pos, "Enemy");
+        Body(go);
+        Box<BoxCollider2D>(go, 0.3f, 0.3f);
+        T b = go.AddComponent<T>();
+        if (b is Boss6P2_2ModeHideAttackBulletL l) { l.HP = 2; l.moveSpeed = 2f; l.jumpHeight = 3f; l.gravity = 5f; l.bulletDeath = Engine.Prefab("HideBulletDeath"); }
+        if (b is Boss6P2_2ModeHideAttackBulletR r) { r.HP = 2; r.moveSpeed = 2f; r.jumpHeight = 3f; r.gravity = 5f; r.bulletDeath = Engine.Prefab("HideBulletDeath"); }
+        return b;
+    }
+
+    [Fact]
+    public void HideAttackBulletsArcLeftOrRightThenFallAndDieFromShots()
+    {
+        Player p = P1(new Vector3(-30f, 0f, 0f));
+        State(1, 0);
+        Boss6P2_2ModeHideAttackBulletL l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(new Vector3(0f, 0f, 0f));
+        Boss6P2_2ModeHideAttackBulletR r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(new Vector3(0f, 10f, 0f));
+        Rigidbody2D lb = l.GetComponent<Rigidbody2D>(), rb = r.GetComponent<Rigidbody2D>();
+        Engine.Step();
+        Assert.Equal(1, l.HP);
+        Assert.Equal(new Vector2(-l.moveSpeed, l.jumpHeight), lb.velocity);
+        Assert.Equal(new Vector2(r.moveSpeed, r.jumpHeight), rb.velocity);
+        Assert.True(l.moveSpeed >= 2f && l.jumpHeight >= 3f);
+        Engine.Run(1.1f);
+        Assert.Equal(0f, lb.velocity.x);
+        Assert.True(rb.velocity.y < 0f);
+        float vy = rb.velocity.y;
+        Engine.Step();
+        Assert.True(rb.velocity.y < vy);
+        Shot("Bullet", 1, l.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("Boss6P2_2ModeHideAttackBulletL"));
+        Assert.Equal(1, Clones("HideBulletDeath"));
+        Assert.Equal(2, p.score);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void IceShardsFlyAlongTheirSpawnRotationAndShatterOnTheArenaFloor()
+    {
+        State(0, 0);
+        Box<BoxCollider2D>(Make("LastBossZonePlace", Vector3.zero), 40f, 1f);
+        Quaternion down = Quaternion.Euler(0f, 0f, 180f);
+        GameObject a = Make("Ice01", new Vector3(-5f, 10f, 0f));
+        a.transform.rotation = down;
+        Rigidbody2D ab = Body(a);
+        Box<BoxCollider2D>(a, 0.3f, 0.3f);
+        Boss6P2_2ModeIceBullet01 ice1 = a.AddComponent<Boss6P2_2ModeIceBullet01>();
+        ice1.moveSpeed = 0.5f;
+        ice1.IceBulletDeath = Engine.Prefab("IceDeath");
+        GameObject b = Make("Ice02", new Vector3(5f, 10f, 0f));
+        b.transform.rotation = down;
+        Rigidbody2D bb = Body(b);
+        Box<BoxCollider2D>(b, 0.3f, 0.3f);
+        Boss6P2_2ModeIceBullet02 ice2 = b.AddComponent<Boss6P2_2ModeIceBullet02>();
+        ice2.moveSpeed = 6f;
+        ice2.IceBulletDeath = Engine.Prefab("IceDeath");
+        Engine.Step();
+        Assert.Equal(0.1f, ice1.moveSpeed, 3);
+        Assert.Equal(5f, ice2.moveSpeed);
+        Assert.Equal(-0.1f, ab.velocity.y, 3);
+        Assert.Equal(-5f, bb.velocity.y, 3);
+        Engine.Run(0.5f);
+        Assert.Equal(-2.6f, ab.velocity.y, 3);
+        Assert.Equal(-5f, bb.velocity.y, 3);
+        Engine.Run(2f);
+        Assert.Equal(0, Count("Ice01"));
+        Assert.Equal(0, Count("Ice02"));
+        Assert.Equal(2, Clones("IceDeath"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AssaultEffectMirrorsBoss7AndIsWhiteTwoTimesInThree()
+    {
+        Boss7 boss7 = Make("Boss7").AddComponent<Boss7>();
+        boss7.enabled = false;
+        boss7.transform.localScale = new Vector3(-1f, 1f, 1f);
+        Animator[] first = null;
+        for (int i = 0; i < 60; i++)
+        {
+            GameObject fx = Make("AssaultEffect");
+            fx.transform.localScale = new Vector3(2f, 1f, 1f);
+            Make("White").transform.SetParent(fx.transform);
+            Make("Black").transform.SetParent(fx.transform);
+            foreach (Transform t in new[] { fx.transform.GetChild(0), fx.transform.GetChild(1) }) t.gameObject.AddComponent<Animator>();
+            fx.AddComponent<AssaultEffect>();
+            first = first ?? fx.GetComponentsInChildren<Animator>();
+        }
+        Engine.Step();
+        AssaultEffect[] effects = Object.FindObjectsOfType<AssaultEffect>();
+        Assert.All(effects, e => Assert.Equal(-2f, e.transform.localScale.x));
+        Assert.All(effects, e => Assert.Equal(e.transform.GetChild(0).GetComponent<Animator>().GetBool("isWhite"), e.transform.GetChild(1).GetComponent<Animator>().GetBool("isWhite")));
+        int white = effects.Count(e => e.transform.GetChild(0).GetComponent<Animator>().GetBool("isWhite"));
+        Assert.InRange(white, 30, 50);
+        bool before = first[0].GetBool("isWhite");
+        Engine.Run(0.2f);
+        Assert.Equal(before, first[0].GetBool("isWhite"));
+        Assert.Empty(Engine.Errors);
+    }
 }
