@@ -1238,4 +1238,110 @@ public class Stage6Tests : SceneTest
         Assert.Equal(before, first[0].GetBool("isWhite"));
         Assert.Empty(Engine.Errors);
     }
+
+    // ---------- J21-J23: final boss form 2 ----------
+
+    // The first seed whose draws of Random.Range(0, max) pass the checks in order.
+    static void SeedFor(params (int max, System.Func<int, bool> pass)[] draws)
+    {
+        Engine.Seed(Enumerable.Range(0, 10000).First(s => { var r = new System.Random(s); return draws.All(d => d.pass(r.Next(0, d.max))); }));
+    }
+
+    static GameObject Arena(string name, Vector3 pos, Vector2 size, string tag, bool trigger)
+    {
+        GameObject go = Make(name, pos, tag);
+        go.layer = 9;
+        Box<BoxCollider2D>(go, size.x, size.y, trigger);
+        return go;
+    }
+
+    Boss6P2_2Mode Form2()
+    {
+        Arena("LastBossZonePlace", Vector3.zero, new Vector2(20f, 1f), "OneWay", true);
+        Arena("LastZoneWallL", new Vector3(-8f, 3f, 0f), new Vector2(1f, 8f), "Solid", false);
+        Arena("LastZoneWallR", new Vector3(8f, 3f, 0f), new Vector2(1f, 8f), "Solid", false);
+        Vector3 at = new Vector3(2f, 1.5f, 0f);
+        GameObject go = Make("Boss6P2_2Mode", at);
+        Body(go);
+        Box<BoxCollider2D>(go, 2f, 2f);
+        Make("Body").transform.SetParent(go.transform);
+        GameObject.Find("Body").AddComponent<Animator>();
+        Boss6P2_2Mode b = go.AddComponent<Boss6P2_2Mode>();
+        b.groundSensor = Point("GroundSensor", at + new Vector3(0f, -1.1f, 0f), go.transform);
+        b.wallSensor = Point("WallSensor", at + new Vector3(-1.1f, 0f, 0f), go.transform);
+        b.trunBackSensor = Point("TurnBackSensor", at + new Vector3(1.1f, 0f, 0f), go.transform);
+        b.groundAndWall = 1 << 9;
+        b.HP = 3000f;
+        b.eyesAttackChance = true;
+        b.countOpeningEyesTime = b.countOpenedEyesTime = b.countClosingEyesTime = b.countClosedEyesTime = 0.5f;
+        b.afterEyesAttackDelayTime = 3f;
+        b.moveSpeed = 6f;
+        b.jumpMoveSpeed = 3f;
+        b.jumpHeight = 6f;
+        b.gravity = 20f;
+        b.countTouchWallDelayTime = 0.5f;
+        b.afterJumpActionDelayTime = 0.5f;
+        b.EarthquakeSound = Engine.Prefab("Earthquake");
+        b.cameraShake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
+        b.cameraShake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
+        b.jumpBulletCreator = Engine.Prefab("JumpBulletCreator");
+        b.hideAttackMovePositionL = Point("HideL", new Vector3(-5f, 1.5f, 0f));
+        b.hideAttackMovePositionR = Point("HideR", new Vector3(5f, 1.5f, 0f));
+        b.eyesLaserShootPoint = Point("LaserPoint", at + Vector3.up, go.transform);
+        b.eyesLaserBulletL = Engine.Prefab("EyesLaserL");
+        b.eyesLaserBulletR = Engine.Prefab("EyesLaserR");
+        b.skyIceShootPoint = Enumerable.Range(0, 14).Select(i => Point("Sky" + i, new Vector3(i - 7f, 10f, 0f))).ToArray();
+        b.iceBullet = Enumerable.Range(0, 6).Select(i => Engine.Prefab("Ice" + i)).ToArray();
+        b.bossRoarSound = Engine.Prefab("Roar");
+        b.countIceShootTime = 0.3f;
+        b.gunShootPoint = Point("GunPoint", at, go.transform);
+        b.hideAttackBulletL = Engine.Prefab("HideBulletL");
+        b.hideAttackBulletR = Engine.Prefab("HideBulletR");
+        b.countHideAttackTime = 0.3f;
+        b.runningEffectL = b.runningEffectR = b.jumpingEffectL = b.jumpingEffectR = Engine.Prefab("Shadow");
+        b.countShadowTime = 0.1f;
+        b.HP75_Sound = Engine.Prefab("HP75");
+        b.HP50_Sound = Engine.Prefab("HP50");
+        b.bossDeathEffect = Engine.Prefab("Form2DeathFx");
+        b.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("Fx" + i, at, go.transform)).ToArray();
+        b.bossDeathL = Engine.Prefab("Form2DeathL");
+        b.bossDeathR = Engine.Prefab("Form2DeathR");
+        b.finishMusicForFinishGame = Engine.Prefab("EndingMusic");
+        b.finishMusicGoToStage7 = Engine.Prefab("Stage7Music");
+        b.leaveDoor = Engine.Prefab("LeaveDoor");
+        b.leavePoint = Point("LeavePoint", new Vector3(6f, 1.5f, 0f));
+        Box<BoxCollider2D>(Make("GetBossStart", at), 0.5f, 0.5f);
+        return b;
+    }
+
+    [Fact]
+    public void FinalBossForm2StartsOnItsMarkerThenChargesIntoTheWallAndWalksBack()
+    {
+        Boss6P2_2Mode boss = Form2();
+        Rigidbody2D rb = boss.GetComponent<Rigidbody2D>();
+        Animator anim = GameObject.Find("Body").GetComponent<Animator>();
+        Engine.Step();
+        Assert.True(boss.isON);
+        Assert.Equal("Boss6P2_2ModeMainON", boss.name);
+        Engine.Step();
+        Assert.Equal(0, Count("GetBossStart"));
+        SeedFor((8, r => r > 5));
+        Engine.Run(0.5f);
+        Assert.Equal(1, boss.runStatus);
+        Assert.Equal(1, anim.GetInteger("RunStatus"));
+        Assert.Equal(-6f, rb.velocity.x);
+        Engine.Run(1.5f);
+        Assert.Equal(Vector2.zero, rb.velocity);
+        Assert.Equal(-6.4f, boss.transform.position.x, 0);
+        Assert.Equal(1, Clones("Earthquake"));
+        Assert.True(boss.cameraShake.isShaking);
+        Engine.Run(0.5f);
+        Assert.Equal(2, boss.runStatus);
+        Assert.Equal(3f, rb.velocity.x);
+        for (int i = 0; i < 300 && boss.runStatus == 2; i++) Engine.Step();
+        Assert.NotEqual(2, boss.runStatus);   // stopped by the turn-back sensor; the next move is rolled at once
+        Assert.Equal(6.4f, boss.transform.position.x, 0);
+        Assert.Equal(1.5f, boss.transform.position.y, 3);
+        Assert.Empty(Engine.Errors);
+    }
 }
