@@ -1344,4 +1344,183 @@ public class Stage6Tests : SceneTest
         Assert.Equal(1.5f, boss.transform.position.y, 3);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void FinalBossForm2JumpTurnsAtTheWallAndLandingFiresTheBulletSpawner()
+    {
+        Boss6P2_2Mode boss = Form2();
+        boss.transform.position = new Vector3(-5f, 1.5f, 0f);
+        GameObject.Find("GetBossStart").transform.position = boss.transform.position;
+        boss.gravity = 2f;
+        Rigidbody2D rb = boss.GetComponent<Rigidbody2D>();
+        Engine.Run(0.46f);
+        SeedFor((8, r => r >= 3 && r <= 5), (5, r => r < 2));
+        Engine.Run(0.06f);
+        Assert.Equal(1, boss.jumpStatus);
+        Assert.Equal(1, GameObject.Find("Body").GetComponent<Animator>().GetInteger("JumpStatus"));
+        Assert.Equal(new Vector2(-3f, 6f), rb.velocity);
+        Assert.True(boss.jumped);
+        Engine.Run(0.5f);
+        Assert.Equal(-1f, boss.transform.localScale.x);
+        Assert.Equal(0f, rb.velocity.x);
+        Assert.Equal(1, Clones("Earthquake"));
+        Assert.True(boss.transform.position.y > 1.5f);
+        Engine.Run(0.5f);
+        Assert.False(boss.jumped);
+        Assert.Equal(0, boss.jumpStatus);
+        Assert.Equal(1, Clones("JumpBulletCreator"));
+        Assert.Equal(2, Clones("Earthquake"));
+        Assert.Equal(1.5f, boss.transform.position.y, 3);
+        Assert.Empty(Engine.Errors);
+    }
+
+    Boss6P2_2Mode EyesOpen(params (int max, System.Func<int, bool> pass)[] attack)
+    {
+        Boss6P2_2Mode boss = Form2();
+        Engine.Run(0.46f);
+        SeedFor(new[] { (8, (System.Func<int, bool>)(r => r < 3)) }.Concat(attack).ToArray());
+        Engine.Run(0.06f);
+        Assert.Equal(1, boss.actionStatus);
+        Engine.Run(0.5f);
+        Assert.Equal(2, boss.actionStatus);
+        return boss;
+    }
+
+    [Fact]
+    public void FinalBossForm2OpensItsEyesFiresTheLaserSpawnerThenClosesThem()
+    {
+        GameObject laser = Engine.Prefab("EyesLaserL");
+        Boss6P2_2ModeEyesBullet spawner = laser.AddComponent<Boss6P2_2ModeEyesBullet>();
+        spawner.eyesLaserBullet = Engine.Prefab("EyesLaser");
+        spawner.shootDelayTime = 0.3f;
+        Boss6P2_2Mode boss = Form2();
+        boss.eyesLaserBulletL = laser;
+        Animator anim = GameObject.Find("Body").GetComponent<Animator>();
+        Engine.Run(0.46f);
+        SeedFor((8, r => r < 3), (8, r => r < 3));
+        Engine.Run(0.06f);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Engine.Run(0.5f);
+        Assert.Equal(2, anim.GetInteger("ActionStatus"));
+        Engine.Run(0.5f);
+        Assert.Equal(1, Clones("EyesLaserL"));
+        Assert.Equal(boss.eyesLaserShootPoint.position, GameObject.Find("EyesLaserL(Clone)").transform.position);
+        Assert.Equal(0, Clones("EyesLaser"));
+        Engine.Run(0.35f);
+        Assert.Equal(1, Clones("EyesLaser"));
+        Engine.Run(2.7f);
+        Assert.Equal(3, anim.GetInteger("ActionStatus"));
+        Engine.Run(0.5f);
+        Assert.NotEqual(3, boss.actionStatus);
+        Assert.Equal(1, Clones("EyesLaser"));
+        Assert.Equal(1, Clones("EyesLaserL"));   // the spawner is never removed
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void FinalBossForm2IceAndHideAttacks()
+    {
+        Boss6P2_2Mode boss = EyesOpen((8, r => r > 5));
+        Engine.Run(0.5f);
+        Assert.Equal(1, Clones("Roar"));
+        Assert.True(boss.iceShootON);
+        Engine.Run(1.1f);
+        Assert.False(boss.iceShootON);
+        Assert.Equal(3, Enumerable.Range(0, 6).Sum(i => Clones("Ice" + i)));
+        Assert.Equal(3, boss.actionStatus);
+
+        Engine.Reset();
+        boss = EyesOpen((8, r => r >= 3 && r <= 5), (3, r => r < 2));
+        Engine.Run(1.5f);
+        Assert.Equal(18, Clones("HideBulletL"));
+        Assert.Equal(2, boss.hideAttackState);
+        Assert.Equal("Untagged", boss.tag);
+        Engine.Run(1.7f);
+        Assert.Equal(1, boss.hideAttackState);
+        Assert.Equal(new Vector3(-5f, 1.5f, 0f), boss.transform.position);
+        Assert.Equal(-1f, boss.transform.localScale.x);
+        Engine.Run(1.7f);
+        Assert.Equal(0, boss.hideAttackState);
+        Assert.Equal("EnemyAttack", boss.tag);
+        Engine.Run(1f);
+        Assert.Equal(18, Clones("HideBulletR"));
+        Assert.Equal(3, boss.actionStatus);
+        Assert.False(boss.hideAttack);
+        Assert.Empty(Engine.Errors);
+    }
+
+    GameObject Form2Zone<T>(Boss6P2_2Mode boss, string name, Vector3 pos) where T : MonoBehaviour
+    {
+        GameObject zone = Make(name, pos);
+        Box<BoxCollider2D>(zone, 1f, 1f);
+        T z = zone.AddComponent<T>();
+        if (z is Boss6P2_2ModeEyesAttackZone e) e.boss6P2_2Mode = boss.gameObject;
+        if (z is Boss6P2_2ModeFaceAttackZone f) f.boss6P2_2Mode = boss.gameObject;
+        return zone;
+    }
+
+    [Fact]
+    public void FinalBossForm2IsHitThroughEyesAndFacePassesItsHPStagesAndOpensTheWayToStage7()
+    {
+        Player p = P1(new Vector3(-20f, 0f, 0f));
+        DontDestroyPlayerSelected state = State(1, 1);
+        state.checkPlayersLife = 5;
+        GameObject music = Make("Boss6P2_2ModeMusic");
+        music.AddComponent<Boss6P2_2ModeMusic>();
+        Boss6P2_2Mode boss = Form2();
+        GameObject.Find("GetBossStart").SetActive(false);
+        Animator anim = GameObject.Find("Body").GetComponent<Animator>();
+        GameObject eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, "EyesZone", new Vector3(0f, 20f, 0f));
+        GameObject face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, "FaceZone", new Vector3(0f, 30f, 0f));
+        Engine.Step();
+        Assert.Equal(4500f, boss.HP);
+        Assert.Equal("Untagged", eyes.tag);
+        boss.actionStatus = 2;
+        Engine.Step();
+        Assert.Equal("Enemy", face.tag);
+        Shot("Bullet", 1200, eyes.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(3300f, boss.HP);
+        Assert.Equal(1, p.score);
+        Assert.Equal(1, Clones("HP75"));
+        Assert.Equal(1, anim.GetInteger("StatusHP"));
+        Shot("Bullet", 1100, face.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(1, Clones("HP50"));
+        Assert.True(boss.crazyMode);
+        Assert.Equal(0, anim.GetInteger("StatusHP"));
+        Shot("Bullet", 2200, eyes.transform.position);
+        Engine.Step();
+        Assert.Equal(5, Clones("Form2DeathFx"));
+        Assert.Equal(3 + 50000, p.score);
+        Assert.Equal(0, Count("Boss6P2_2ModeMusic"));
+        Assert.Equal(1, Clones("Stage7Music"));
+        Assert.Equal(new Vector3(6f, 1.5f, 0f), GameObject.Find("LeaveDoor(Clone)").transform.position);
+        Assert.Equal(0, Clones("EndingMusic"));
+        Assert.True(p.isDeath);
+        Assert.Equal(1, Clones("Form2DeathL"));
+        Assert.Equal(0, Count("Boss6P2_2Mode"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void FinalBossForm2EndingMusicDependsOnDifficultyAndLivesLeft()
+    {
+        foreach (var (difficulty, lives, twoPlayers, ending, stage7) in new[] { (0, 20, false, 1, 0), (2, 4, false, 1, 0), (2, 9, true, 1, 0), (2, 10, true, 0, 1), (-1, 0, false, 0, 0) })
+        {
+            Engine.Reset();
+            if (difficulty >= 0) State(difficulty, 1).checkPlayersLife = lives;
+            if (twoPlayers) P2(Vector3.zero);
+            Boss6P2_2Mode boss = Form2();
+            Engine.Step();
+            boss.HP = 0f;
+            Engine.Step();
+            Assert.Equal(ending, Clones("EndingMusic"));
+            Assert.Equal(stage7, Clones("Stage7Music"));
+            Assert.Equal(stage7, Clones("LeaveDoor"));
+        }
+        Assert.Empty(Engine.Errors);
+    }
 }

@@ -39,9 +39,12 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parentTransform == null ? localPos : parentTransform.position + parentTransform.rotation * localPos; }
-            set { localPos = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position); }
+            get { return parentTransform == null ? localPos : parentTransform.position + parentTransform.rotation * Vector3.Scale(parentTransform.Lossy, localPos); }
+            set { localPos = parentTransform == null ? value : Vector3.Scale(Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position), Inverse(parentTransform.Lossy)); }
         }
+        // A parent's scale (a flip included) places its children, as in Unity.
+        internal Vector3 Lossy { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.Lossy, localScale); } }
+        static Vector3 Inverse(Vector3 s) { return new Vector3(1f / s.x, 1f / s.y, 1f / s.z); }
         public Quaternion rotation
         {
             get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
