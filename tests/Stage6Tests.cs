@@ -3,8 +3,13 @@ using UnityEngine;
 using Xunit;
 
 // Stage 6: cameras, mini-bosses 1 and 2, boss 6 and the final boss's two forms (issue 12).
-public class Stage6Tests : SceneTest
+public class Stage6Tests : SceneTest, System.IDisposable
 {
+    public void Dispose() { Assert.Empty(Engine.Errors); }
+    static Vector3 V(float x, float y, float z = 0f) { return new Vector3(x, y, z); }
+    static GameObject Pf(string name) { return Engine.Prefab(name); }
+    static void Step(int n) { for (int i = 0; i < n; i++) Engine.Step(); }
+
     static Player P1(Vector3 pos, bool collider = false)
     {
         GameObject go = Make("Player", pos, "Player");
@@ -28,7 +33,7 @@ public class Stage6Tests : SceneTest
     // The stage-6 camera; its Start needs an s6_FinalLine in the scene.
     static CameraControllerState6 Cam(Vector3 pos)
     {
-        if (Object.FindObjectOfType<s6_FinalLine>() == null) Make("FinalLine", new Vector3(50f, 0f, 0f)).AddComponent<s6_FinalLine>();
+        if (Object.FindObjectOfType<s6_FinalLine>() == null) Make("FinalLine", V(50, 0)).AddComponent<s6_FinalLine>();
         CameraControllerState6 cam = Make("Main Camera", pos, "MainCamera").AddComponent<CameraControllerState6>();
         cam.cameraBounds = Box<BoxCollider2D>(Make("CameraBounds"), 30f, 20f, false);
         cam.cameraBounds.enabled = false;
@@ -41,9 +46,9 @@ public class Stage6Tests : SceneTest
         GameObject go = Make("Shot", pos, tag);
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         Box<BoxCollider2D>(go, 0.2f, 0.2f);
-        if (tag == "Bullet") { BulletState s = go.AddComponent<BulletState>(); s.BulletAtk = atk; s.bulletFinish = Engine.Prefab("ShotFinish"); }
-        if (tag == "Bullet2P") { BulletState2P s = go.AddComponent<BulletState2P>(); s.BulletAtk = atk; s.bulletFinish = Engine.Prefab("ShotFinish"); }
-        if (tag == "BOOM") { BoomState s = go.AddComponent<BoomState>(); s.boomATK = atk; s.BoomFinish = Engine.Prefab("ShotFinish"); }
+        if (tag == "Bullet") { BulletState s = go.AddComponent<BulletState>(); s.BulletAtk = atk; s.bulletFinish = Pf("ShotFinish"); }
+        if (tag == "Bullet2P") { BulletState2P s = go.AddComponent<BulletState2P>(); s.BulletAtk = atk; s.bulletFinish = Pf("ShotFinish"); }
+        if (tag == "BOOM") { BoomState s = go.AddComponent<BoomState>(); s.boomATK = atk; s.BoomFinish = Pf("ShotFinish"); }
         return go;
     }
 
@@ -77,47 +82,44 @@ public class Stage6Tests : SceneTest
     public void Camera6FollowsThePlayerRightAndUpThenAutoScrollsWithTheMiniBossLine()
     {
         Player p = P1(Vector3.zero);
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
         cam.isFollowing = true;
         cam.isFollowingY = true;
         Engine.Step();
-        p.transform.position = new Vector3(3f, 2f, 0f);
+        p.transform.position = V(3, 2);
         Engine.Step();
-        Assert.Equal(new Vector3(3f, 2f, -10f), cam.transform.position);
-        p.transform.position = new Vector3(1f, -1f, 0f);
+        Assert.Equal(V(3, 2, -10), cam.transform.position);
+        p.transform.position = V(1, -1);
         Engine.Step();
-        Assert.Equal(new Vector3(3f, 2f, -10f), cam.transform.position);
+        Assert.Equal(V(3, 2, -10), cam.transform.position);
         cam.isY_UPandDown = true;
         Engine.Step();
         Assert.Equal(-1f, cam.transform.position.y, 3);
 
-        cam.s6_miniBossLine1 = Make("MiniBossLine", new Vector3(6f, 0f, 0f)).transform;
+        cam.s6_miniBossLine1 = Make("MiniBossLine", V(6, 0)).transform;
         Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         cam.autoRunRight = true;
         Engine.Step();
         Assert.Equal(6f, cam.transform.position.x, 3);
         Object.Destroy(Object.FindObjectOfType<s6_MiniBoss1>().gameObject);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(50f, cam.transform.position.x, 3);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void Camera6WithTwoPlayersFollowsTheRearOneAndPlayer2PWhenPlayer1IsDead()
     {
-        Player p = P1(new Vector3(4f, 0f, 0f));
-        Player2P p2 = P2(new Vector3(2f, 3f, 0f));
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        Player p = P1(V(4, 0));
+        Player2P p2 = P2(V(2, 3));
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
         cam.isFollowing = true;
         cam.isFollowingY = true;
         Engine.Step();
-        Assert.Equal(new Vector3(2f, 0f, -10f), cam.transform.position);
+        Assert.Equal(V(2, 0, -10), cam.transform.position);
         p.life = 0;
-        p2.transform.position = new Vector3(6f, 3f, 0f);
+        p2.transform.position = V(6, 3);
         Engine.Step();
-        Assert.Equal(new Vector3(4f, 3f, -10f), cam.transform.position);
-        Assert.Empty(Engine.Errors);
+        Assert.Equal(V(4, 3, -10), cam.transform.position);
     }
 
     static GameObject Probe(string name)
@@ -134,78 +136,75 @@ public class Stage6Tests : SceneTest
     [Fact]
     public void CameraMarkersSwitchFollowingInAOnePlayerGame()
     {
-        Player p = P1(new Vector3(-10f, 0f, 0f));
-        CameraControllerState6 cam = Cam(new Vector3(-10f, 0f, -10f));
+        Player p = P1(V(-10, 0));
+        CameraControllerState6 cam = Cam(V(-10, 0, -10));
         GameObject probe = Probe("ChangeCameraTrigger(FollowPlayer)");
-        Marker("FollowY_ON", "CameraFollowY", new Vector3(5f, 0f, 0f));
-        Marker("FollowX_OFF", "CameraFollowX", new Vector3(10f, 0f, 0f));
-        Marker("ChangeUPandDownON", "CameraFollowY", new Vector3(15f, 0f, 0f));
+        Marker("FollowY_ON", "CameraFollowY", V(5, 0));
+        Marker("FollowX_OFF", "CameraFollowX", V(10, 0));
+        Marker("ChangeUPandDownON", "CameraFollowY", V(15, 0));
         cam.isFollowing = true;
         Engine.Step();
         Assert.Equal(p.transform.position, probe.transform.position);
-        p.transform.position = new Vector3(5f, 0f, 0f);
+        p.transform.position = V(5, 0);
         Engine.Run(0.1f);
         Assert.True(cam.isFollowingY);
         Assert.True(cam.isFollowing);
-        p.transform.position = new Vector3(10f, 0f, 0f);
+        p.transform.position = V(10, 0);
         Engine.Run(0.1f);
         Assert.False(cam.isFollowing);
-        p.transform.position = new Vector3(15f, 0f, 0f);
+        p.transform.position = V(15, 0);
         Engine.Run(0.1f);
         Assert.True(cam.isY_UPandDown);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void FollowXMarkersObeyOnlyTheRearPlayersProbeWhileBothPlayersLive()
     {
-        Player p = P1(new Vector3(0f, 0f, 0f));
-        Player2P p2 = P2(new Vector3(10f, 0f, 0f));
-        CameraControllerState6 cam = Cam(new Vector3(-10f, 0f, -10f));
+        Player p = P1(V(0, 0));
+        Player2P p2 = P2(V(10, 0));
+        CameraControllerState6 cam = Cam(V(-10, 0, -10));
         Probe("ChangeCameraTrigger(FollowPlayer)");
         Probe("ChangeCameraTrigger(FollowPlayer)2P");
-        Marker("FollowX_OFF", "CameraFollowX", new Vector3(10f, 0f, 0f));
+        Marker("FollowX_OFF", "CameraFollowX", V(10, 0));
         cam.isFollowing = true;
         Engine.Run(0.1f);
         Assert.True(cam.isFollowing);   // the front player's probe is on it
-        p.transform.position = new Vector3(9.8f, 0f, 0f);
+        p.transform.position = V(9.8f, 0);
         Engine.Run(0.1f);
         Assert.False(cam.isFollowing);  // the rear player reaches it
 
         cam.isFollowing = true;
         p.life = 0;                     // player 1 dead: the other branch, any probe counts
-        p.transform.position = new Vector3(-20f, 0f, 0f);
-        p2.transform.position = new Vector3(-20f, 0f, 0f);
+        p.transform.position = V(-20, 0);
+        p2.transform.position = V(-20, 0);
         Engine.Run(0.1f);
-        p2.transform.position = new Vector3(10f, 0f, 0f);
+        p2.transform.position = V(10, 0);
         Engine.Run(0.1f);
         Assert.False(cam.isFollowing);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void CameraShakeJittersForItsTimeThenSnapsBackToTheComeBackPoint()
     {
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
-        CameraShakeComeBack back = Make("ComeBack", new Vector3(2f, 1f, 1f)).AddComponent<CameraShakeComeBack>();
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
+        CameraShakeComeBack back = Make("ComeBack", V(2, 1, 1)).AddComponent<CameraShakeComeBack>();
         back.startFollowCamera = true;
-        CameraShakeForS6MiniBoss2 shake = Make("Shake", new Vector3(0f, 0f, -10f)).AddComponent<CameraShakeForS6MiniBoss2>();
+        CameraShakeForS6MiniBoss2 shake = Make("Shake", V(0, 0, -10)).AddComponent<CameraShakeForS6MiniBoss2>();
         shake.comeBackTarget = back.gameObject;
         shake.smoothTimeX = shake.smoothTimeY = 0.1f;
         Engine.Step();
         Assert.Equal(cam.transform.position, back.transform.position);   // follows the camera until shaking
-        back.transform.position = new Vector3(2f, 1f, 1f);
+        back.transform.position = V(2, 1, 1);
         shake.ShakeCameraFunction(0.5f, 1.5f);
         Assert.False(back.startFollowCamera);
         Assert.True(shake.isShaking);
         Engine.Run(1f);
         Assert.True(shake.isShaking);
-        Assert.NotEqual(new Vector3(2f, 1f, -10f), shake.transform.position);
+        Assert.NotEqual(V(2, 1, -10), shake.transform.position);
         Engine.Run(0.6f);
         Assert.False(shake.isShaking);
-        Assert.Equal(new Vector3(2f, 1f, -10f), shake.transform.position);
-        Assert.Equal(new Vector3(2f, 1f, 1f), back.transform.position);
-        Assert.Empty(Engine.Errors);
+        Assert.Equal(V(2, 1, -10), shake.transform.position);
+        Assert.Equal(V(2, 1, 1), back.transform.position);
     }
 
     // ---------- J4-J6: mini-boss 1 ----------
@@ -213,8 +212,8 @@ public class Stage6Tests : SceneTest
     [Fact]
     public void MiniBoss1LineScrollsTheScreenToItsPathPointThenStartsTheBoss()
     {
-        Player p = P1(new Vector3(-3f, 0f, 0f), true);
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        Player p = P1(V(-3, 0), true);
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         WeaponLCreatorForMiniBossZone weapons = Make("WeaponLCreator").AddComponent<WeaponLCreatorForMiniBossZone>();
         DontDestroyPlayerSelected state = State(2, 0);
@@ -226,7 +225,7 @@ public class Stage6Tests : SceneTest
         l.srceenMoveSpeed = 3f;
         l.miniBoss1 = boss.gameObject;
         l.weaponLCreator = weapons.gameObject;
-        Box<BoxCollider2D>(Make("PathPoint", new Vector3(8f, 0f, 0f), "PathPoint"), 1f, 10f);
+        Box<BoxCollider2D>(Make("PathPoint", V(8, 0), "PathPoint"), 1f, 10f);
         cam.s6_miniBossLine1 = line.transform;
         cam.isFollowing = true;
         Engine.Step();
@@ -248,7 +247,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(0f, p.GetComponent<Rigidbody2D>().velocity.x, 3);
         Assert.Equal(0, Count("MiniBossLine"));
         Assert.Equal(0, Count("PathPoint"));
-        Assert.Empty(Engine.Errors);
     }
 
     GameObject MiniBoss1Bullet(s6_MiniBoss1 boss, Vector3 pos, out s6_MiniBoss1_Bullet bullet)
@@ -270,7 +268,7 @@ public class Stage6Tests : SceneTest
         bullet.countStartFollowTime = 0.5f;
         bullet.countActionTime = 0.1f;
         bullet.countAllFinishTime = 2f;
-        bullet.BulletDeath = Engine.Prefab("BulletDeath");
+        bullet.BulletDeath = Pf("BulletDeath");
         bullet.BulletGroupDeath = group;
         bullet.playerSensor = circle;
         return group;
@@ -279,7 +277,7 @@ public class Stage6Tests : SceneTest
     [Fact]
     public void MiniBoss1BulletRisesThenHomesOnThePlayerThenFliesOff()
     {
-        Player p = P1(new Vector3(6f, 0f, 0f));
+        Player p = P1(V(6, 0));
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 100;
         MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
@@ -299,71 +297,64 @@ public class Stage6Tests : SceneTest
         Engine.Run(1.5f);
         Assert.False(bullet.followFunction);
         Assert.Equal(2f * Mathf.Sqrt(1f + (body.velocity.x != 0f && body.velocity.y != 0f ? 1f : 0f)), body.velocity.magnitude, 3);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void MiniBoss1BulletDiesFromShotsOrWithItsBossAndEnemiesKillerRemovesIt()
     {
-        Player p = P1(new Vector3(20f, 0f, 0f));
+        Player p = P1(V(20, 0));
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 100;
         MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
         Engine.Step();
         Shot("Bullet", 2, bullet.transform.position);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(1, Clones("BulletDeath"));
         Assert.Equal(0, Count("BulletGroup"));
         Assert.Equal(1 + 3, p.score);
 
-        MiniBoss1Bullet(boss, new Vector3(0f, 10f, 0f), out bullet);
+        MiniBoss1Bullet(boss, V(0, 10), out bullet);
         Engine.Step();
         boss.HP = 0;
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(2, Clones("BulletDeath"));
         Assert.Equal(0, Count("BulletGroup"));
 
         boss.HP = 100;
-        MiniBoss1Bullet(boss, new Vector3(0f, 20f, 0f), out bullet);
+        MiniBoss1Bullet(boss, V(0, 20), out bullet);
         Engine.Step();
         Box<BoxCollider2D>(Make("EnemiesKiller", bullet.transform.position, "EnemiesKiller"));
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(0, Count("BulletGroup"));
         Assert.Equal(2, Clones("BulletDeath"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void MiniBoss1RightWallExplodesOnceAndLetsTheCameraFollowWhenTheBossDies()
     {
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
         cam.autoRunRight = true;
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 10;
         cam.s6_miniBossLine1 = Make("MiniBoss1Line").transform;
         P1(Vector3.zero);
         GameObject group = Make("MiniBossWallGroup");
-        GameObject wall = Make("WallR", new Vector3(8f, 0f, 0f));
+        GameObject wall = Make("WallR", V(8, 0));
         wall.transform.SetParent(group.transform);
         s6_MiniBossWallR w = wall.AddComponent<s6_MiniBossWallR>();
         w.miniBoss1 = boss.gameObject;
-        w.wallR_Death = Engine.Prefab("WallRDeath");
+        w.wallR_Death = Pf("WallRDeath");
         w.groupDeath = group;
-        w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, new Vector3(8f, i, 0f), wall.transform)).ToArray();
+        w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, V(8, i), wall.transform)).ToArray();
         Engine.Run(0.1f);
         Assert.Equal(0, Clones("WallRDeath"));
         boss.HP = 0;
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(6, Clones("WallRDeath"));
-        Assert.Equal(new Vector3(8f, 5f, 0f), GameObject.FindObjectsOfType<Transform>().Where(t => t.name == "WallRDeath(Clone)").Last().position);
+        Assert.Equal(V(8, 5), GameObject.FindObjectsOfType<Transform>().Where(t => t.name == "WallRDeath(Clone)").Last().position);
         Assert.False(cam.autoRunRight);
         Assert.True(cam.isFollowing);
         Assert.Equal(0, Count("MiniBossWallGroup"));
-        Assert.Empty(Engine.Errors);
     }
 
     // ---------- J7-J9: boss 6 (part 1) ----------
@@ -390,13 +381,13 @@ public class Stage6Tests : SceneTest
         drops[0].countCreateWeaponTime = drops[1].countCreateWeaponTime = 100f;
         l.superWeaponCreatorL = drops[0].gameObject;
         l.superWeaponCreatorR = drops[1].gameObject;
-        CameraControllerState6 cam = Cam(new Vector3(-1f, 0f, -10f));
+        CameraControllerState6 cam = Cam(V(-1, 0, -10));
         cam.isFollowing = true;
         Boss6 boss = Make("Boss6").AddComponent<Boss6>();
         DontDestroyPlayerSelected state = State(2, 0);
         state.canPause = true;
-        Player p = P1(new Vector3(-3f, 0f, 0f), true);
-        Box<BoxCollider2D>(Make("s6_FinalPathPoint", new Vector3(8f, 0f, 0f), "PathPoint"), 1f, 10f);
+        Player p = P1(V(-3, 0), true);
+        Box<BoxCollider2D>(Make("s6_FinalPathPoint", V(8, 0), "PathPoint"), 1f, 10f);
         Engine.Step();
         p.transform.position = Vector3.zero;
         Engine.Step();
@@ -419,7 +410,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(Vector2.zero, p.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal(Vector2.zero, lineBody.velocity);
         Assert.Equal(1, Count("s6_FinalPathPoint"));
-        Assert.Empty(Engine.Errors);
     }
 
     static Boss6_AttackZone Boss6Zone(Boss6 boss, string tag)
@@ -428,7 +418,7 @@ public class Stage6Tests : SceneTest
         Box<BoxCollider2D>(zone, 2f, 2f);
         Boss6_AttackZone z = zone.AddComponent<Boss6_AttackZone>();
         z.boss6 = boss.gameObject;
-        z.attackBossSound = Engine.Prefab("HitSound");
+        z.attackBossSound = Pf("HitSound");
         return z;
     }
 
@@ -437,14 +427,13 @@ public class Stage6Tests : SceneTest
     {
         Boss6 boss = Make("Boss6").AddComponent<Boss6>();
         boss.HP = 100;
-        Player p = P1(new Vector3(-5f, 0f, 0f));
+        Player p = P1(V(-5, 0));
         Boss6Zone(boss, "Enemy");
         Shot("Bullet", 3, Vector3.zero);
         Engine.Step();
         Assert.Equal(97, boss.HP);
         Assert.Equal(10, p.score);
         Assert.Equal(1, Clones("HitSound"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -452,8 +441,8 @@ public class Stage6Tests : SceneTest
     {
         Boss6 boss = Make("Boss6").AddComponent<Boss6>();
         boss.HP = 100;
-        Player p = P1(new Vector3(-5f, 0f, 0f));
-        Player2P p2 = P2(new Vector3(-5f, 0f, 0f));
+        Player p = P1(V(-5, 0));
+        Player2P p2 = P2(V(-5, 0));
         Boss6_AttackZone zone = Boss6Zone(boss, "Untagged");
         Shot("Bullet", 3, Vector3.zero);
         Engine.Step();
@@ -477,18 +466,17 @@ public class Stage6Tests : SceneTest
         Engine.Step();
         Assert.Equal(93, boss.HP);
         Assert.Equal(10, p2.score);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void Part1FinishFadesWalksThePlayersTeleportsThemAndHandsControlBack()
     {
-        Player p = P1(new Vector3(0f, 0f, 0f));
-        Player2P p2 = P2(new Vector3(1f, 0f, 0f));
-        p.transform.localScale = new Vector3(-1f, 1f, 1f);
+        Player p = P1(V(0, 0));
+        Player2P p2 = P2(V(1, 0));
+        p.transform.localScale = V(-1, 1, 1);
         p.isDeath = true;
         p2.isDeath2P = true;
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
         GameObject black = Make("BlackColor");
         black.AddComponent<SpriteRenderer>();
         BlackColorUse fade = black.AddComponent<BlackColorUse>();
@@ -507,8 +495,8 @@ public class Stage6Tests : SceneTest
         finish.countColorChangeTime = 0.5f;
         finish.StartAudioDelay = 0.5f;
         finish.playerMoveSpeed = 2f;
-        finish.playerStartP2_Point = Point("P2Start", new Vector3(100f, 5f, 3f));
-        finish.cameraStartP2_Point = Point("CamStart", new Vector3(110f, 6f, 3f));
+        finish.playerStartP2_Point = Point("P2Start", V(100, 5, 3));
+        finish.cameraStartP2_Point = Point("CamStart", V(110, 6, 3));
         Engine.Step();
         Assert.Equal(Vector3.one, p.transform.localScale);
         Engine.Run(0.5f);
@@ -519,9 +507,9 @@ public class Stage6Tests : SceneTest
         Assert.Equal(2f, p.transform.position.x, 1);
         Assert.Equal(3f, p2.transform.position.x, 1);
         Engine.Run(2.1f);
-        Assert.Equal(new Vector3(100f, 5f, 0f), p.transform.position);
-        Assert.Equal(new Vector3(100f, 5f, 0f), p2.transform.position);
-        Assert.Equal(new Vector3(110f, 6f, -10f), cam.transform.position);
+        Assert.Equal(V(100, 5), p.transform.position);
+        Assert.Equal(V(100, 5), p2.transform.position);
+        Assert.Equal(V(110, 6, -10), cam.transform.position);
         Assert.True(fade.goWhite);
         Assert.True(p.isDeath);
         Engine.Run(3f);
@@ -532,8 +520,7 @@ public class Stage6Tests : SceneTest
         Assert.True(cam.isFollowing);
         Assert.Equal(0, Count("Part1Objects"));
         Assert.Equal(0, Count("S6_part1_Finish"));
-        Assert.Equal(new Vector3(100f, 5f, 0f), p.transform.position);
-        Assert.Empty(Engine.Errors);
+        Assert.Equal(V(100, 5), p.transform.position);
     }
 
     // ---------- J10, J11: drops and the mini-boss 2 arena ----------
@@ -542,11 +529,11 @@ public class Stage6Tests : SceneTest
     {
         SuperWeaponCreator c = Make("SuperWeaponCreator", pos).AddComponent<SuperWeaponCreator>();
         c.countCreateWeaponTime = every;
-        c.weaponM = Engine.Prefab("M"); c.weaponF = Engine.Prefab("F"); c.weaponS = Engine.Prefab("S"); c.weaponL = Engine.Prefab("L");
-        c.weaponBlueM = Engine.Prefab("BlueM"); c.weaponGreenM = Engine.Prefab("GreenM"); c.weaponPurpleM = Engine.Prefab("PurpleM");
-        c.weaponBlueF = Engine.Prefab("BlueF"); c.weaponGreenF = Engine.Prefab("GreenF"); c.weaponPurpleF = Engine.Prefab("PurpleF");
-        c.weaponBlueS = Engine.Prefab("BlueS"); c.weaponGreenS = Engine.Prefab("GreenS"); c.weaponPurpleS = Engine.Prefab("PurpleS");
-        c.weaponBlueL = Engine.Prefab("BlueL"); c.weaponGreenL = Engine.Prefab("GreenL"); c.weaponPurpleL = Engine.Prefab("PurpleL");
+        c.weaponM = Pf("M"); c.weaponF = Pf("F"); c.weaponS = Pf("S"); c.weaponL = Pf("L");
+        c.weaponBlueM = Pf("BlueM"); c.weaponGreenM = Pf("GreenM"); c.weaponPurpleM = Pf("PurpleM");
+        c.weaponBlueF = Pf("BlueF"); c.weaponGreenF = Pf("GreenF"); c.weaponPurpleF = Pf("PurpleF");
+        c.weaponBlueS = Pf("BlueS"); c.weaponGreenS = Pf("GreenS"); c.weaponPurpleS = Pf("PurpleS");
+        c.weaponBlueL = Pf("BlueL"); c.weaponGreenL = Pf("GreenL"); c.weaponPurpleL = Pf("PurpleL");
         return c;
     }
 
@@ -555,7 +542,7 @@ public class Stage6Tests : SceneTest
     [Fact]
     public void SuperWeaponCreatorDropsAWeaponAndASuperWeaponEveryPeriodWhileOn()
     {
-        SuperWeaponCreator c = Drops(new Vector3(3f, 4f, 0f), 1f);
+        SuperWeaponCreator c = Drops(V(3, 4), 1f);
         Engine.Run(2f);
         Assert.Empty(Drops());
         c.isON = true;
@@ -564,10 +551,9 @@ public class Stage6Tests : SceneTest
         Assert.Equal(2, drops.Length);
         Assert.Contains(drops, t => new[] { "M", "F", "S", "L" }.Contains(t.name.Replace("(Clone)", "")));
         Assert.Contains(drops, t => t.name.StartsWith("Blue") || t.name.StartsWith("Green") || t.name.StartsWith("Purple"));
-        Assert.All(drops, t => Assert.Equal(new Vector3(3f, 4f, 0f), t.position));
+        Assert.All(drops, t => Assert.Equal(V(3, 4), t.position));
         Engine.Run(2f);
         Assert.Equal(6, Drops().Length);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -582,22 +568,21 @@ public class Stage6Tests : SceneTest
         Engine.Run(0.6f);
         Assert.True(c.isON);
         Assert.Equal(2, Drops().Length);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void MiniBoss2LineLocksTheCameraStartsTheBossDropsAndMusicThenGoesWithTheBoss()
     {
-        CameraControllerState6 cam = Cam(new Vector3(7f, 3f, -10f));
+        CameraControllerState6 cam = Cam(V(7, 3, -10));
         cam.isFollowing = true;
-        Player p = P1(new Vector3(-3f, 0f, 0f), true);
-        GameObject bossGo = Make("MiniBoss2", new Vector3(12f, 3f, 0f));
+        Player p = P1(V(-3, 0), true);
+        GameObject bossGo = Make("MiniBoss2", V(12, 3));
         Body(bossGo);
         s6_MiniBoss2 boss = bossGo.AddComponent<s6_MiniBoss2>();
         boss.HP = 100;
         boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = boss.countLRTime = 100f;
-        SuperWeaponCreator drops = Drops(new Vector3(12f, 8f, 0f), 100f);
-        CameraShakeComeBack back = Make("ComeBack", new Vector3(-50f, 0f, 0f)).AddComponent<CameraShakeComeBack>();
+        SuperWeaponCreator drops = Drops(V(12, 8), 100f);
+        CameraShakeComeBack back = Make("ComeBack", V(-50, 0)).AddComponent<CameraShakeComeBack>();
         GameObject bg = Make("BG_music2");
         bg.AddComponent<AudioSource>();
         bg.AddComponent<BG_music2>();
@@ -629,7 +614,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(0, Count("MiniBoss2Line"));
         Assert.Equal(0, Count("SuperWeaponCreator"));
         Assert.Equal(0, Count("MiniBoss2"));
-        Assert.Empty(Engine.Errors);
     }
 
     // ---------- J12-J16: mini-boss 2 ----------
@@ -656,31 +640,31 @@ public class Stage6Tests : SceneTest
         boss.countLRTime = 3f;
         boss.gravity = 10f;
         boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = 100f;
-        boss.bossSuperBoom = Engine.Prefab("SuperBoom");
+        boss.bossSuperBoom = Pf("SuperBoom");
         boss.mainShootPoint = new[] { Point("Main0", pos, go.transform), Point("Main1", pos, go.transform), Point("Main2", pos, go.transform) };
-        boss.bossBulletL = Engine.Prefab("WalkerL");
-        boss.bossBulletR = Engine.Prefab("WalkerR");
+        boss.bossBulletL = Pf("WalkerL");
+        boss.bossBulletR = Pf("WalkerR");
         boss.DoorShootPoint = new[] { Point("DoorShootL", pos + Vector3.left, go.transform), Point("DoorShootR", pos + Vector3.right, go.transform) };
-        boss.bossSmallBullet = Engine.Prefab("SmallBullet");
-        boss.earthquakeSoundEffect = Engine.Prefab("Earthquake");
-        boss.miniBossDeath = Engine.Prefab("MiniBoss2Death");
+        boss.bossSmallBullet = Pf("SmallBullet");
+        boss.earthquakeSoundEffect = Pf("Earthquake");
+        boss.miniBossDeath = Pf("MiniBoss2Death");
         return boss;
     }
 
     [Fact]
     public void MiniBoss2PatrolsOpensItsDoorsAndBodyShootsThenSlamsTheFloor()
     {
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
-        P1(new Vector3(-8f, 0f, 0f));
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
+        P1(V(-8, 0));
         CameraShakeForS6MiniBoss2 shake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
         shake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
-        s6_MiniBoss2 boss = MiniBoss2(new Vector3(0f, 5f, 0f));
+        s6_MiniBoss2 boss = MiniBoss2(V(0, 5));
         boss.countBodyOpenTime = 1f;
         boss.countDoorLOpenTime = 0.5f;
         boss.countDoorROpenTime = 2f;
         boss.cameraShake = shake;
         boss.isON = true;
-        Box<BoxCollider2D>(Make("Floor", new Vector3(0f, -1f, 0f), "Solid"), 40f, 1f, false);
+        Box<BoxCollider2D>(Make("Floor", V(0, -1), "Solid"), 40f, 1f, false);
         Animator body = GameObject.Find("Body").GetComponent<Animator>();
         Animator doorL = GameObject.Find("DoorL").GetComponent<Animator>();
         Animator doorR = GameObject.Find("DoorR").GetComponent<Animator>();
@@ -707,16 +691,15 @@ public class Stage6Tests : SceneTest
         Assert.Equal(-2f, rb.velocity.x);
         Engine.Run(2f);
         Assert.Equal(0f, rb.velocity.y);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void MiniBoss2TakesHitsOnceOnGoesCrazyBelowAThirdAndDiesWithItsReward()
     {
-        CameraControllerState6 cam = Cam(new Vector3(0f, 0f, -10f));
-        Player p = P1(new Vector3(-8f, 0f, 0f));
+        CameraControllerState6 cam = Cam(V(0, 0, -10));
+        Player p = P1(V(-8, 0));
         DontDestroyPlayerSelected state = State(1, 1);
-        s6_MiniBoss2 boss = MiniBoss2(new Vector3(0f, 0f, 0f));
+        s6_MiniBoss2 boss = MiniBoss2(V(0, 0));
         boss.moveSpeed = 0f;
         GameObject zone = Make("MiniBoss2Zone", Vector3.zero);
         zone.transform.SetParent(boss.transform);
@@ -751,7 +734,6 @@ public class Stage6Tests : SceneTest
         Assert.True(cam.isFollowing);
         Assert.Equal(0, Count("MiniBoss2"));
         Engine.Step();
-        Assert.Empty(Engine.Errors);
     }
 
     static T Walker<T>(Vector3 pos, float speed) where T : MonoBehaviour
@@ -759,22 +741,22 @@ public class Stage6Tests : SceneTest
         GameObject go = Make(typeof(T).Name, pos, "Enemy");
         Body(go);
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
-        Transform sensor = Point("GroundSensor", pos + new Vector3(0f, -0.3f, 0f), go.transform);
+        Transform sensor = Point("GroundSensor", pos + V(0, -0.3f), go.transform);
         T w = go.AddComponent<T>();
-        if (w is s6_MiniBoss2_BulletR r) { r.HP = 2; r.moveSpeed = speed; r.jumpHeight = 4f; r.gravity = 10f; r.groundSensor = sensor; r.ground = 1 << 8; r.bulletDeath = Engine.Prefab("WalkerDeath"); }
-        if (w is s6_MiniBoss2_BulletL l) { l.HP = 2; l.moveSpeed = speed; l.jumpHeight = 4f; l.gravity = 10f; l.groundSensor = sensor; l.ground = 1 << 8; l.bulletDeath = Engine.Prefab("WalkerDeath"); }
+        if (w is s6_MiniBoss2_BulletR r) { r.HP = 2; r.moveSpeed = speed; r.jumpHeight = 4f; r.gravity = 10f; r.groundSensor = sensor; r.ground = 1 << 8; r.bulletDeath = Pf("WalkerDeath"); }
+        if (w is s6_MiniBoss2_BulletL l) { l.HP = 2; l.moveSpeed = speed; l.jumpHeight = 4f; l.gravity = 10f; l.groundSensor = sensor; l.ground = 1 << 8; l.bulletDeath = Pf("WalkerDeath"); }
         return w;
     }
 
     [Fact]
     public void DoorWalkerBulletsHopLandTurnTowardThePlayerAndDieFromPlayer1Shots()
     {
-        P1(new Vector3(0f, 0f, 0f));
-        GameObject floor = Make("Floor", new Vector3(0f, -1f, 0f), "Solid");
+        P1(V(0, 0));
+        GameObject floor = Make("Floor", V(0, -1), "Solid");
         floor.layer = 8;
         Box<BoxCollider2D>(floor, 60f, 1f, false);
-        s6_MiniBoss2_BulletR r = Walker<s6_MiniBoss2_BulletR>(new Vector3(5f, 1f, 0f), 3f);
-        s6_MiniBoss2_BulletL l = Walker<s6_MiniBoss2_BulletL>(new Vector3(-5f, 1f, 0f), -3f);
+        s6_MiniBoss2_BulletR r = Walker<s6_MiniBoss2_BulletR>(V(5, 1), 3f);
+        s6_MiniBoss2_BulletL l = Walker<s6_MiniBoss2_BulletL>(V(-5, 1), -3f);
         Rigidbody2D rb = r.GetComponent<Rigidbody2D>();
         Engine.Step();
         Assert.True(rb.velocity.y > 0f);
@@ -790,20 +772,18 @@ public class Stage6Tests : SceneTest
         Assert.Equal(y, r.transform.position.y, 2);
 
         Shot("Bullet2P", 5, r.transform.position);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(1, Count("s6_MiniBoss2_BulletR"));
         Shot("Bullet", 2, r.transform.position);
         Engine.Run(0.1f);
         Assert.Equal(0, Count("s6_MiniBoss2_BulletR"));
         Assert.Equal(1, Clones("WalkerDeath"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void SplashBulletLeapsThenFallsFasterAndDiesFromShots()
     {
-        Player p = P1(new Vector3(-20f, 0f, 0f));
+        Player p = P1(V(-20, 0));
         State(0, 0);
         GameObject go = Make("SmallBullet", Vector3.zero, "Enemy");
         Rigidbody2D rb = Body(go);
@@ -813,7 +793,7 @@ public class Stage6Tests : SceneTest
         b.moveSpeed = 2f;
         b.jumpHeight = 3f;
         b.gravity = 5f;
-        b.smallBulletDeath = Engine.Prefab("SmallBulletDeath");
+        b.smallBulletDeath = Pf("SmallBulletDeath");
         Engine.Step();
         Assert.Equal(1, b.HP);
         Assert.Equal(new Vector2(b.moveSpeed, b.jumpHeight), rb.velocity);
@@ -825,18 +805,16 @@ public class Stage6Tests : SceneTest
         Engine.Step();
         Assert.True(rb.velocity.y < vy);
         Shot("Bullet", 1, go.transform.position);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(0, Count("SmallBullet"));
         Assert.Equal(1, Clones("SmallBulletDeath"));
         Assert.Equal(1, p.score);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void SuperBoomWaitsThenDropsFasterAndExplodesAfterLanding()
     {
-        GameObject go = Make("SuperBoom", new Vector3(0f, 5f, 0f));
+        GameObject go = Make("SuperBoom", V(0, 5));
         Rigidbody2D rb = Body(go);
         AudioSource audio = go.AddComponent<AudioSource>();
         audio.enabled = false;
@@ -844,9 +822,9 @@ public class Stage6Tests : SceneTest
         Make("Anim").transform.SetParent(go.transform);
         Animator anim = GameObject.Find("Anim").AddComponent<Animator>();
         SuperBoom boom = go.AddComponent<SuperBoom>();
-        boom.boom = Engine.Prefab("Boom");
-        boom.boomEffect = Engine.Prefab("BoomEffect");
-        boom.superBoomReadySound = Engine.Prefab("ReadySound");
+        boom.boom = Pf("Boom");
+        boom.boomEffect = Pf("BoomEffect");
+        boom.superBoomReadySound = Pf("ReadySound");
         boom.moveSpeed = 5f;
         boom.countChangeDownTime = 0.5f;
         Box<BoxCollider2D>(Make("Floor", Vector3.zero, "Solid"), 20f, 1f, false);
@@ -868,14 +846,13 @@ public class Stage6Tests : SceneTest
         Assert.Equal(0, Count("SuperBoom"));
         Assert.Equal(1, Clones("Boom"));
         Assert.Equal(1, Clones("BoomEffect"));
-        Assert.Empty(Engine.Errors);
     }
 
     // ---------- J17-J20: final boss form 1 ----------
 
     Boss6P2_1Mode Form1()
     {
-        GameObject go = Make("Boss6P2_1Mode", new Vector3(10f, 0f, 0f));
+        GameObject go = Make("Boss6P2_1Mode", V(10, 0));
         Make("Eyes").transform.SetParent(go.transform);
         GameObject.Find("Eyes").AddComponent<Animator>();
         Boss6P2_1Mode boss = go.AddComponent<Boss6P2_1Mode>();
@@ -884,19 +861,19 @@ public class Stage6Tests : SceneTest
         boss.countGunShootTime = 3f;
         boss.countEyesShootTime = 2f;
         boss.countEyesBullet = 3;
-        boss.bossGunBullet = Engine.Prefab("GunBullet");
-        boss.bossEyesBullet = Engine.Prefab("EyesBullet");
-        boss.bossGunShootPoint = Point("GunPoint", new Vector3(8f, 0f, 0f), go.transform);
-        boss.bossEyesShootPoint = Point("EyesPoint", new Vector3(9f, 2f, 0f), go.transform);
-        GameObject zone = Make("Form1Zone", new Vector3(10f, 2f, 0f));
+        boss.bossGunBullet = Pf("GunBullet");
+        boss.bossEyesBullet = Pf("EyesBullet");
+        boss.bossGunShootPoint = Point("GunPoint", V(8, 0), go.transform);
+        boss.bossEyesShootPoint = Point("EyesPoint", V(9, 2), go.transform);
+        GameObject zone = Make("Form1Zone", V(10, 2));
         Box<BoxCollider2D>(zone, 2f, 2f);
         zone.AddComponent<Boss6P2_1Mode_AttackZone>().boss6P2_1Mode = go;
         boss.bossAttackZone = zone;
-        boss.bossDeath = Engine.Prefab("Form1Death");
-        boss.bossDeathNoSound = Engine.Prefab("Form1DeathNoSound");
-        boss.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("DeathPoint" + i, new Vector3(10f, i, 0f), go.transform)).ToArray();
+        boss.bossDeath = Pf("Form1Death");
+        boss.bossDeathNoSound = Pf("Form1DeathNoSound");
+        boss.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("DeathPoint" + i, V(10, i), go.transform)).ToArray();
         boss.bossZoneGroupDeath = Make("Form1ZoneGroup");
-        boss.boss6P2_GoTo2Mode = Engine.Prefab("GoTo2Mode");
+        boss.boss6P2_GoTo2Mode = Pf("GoTo2Mode");
         Make("MiniBossZoneMusic").AddComponent<MiniBossZoneMusic>();
         return boss;
     }
@@ -929,7 +906,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(36, Clones("GunBullet"));
         Assert.Equal("Untagged", zone.tag);
         Assert.True(eyes.GetBool("isCloseEyes"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -944,14 +920,14 @@ public class Stage6Tests : SceneTest
         Engine.Run(0.2f);
         Assert.Equal(600f, boss.HP);
         Assert.Equal(11.5f, boss.countGunShootTime);
-        Shot("Bullet", 400, new Vector3(10f, 2f, 0f));
+        Shot("Bullet", 400, V(10, 2));
         Engine.Step();
         Assert.True(boss.crazyMode);
         Assert.Equal(300f, boss.HP);
         Assert.Equal(6, boss.countEyesBullet);
         Assert.Equal(9f, boss.countGunShootTime);
         Assert.Equal(5, p.score);
-        Shot("Bullet", 300, new Vector3(10f, 2f, 0f));
+        Shot("Bullet", 300, V(10, 2));
         Engine.Step();
         Assert.Equal(1, Clones("Form1Death"));
         Assert.Equal(4, Clones("Form1DeathNoSound"));
@@ -964,15 +940,14 @@ public class Stage6Tests : SceneTest
         Assert.Equal(0, Count("MiniBossZoneMusic"));
         Assert.Equal(0, Count("Form1ZoneGroup"));
         Assert.Equal(0, Count("Boss6P2_1Mode"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void Form1GunBulletsArcLeftThenFallAndDieWhenShotOrWithTheBoss()
     {
-        Player p = P1(new Vector3(-20f, 0f, 0f));
+        Player p = P1(V(-20, 0));
         Boss6P2_1Mode boss = Form1();
-        GameObject prefab = Engine.Prefab("GunBullet");
+        GameObject prefab = Pf("GunBullet");
         prefab.tag = "Enemy";
         prefab.AddComponent<Rigidbody2D>().gravityScale = 0f;
         prefab.AddComponent<BoxCollider2D>().isTrigger = true;
@@ -981,7 +956,7 @@ public class Stage6Tests : SceneTest
         b.moveSpeed = 2f;
         b.jumpHeight = 3f;
         b.gravity = 5f;
-        b.bulletDeath = Engine.Prefab("GunBulletDeath");
+        b.bulletDeath = Pf("GunBulletDeath");
         boss.bossGunBullet = prefab;
         boss.countGunShootTime = 0.1f;
         boss.isON = true;
@@ -994,18 +969,15 @@ public class Stage6Tests : SceneTest
         Engine.Run(1.1f);
         Assert.All(bullets, x => Assert.True(x.nowDown && x.GetComponent<Rigidbody2D>().velocity.x == 0f && x.GetComponent<Rigidbody2D>().velocity.y < 0f));
         Shot("Bullet", 2, bullets[0].transform.position);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         int killed = 9 - Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>().Length;
         Assert.InRange(killed, 1, 8);
         Assert.Equal(killed, Clones("GunBulletDeath"));
         Assert.Equal(2 * killed, p.score);   // +1 for the hit, +1 for the kill
         boss.HP = 0;
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(9, Clones("GunBulletDeath"));
         Assert.Empty(Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>());
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -1028,21 +1000,19 @@ public class Stage6Tests : SceneTest
         Engine.Run(0.1f);
         Assert.Equal(-1.2f, rb.velocity.x, 3);
         Object.Destroy(boss.gameObject);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(0, Count("EyesBullet"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void Form1To2CutSceneFadesWalksTeleportsAndStartsTheSecondForm()
     {
-        Player p = P1(new Vector3(0f, 0f, 0f));
-        Player2P p2 = P2(new Vector3(-1f, 0f, 0f));
+        Player p = P1(V(0, 0));
+        Player2P p2 = P2(V(-1, 0));
         p.isDeath = true;
         p2.isDeath2P = true;
-        p2.transform.localScale = new Vector3(-1f, 1f, 1f);
-        CameraControllerState6 cam = Cam(new Vector3(5f, 1f, -10f));
+        p2.transform.localScale = V(-1, 1, 1);
+        CameraControllerState6 cam = Cam(V(5, 1, -10));
         GameObject black = Make("BlackColor");
         black.AddComponent<SpriteRenderer>();
         BlackColorUse fade = black.AddComponent<BlackColorUse>();
@@ -1062,9 +1032,9 @@ public class Stage6Tests : SceneTest
         cut.canGoDelayTime = 0.5f;
         cut.playerMoveSpeed = 2f;
         cut.player2PMoveSpeed = 3f;
-        cut.playerLastStartPoint = Point("LastStart", new Vector3(200f, 4f, 2f));
-        cut.cameraLastStartPoint = Point("LastCamera", new Vector3(210f, 5f, 2f));
-        cut.Boss6P2_2ModeReadySound = Engine.Prefab("ReadySound");
+        cut.playerLastStartPoint = Point("LastStart", V(200, 4, 2));
+        cut.cameraLastStartPoint = Point("LastCamera", V(210, 5, 2));
+        cut.Boss6P2_2ModeReadySound = Pf("ReadySound");
         cut.blackColorPIC = Make("BlackPic");
         Engine.Step();
         Assert.Equal(Vector3.one, p2.transform.localScale);
@@ -1077,10 +1047,10 @@ public class Stage6Tests : SceneTest
         Assert.InRange(p.transform.position.x, 1.9f, 2.2f);
         Assert.InRange(p2.transform.position.x, 1.9f, 2.2f);
         Engine.Run(3.3f);
-        Assert.Equal(new Vector3(200f, 4f, 0f), p.transform.position);
-        Assert.Equal(new Vector3(200f, 4f, 0f), p2.transform.position);
-        Assert.Equal(new Vector3(210f, 5f, -10f), cam.transform.position);
-        Assert.Equal(new Vector3(210f, 5f, 1f), back.transform.position);
+        Assert.Equal(V(200, 4), p.transform.position);
+        Assert.Equal(V(200, 4), p2.transform.position);
+        Assert.Equal(V(210, 5, -10), cam.transform.position);
+        Assert.Equal(V(210, 5, 1), back.transform.position);
         Assert.Equal(cam.transform.position, cut.blackColorPIC.transform.position);
         Assert.True(fade.goWhite);
         Assert.False(form2.isON);
@@ -1092,7 +1062,6 @@ public class Stage6Tests : SceneTest
         Assert.True(form2.isON);
         Assert.Equal(0, Count("Part2Objects"));
         Assert.Equal(0, Count("GoTo2Mode"));
-        Assert.Empty(Engine.Errors);
     }
 
     // ---------- J24-J27: form-2 bullets and the assault effect ----------
@@ -1100,12 +1069,12 @@ public class Stage6Tests : SceneTest
     static Boss6P2_2ModeJumpBullet JumpBullets()
     {
         Boss6P2_2ModeJumpBullet j = Make("JumpBulletCreator").AddComponent<Boss6P2_2ModeJumpBullet>();
-        j.jumpBulletL = Engine.Prefab("JumpL");
-        j.jumpBulletR = Engine.Prefab("JumpR");
-        j.crazyJumpBulletL = Engine.Prefab("CrazyJumpL");
-        j.crazyJumpBulletR = Engine.Prefab("CrazyJumpR");
-        j.L_Point = Point("LPoint", new Vector3(-1f, 0f, 0f));
-        j.R_Point = Point("RPoint", new Vector3(1f, 0f, 0f));
+        j.jumpBulletL = Pf("JumpL");
+        j.jumpBulletR = Pf("JumpR");
+        j.crazyJumpBulletL = Pf("CrazyJumpL");
+        j.crazyJumpBulletR = Pf("CrazyJumpR");
+        j.L_Point = Point("LPoint", V(-1, 0));
+        j.R_Point = Point("RPoint", V(1, 0));
         j.countBulletTime = 0.2f;
         j.countBulletFinishTime = 3;
         return j;
@@ -1118,7 +1087,7 @@ public class Stage6Tests : SceneTest
         Engine.Run(0.25f);
         Assert.Equal(1, Clones("JumpL"));
         Assert.Equal(1, Clones("JumpR"));
-        Assert.Equal(new Vector3(1f, 0f, 0f), GameObject.Find("JumpR(Clone)").transform.position);
+        Assert.Equal(V(1, 0), GameObject.Find("JumpR(Clone)").transform.position);
         Engine.Run(0.5f);
         Assert.Equal(3, Clones("JumpL"));
         Assert.Equal(0, Count("JumpBulletCreator"));
@@ -1133,7 +1102,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(9, Clones("CrazyJumpL"));
         Assert.Equal(3, Clones("JumpL"));
         Assert.Equal(0, Count("JumpBulletCreator"));
-        Assert.Empty(Engine.Errors);
     }
 
     static T HideBullet<T>(Vector3 pos) where T : MonoBehaviour
@@ -1142,18 +1110,18 @@ public class Stage6Tests : SceneTest
         Body(go);
         Box<BoxCollider2D>(go, 0.3f, 0.3f);
         T b = go.AddComponent<T>();
-        if (b is Boss6P2_2ModeHideAttackBulletL l) { l.HP = 2; l.moveSpeed = 2f; l.jumpHeight = 3f; l.gravity = 5f; l.bulletDeath = Engine.Prefab("HideBulletDeath"); }
-        if (b is Boss6P2_2ModeHideAttackBulletR r) { r.HP = 2; r.moveSpeed = 2f; r.jumpHeight = 3f; r.gravity = 5f; r.bulletDeath = Engine.Prefab("HideBulletDeath"); }
+        if (b is Boss6P2_2ModeHideAttackBulletL l) { l.HP = 2; l.moveSpeed = 2f; l.jumpHeight = 3f; l.gravity = 5f; l.bulletDeath = Pf("HideBulletDeath"); }
+        if (b is Boss6P2_2ModeHideAttackBulletR r) { r.HP = 2; r.moveSpeed = 2f; r.jumpHeight = 3f; r.gravity = 5f; r.bulletDeath = Pf("HideBulletDeath"); }
         return b;
     }
 
     [Fact]
     public void HideAttackBulletsArcLeftOrRightThenFallAndDieFromShots()
     {
-        Player p = P1(new Vector3(-30f, 0f, 0f));
+        Player p = P1(V(-30, 0));
         State(1, 0);
-        Boss6P2_2ModeHideAttackBulletL l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(new Vector3(0f, 0f, 0f));
-        Boss6P2_2ModeHideAttackBulletR r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(new Vector3(0f, 10f, 0f));
+        Boss6P2_2ModeHideAttackBulletL l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(V(0, 0));
+        Boss6P2_2ModeHideAttackBulletR r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(V(0, 10));
         Rigidbody2D lb = l.GetComponent<Rigidbody2D>(), rb = r.GetComponent<Rigidbody2D>();
         Engine.Step();
         Assert.Equal(1, l.HP);
@@ -1167,12 +1135,10 @@ public class Stage6Tests : SceneTest
         Engine.Step();
         Assert.True(rb.velocity.y < vy);
         Shot("Bullet", 1, l.transform.position);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(0, Count("Boss6P2_2ModeHideAttackBulletL"));
         Assert.Equal(1, Clones("HideBulletDeath"));
         Assert.Equal(2, p.score);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -1181,20 +1147,20 @@ public class Stage6Tests : SceneTest
         State(0, 0);
         Box<BoxCollider2D>(Make("LastBossZonePlace", Vector3.zero), 40f, 1f);
         Quaternion down = Quaternion.Euler(0f, 0f, 180f);
-        GameObject a = Make("Ice01", new Vector3(-5f, 10f, 0f));
+        GameObject a = Make("Ice01", V(-5, 10));
         a.transform.rotation = down;
         Rigidbody2D ab = Body(a);
         Box<BoxCollider2D>(a, 0.3f, 0.3f);
         Boss6P2_2ModeIceBullet01 ice1 = a.AddComponent<Boss6P2_2ModeIceBullet01>();
         ice1.moveSpeed = 0.5f;
-        ice1.IceBulletDeath = Engine.Prefab("IceDeath");
-        GameObject b = Make("Ice02", new Vector3(5f, 10f, 0f));
+        ice1.IceBulletDeath = Pf("IceDeath");
+        GameObject b = Make("Ice02", V(5, 10));
         b.transform.rotation = down;
         Rigidbody2D bb = Body(b);
         Box<BoxCollider2D>(b, 0.3f, 0.3f);
         Boss6P2_2ModeIceBullet02 ice2 = b.AddComponent<Boss6P2_2ModeIceBullet02>();
         ice2.moveSpeed = 6f;
-        ice2.IceBulletDeath = Engine.Prefab("IceDeath");
+        ice2.IceBulletDeath = Pf("IceDeath");
         Engine.Step();
         Assert.Equal(0.1f, ice1.moveSpeed, 3);
         Assert.Equal(5f, ice2.moveSpeed);
@@ -1207,7 +1173,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(0, Count("Ice01"));
         Assert.Equal(0, Count("Ice02"));
         Assert.Equal(2, Clones("IceDeath"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -1215,12 +1180,12 @@ public class Stage6Tests : SceneTest
     {
         Boss7 boss7 = Make("Boss7").AddComponent<Boss7>();
         boss7.enabled = false;
-        boss7.transform.localScale = new Vector3(-1f, 1f, 1f);
+        boss7.transform.localScale = V(-1, 1, 1);
         Animator[] first = null;
         for (int i = 0; i < 60; i++)
         {
             GameObject fx = Make("AssaultEffect");
-            fx.transform.localScale = new Vector3(2f, 1f, 1f);
+            fx.transform.localScale = V(2, 1, 1);
             Make("White").transform.SetParent(fx.transform);
             Make("Black").transform.SetParent(fx.transform);
             foreach (Transform t in new[] { fx.transform.GetChild(0), fx.transform.GetChild(1) }) t.gameObject.AddComponent<Animator>();
@@ -1236,7 +1201,6 @@ public class Stage6Tests : SceneTest
         bool before = first[0].GetBool("isWhite");
         Engine.Run(0.2f);
         Assert.Equal(before, first[0].GetBool("isWhite"));
-        Assert.Empty(Engine.Errors);
     }
 
     // ---------- J21-J23: final boss form 2 ----------
@@ -1258,18 +1222,18 @@ public class Stage6Tests : SceneTest
     Boss6P2_2Mode Form2()
     {
         Arena("LastBossZonePlace", Vector3.zero, new Vector2(20f, 1f), "OneWay", true);
-        Arena("LastZoneWallL", new Vector3(-8f, 3f, 0f), new Vector2(1f, 8f), "Solid", false);
-        Arena("LastZoneWallR", new Vector3(8f, 3f, 0f), new Vector2(1f, 8f), "Solid", false);
-        Vector3 at = new Vector3(2f, 1.5f, 0f);
+        Arena("LastZoneWallL", V(-8, 3), new Vector2(1f, 8f), "Solid", false);
+        Arena("LastZoneWallR", V(8, 3), new Vector2(1f, 8f), "Solid", false);
+        Vector3 at = V(2, 1.5f);
         GameObject go = Make("Boss6P2_2Mode", at);
         Body(go);
         Box<BoxCollider2D>(go, 2f, 2f);
         Make("Body").transform.SetParent(go.transform);
         GameObject.Find("Body").AddComponent<Animator>();
         Boss6P2_2Mode b = go.AddComponent<Boss6P2_2Mode>();
-        b.groundSensor = Point("GroundSensor", at + new Vector3(0f, -1.1f, 0f), go.transform);
-        b.wallSensor = Point("WallSensor", at + new Vector3(-1.1f, 0f, 0f), go.transform);
-        b.trunBackSensor = Point("TurnBackSensor", at + new Vector3(1.1f, 0f, 0f), go.transform);
+        b.groundSensor = Point("GroundSensor", at + V(0, -1.1f), go.transform);
+        b.wallSensor = Point("WallSensor", at + V(-1.1f, 0), go.transform);
+        b.trunBackSensor = Point("TurnBackSensor", at + V(1.1f, 0), go.transform);
         b.groundAndWall = 1 << 9;
         b.HP = 3000f;
         b.eyesAttackChance = true;
@@ -1281,35 +1245,35 @@ public class Stage6Tests : SceneTest
         b.gravity = 20f;
         b.countTouchWallDelayTime = 0.5f;
         b.afterJumpActionDelayTime = 0.5f;
-        b.EarthquakeSound = Engine.Prefab("Earthquake");
+        b.EarthquakeSound = Pf("Earthquake");
         b.cameraShake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
         b.cameraShake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
-        b.jumpBulletCreator = Engine.Prefab("JumpBulletCreator");
-        b.hideAttackMovePositionL = Point("HideL", new Vector3(-5f, 1.5f, 0f));
-        b.hideAttackMovePositionR = Point("HideR", new Vector3(5f, 1.5f, 0f));
+        b.jumpBulletCreator = Pf("JumpBulletCreator");
+        b.hideAttackMovePositionL = Point("HideL", V(-5, 1.5f));
+        b.hideAttackMovePositionR = Point("HideR", V(5, 1.5f));
         b.eyesLaserShootPoint = Point("LaserPoint", at + Vector3.up, go.transform);
-        b.eyesLaserBulletL = Engine.Prefab("EyesLaserL");
-        b.eyesLaserBulletR = Engine.Prefab("EyesLaserR");
-        b.skyIceShootPoint = Enumerable.Range(0, 14).Select(i => Point("Sky" + i, new Vector3(i - 7f, 10f, 0f))).ToArray();
-        b.iceBullet = Enumerable.Range(0, 6).Select(i => Engine.Prefab("Ice" + i)).ToArray();
-        b.bossRoarSound = Engine.Prefab("Roar");
+        b.eyesLaserBulletL = Pf("EyesLaserL");
+        b.eyesLaserBulletR = Pf("EyesLaserR");
+        b.skyIceShootPoint = Enumerable.Range(0, 14).Select(i => Point("Sky" + i, V(i - 7f, 10))).ToArray();
+        b.iceBullet = Enumerable.Range(0, 6).Select(i => Pf("Ice" + i)).ToArray();
+        b.bossRoarSound = Pf("Roar");
         b.countIceShootTime = 0.3f;
         b.gunShootPoint = Point("GunPoint", at, go.transform);
-        b.hideAttackBulletL = Engine.Prefab("HideBulletL");
-        b.hideAttackBulletR = Engine.Prefab("HideBulletR");
+        b.hideAttackBulletL = Pf("HideBulletL");
+        b.hideAttackBulletR = Pf("HideBulletR");
         b.countHideAttackTime = 0.3f;
-        b.runningEffectL = b.runningEffectR = b.jumpingEffectL = b.jumpingEffectR = Engine.Prefab("Shadow");
+        b.runningEffectL = b.runningEffectR = b.jumpingEffectL = b.jumpingEffectR = Pf("Shadow");
         b.countShadowTime = 0.1f;
-        b.HP75_Sound = Engine.Prefab("HP75");
-        b.HP50_Sound = Engine.Prefab("HP50");
-        b.bossDeathEffect = Engine.Prefab("Form2DeathFx");
+        b.HP75_Sound = Pf("HP75");
+        b.HP50_Sound = Pf("HP50");
+        b.bossDeathEffect = Pf("Form2DeathFx");
         b.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("Fx" + i, at, go.transform)).ToArray();
-        b.bossDeathL = Engine.Prefab("Form2DeathL");
-        b.bossDeathR = Engine.Prefab("Form2DeathR");
-        b.finishMusicForFinishGame = Engine.Prefab("EndingMusic");
-        b.finishMusicGoToStage7 = Engine.Prefab("Stage7Music");
-        b.leaveDoor = Engine.Prefab("LeaveDoor");
-        b.leavePoint = Point("LeavePoint", new Vector3(6f, 1.5f, 0f));
+        b.bossDeathL = Pf("Form2DeathL");
+        b.bossDeathR = Pf("Form2DeathR");
+        b.finishMusicForFinishGame = Pf("EndingMusic");
+        b.finishMusicGoToStage7 = Pf("Stage7Music");
+        b.leaveDoor = Pf("LeaveDoor");
+        b.leavePoint = Point("LeavePoint", V(6, 1.5f));
         Box<BoxCollider2D>(Make("GetBossStart", at), 0.5f, 0.5f);
         return b;
     }
@@ -1342,14 +1306,13 @@ public class Stage6Tests : SceneTest
         Assert.NotEqual(2, boss.runStatus);   // stopped by the turn-back sensor; the next move is rolled at once
         Assert.Equal(6.4f, boss.transform.position.x, 0);
         Assert.Equal(1.5f, boss.transform.position.y, 3);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
     public void FinalBossForm2JumpTurnsAtTheWallAndLandingFiresTheBulletSpawner()
     {
         Boss6P2_2Mode boss = Form2();
-        boss.transform.position = new Vector3(-5f, 1.5f, 0f);
+        boss.transform.position = V(-5, 1.5f);
         GameObject.Find("GetBossStart").transform.position = boss.transform.position;
         boss.gravity = 2f;
         Rigidbody2D rb = boss.GetComponent<Rigidbody2D>();
@@ -1371,7 +1334,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(1, Clones("JumpBulletCreator"));
         Assert.Equal(2, Clones("Earthquake"));
         Assert.Equal(1.5f, boss.transform.position.y, 3);
-        Assert.Empty(Engine.Errors);
     }
 
     Boss6P2_2Mode EyesOpen(params (int max, System.Func<int, bool> pass)[] attack)
@@ -1389,9 +1351,9 @@ public class Stage6Tests : SceneTest
     [Fact]
     public void FinalBossForm2OpensItsEyesFiresTheLaserSpawnerThenClosesThem()
     {
-        GameObject laser = Engine.Prefab("EyesLaserL");
+        GameObject laser = Pf("EyesLaserL");
         Boss6P2_2ModeEyesBullet spawner = laser.AddComponent<Boss6P2_2ModeEyesBullet>();
-        spawner.eyesLaserBullet = Engine.Prefab("EyesLaser");
+        spawner.eyesLaserBullet = Pf("EyesLaser");
         spawner.shootDelayTime = 0.3f;
         Boss6P2_2Mode boss = Form2();
         boss.eyesLaserBulletL = laser;
@@ -1414,7 +1376,6 @@ public class Stage6Tests : SceneTest
         Assert.NotEqual(3, boss.actionStatus);
         Assert.Equal(1, Clones("EyesLaser"));
         Assert.Equal(1, Clones("EyesLaserL"));   // the spawner is never removed
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -1437,7 +1398,7 @@ public class Stage6Tests : SceneTest
         Assert.Equal("Untagged", boss.tag);
         Engine.Run(1.7f);
         Assert.Equal(1, boss.hideAttackState);
-        Assert.Equal(new Vector3(-5f, 1.5f, 0f), boss.transform.position);
+        Assert.Equal(V(-5, 1.5f), boss.transform.position);
         Assert.Equal(-1f, boss.transform.localScale.x);
         Engine.Run(1.7f);
         Assert.Equal(0, boss.hideAttackState);
@@ -1446,7 +1407,6 @@ public class Stage6Tests : SceneTest
         Assert.Equal(18, Clones("HideBulletR"));
         Assert.Equal(3, boss.actionStatus);
         Assert.False(boss.hideAttack);
-        Assert.Empty(Engine.Errors);
     }
 
     GameObject Form2Zone<T>(Boss6P2_2Mode boss, string name, Vector3 pos) where T : MonoBehaviour
@@ -1462,7 +1422,7 @@ public class Stage6Tests : SceneTest
     [Fact]
     public void FinalBossForm2IsHitThroughEyesAndFacePassesItsHPStagesAndOpensTheWayToStage7()
     {
-        Player p = P1(new Vector3(-20f, 0f, 0f));
+        Player p = P1(V(-20, 0));
         DontDestroyPlayerSelected state = State(1, 1);
         state.checkPlayersLife = 5;
         GameObject music = Make("Boss6P2_2ModeMusic");
@@ -1470,8 +1430,8 @@ public class Stage6Tests : SceneTest
         Boss6P2_2Mode boss = Form2();
         GameObject.Find("GetBossStart").SetActive(false);
         Animator anim = GameObject.Find("Body").GetComponent<Animator>();
-        GameObject eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, "EyesZone", new Vector3(0f, 20f, 0f));
-        GameObject face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, "FaceZone", new Vector3(0f, 30f, 0f));
+        GameObject eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, "EyesZone", V(0, 20));
+        GameObject face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, "FaceZone", V(0, 30));
         Engine.Step();
         Assert.Equal(4500f, boss.HP);
         Assert.Equal("Untagged", eyes.tag);
@@ -1479,15 +1439,13 @@ public class Stage6Tests : SceneTest
         Engine.Step();
         Assert.Equal("Enemy", face.tag);
         Shot("Bullet", 1200, eyes.transform.position);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(3300f, boss.HP);
         Assert.Equal(1, p.score);
         Assert.Equal(1, Clones("HP75"));
         Assert.Equal(1, anim.GetInteger("StatusHP"));
         Shot("Bullet", 1100, face.transform.position);
-        Engine.Step();
-        Engine.Step();
+        Step(2);
         Assert.Equal(1, Clones("HP50"));
         Assert.True(boss.crazyMode);
         Assert.Equal(0, anim.GetInteger("StatusHP"));
@@ -1497,12 +1455,11 @@ public class Stage6Tests : SceneTest
         Assert.Equal(3 + 50000, p.score);
         Assert.Equal(0, Count("Boss6P2_2ModeMusic"));
         Assert.Equal(1, Clones("Stage7Music"));
-        Assert.Equal(new Vector3(6f, 1.5f, 0f), GameObject.Find("LeaveDoor(Clone)").transform.position);
+        Assert.Equal(V(6, 1.5f), GameObject.Find("LeaveDoor(Clone)").transform.position);
         Assert.Equal(0, Clones("EndingMusic"));
         Assert.True(p.isDeath);
         Assert.Equal(1, Clones("Form2DeathL"));
         Assert.Equal(0, Count("Boss6P2_2Mode"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -1521,6 +1478,5 @@ public class Stage6Tests : SceneTest
             Assert.Equal(stage7, Clones("Stage7Music"));
             Assert.Equal(stage7, Clones("LeaveDoor"));
         }
-        Assert.Empty(Engine.Errors);
     }
 }
