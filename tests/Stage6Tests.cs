@@ -12,20 +12,20 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static Player P1(Vector3 pos, bool collider = false)
     {
-        GameObject go = Make("Player", pos, "Player");
+        var go = Make("Player", pos, "Player");
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         if (collider) Box<BoxCollider2D>(go);
-        Player p = go.AddComponent<Player>();
+        var p = go.AddComponent<Player>();
         p.life = 3;
         return p;
     }
 
     static Player2P P2(Vector3 pos, bool collider = false)
     {
-        GameObject go = Make("Player2P", pos, "Player");
+        var go = Make("Player2P", pos, "Player");
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         if (collider) Box<BoxCollider2D>(go);
-        Player2P p = go.AddComponent<Player2P>();
+        var p = go.AddComponent<Player2P>();
         p.life = 3;
         return p;
     }
@@ -34,16 +34,15 @@ public class Stage6Tests : SceneTest, System.IDisposable
     static CameraControllerState6 Cam(Vector3 pos)
     {
         if (Object.FindObjectOfType<s6_FinalLine>() == null) Make("FinalLine", V(50, 0)).AddComponent<s6_FinalLine>();
-        CameraControllerState6 cam = Make("Main Camera", pos, "MainCamera").AddComponent<CameraControllerState6>();
-        cam.cameraBounds = Box<BoxCollider2D>(Make("CameraBounds"), 30f, 20f, false);
-        cam.cameraBounds.enabled = false;
+        var cam = Make("Main Camera", pos, "MainCamera").AddComponent<CameraControllerState6>();
+        cam.cameraBounds = Box<BoxCollider2D>(Make("CameraBounds"), 30f, 20f, false); cam.cameraBounds.enabled = false;
         return cam;
     }
 
     // A player's shot: a weapon-state component of the tag's kind, overlapping what it should hit.
     static GameObject Shot(string tag, int atk, Vector3 pos)
     {
-        GameObject go = Make("Shot", pos, tag);
+        var go = Make("Shot", pos, tag);
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
         Box<BoxCollider2D>(go, 0.2f, 0.2f);
         if (tag == "Bullet") { BulletState s = go.AddComponent<BulletState>(); s.BulletAtk = atk; s.bulletFinish = Pf("ShotFinish"); }
@@ -54,14 +53,14 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static Transform Point(string name, Vector3 pos, Transform parent = null)
     {
-        Transform t = Make(name, pos).transform;
+        var t = Make(name, pos).transform;
         if (parent != null) t.SetParent(parent);
         return t;
     }
 
     static Rigidbody2D Body(GameObject go)
     {
-        Rigidbody2D rb = go.AddComponent<Rigidbody2D>();
+        var rb = go.AddComponent<Rigidbody2D>();
         rb.gravityScale = 0f;
         return rb;
     }
@@ -70,9 +69,8 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static DontDestroyPlayerSelected State(int difficulty, int selected)
     {
-        DontDestroyPlayerSelected s = Make("GameState").AddComponent<DontDestroyPlayerSelected>();
-        s.difficultyStatus = difficulty;
-        s.selected = selected;
+        var s = Make("GameState").AddComponent<DontDestroyPlayerSelected>();
+        s.difficultyStatus = difficulty; s.selected = selected;
         return s;
     }
 
@@ -81,10 +79,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void Camera6FollowsThePlayerRightAndUpThenAutoScrollsWithTheMiniBossLine()
     {
-        Player p = P1(Vector3.zero);
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
-        cam.isFollowing = true;
-        cam.isFollowingY = true;
+        var p = P1(Vector3.zero);
+        var cam = Cam(V(0, 0, -10));
+        cam.isFollowing = true; cam.isFollowingY = true;
         Engine.Step();
         p.transform.position = V(3, 2);
         Engine.Step();
@@ -109,11 +106,10 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void Camera6WithTwoPlayersFollowsTheRearOneAndPlayer2PWhenPlayer1IsDead()
     {
-        Player p = P1(V(4, 0));
-        Player2P p2 = P2(V(2, 3));
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
-        cam.isFollowing = true;
-        cam.isFollowingY = true;
+        var p = P1(V(4, 0));
+        var p2 = P2(V(2, 3));
+        var cam = Cam(V(0, 0, -10));
+        cam.isFollowing = true; cam.isFollowingY = true;
         Engine.Step();
         Assert.Equal(V(2, 0, -10), cam.transform.position);
         p.life = 0;
@@ -124,7 +120,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static GameObject Probe(string name)
     {
-        GameObject go = Make(name);
+        var go = Make(name);
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
         go.AddComponent<Rigidbody2D>().isKinematic = true;
         go.AddComponent<S6_CameraChange>();
@@ -136,9 +132,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void CameraMarkersSwitchFollowingInAOnePlayerGame()
     {
-        Player p = P1(V(-10, 0));
-        CameraControllerState6 cam = Cam(V(-10, 0, -10));
-        GameObject probe = Probe("ChangeCameraTrigger(FollowPlayer)");
+        var p = P1(V(-10, 0));
+        var cam = Cam(V(-10, 0, -10));
+        var probe = Probe("ChangeCameraTrigger(FollowPlayer)");
         Marker("FollowY_ON", "CameraFollowY", V(5, 0));
         Marker("FollowX_OFF", "CameraFollowX", V(10, 0));
         Marker("ChangeUPandDownON", "CameraFollowY", V(15, 0));
@@ -160,9 +156,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FollowXMarkersObeyOnlyTheRearPlayersProbeWhileBothPlayersLive()
     {
-        Player p = P1(V(0, 0));
-        Player2P p2 = P2(V(10, 0));
-        CameraControllerState6 cam = Cam(V(-10, 0, -10));
+        var p = P1(V(0, 0));
+        var p2 = P2(V(10, 0));
+        var cam = Cam(V(-10, 0, -10));
         Probe("ChangeCameraTrigger(FollowPlayer)");
         Probe("ChangeCameraTrigger(FollowPlayer)2P");
         Marker("FollowX_OFF", "CameraFollowX", V(10, 0));
@@ -186,12 +182,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void CameraShakeJittersForItsTimeThenSnapsBackToTheComeBackPoint()
     {
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
-        CameraShakeComeBack back = Make("ComeBack", V(2, 1, 1)).AddComponent<CameraShakeComeBack>();
+        var cam = Cam(V(0, 0, -10));
+        var back = Make("ComeBack", V(2, 1, 1)).AddComponent<CameraShakeComeBack>();
         back.startFollowCamera = true;
-        CameraShakeForS6MiniBoss2 shake = Make("Shake", V(0, 0, -10)).AddComponent<CameraShakeForS6MiniBoss2>();
-        shake.comeBackTarget = back.gameObject;
-        shake.smoothTimeX = shake.smoothTimeY = 0.1f;
+        var shake = Make("Shake", V(0, 0, -10)).AddComponent<CameraShakeForS6MiniBoss2>();
+        shake.comeBackTarget = back.gameObject; shake.smoothTimeX = shake.smoothTimeY = 0.1f;
         Engine.Step();
         Assert.Equal(cam.transform.position, back.transform.position);   // follows the camera until shaking
         back.transform.position = V(2, 1, 1);
@@ -212,22 +207,19 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void MiniBoss1LineScrollsTheScreenToItsPathPointThenStartsTheBoss()
     {
-        Player p = P1(V(-3, 0), true);
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
+        var p = P1(V(-3, 0), true);
+        var cam = Cam(V(0, 0, -10));
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
-        WeaponLCreatorForMiniBossZone weapons = Make("WeaponLCreator").AddComponent<WeaponLCreatorForMiniBossZone>();
-        DontDestroyPlayerSelected state = State(2, 0);
+        var weapons = Make("WeaponLCreator").AddComponent<WeaponLCreatorForMiniBossZone>();
+        var state = State(2, 0);
         state.canPause = true;
-        GameObject line = Make("MiniBossLine", Vector3.zero);
-        Rigidbody2D lineBody = Body(line);
-        BoxCollider2D lineBox = Box<BoxCollider2D>(line, 1f, 10f);
+        var line = Make("MiniBossLine", Vector3.zero);
+        var lineBody = Body(line);
+        var lineBox = Box<BoxCollider2D>(line, 1f, 10f);
         s6_MiniBoss1_Line l = line.AddComponent<s6_MiniBoss1_Line>();
-        l.srceenMoveSpeed = 3f;
-        l.miniBoss1 = boss.gameObject;
-        l.weaponLCreator = weapons.gameObject;
+        l.srceenMoveSpeed = 3f; l.miniBoss1 = boss.gameObject; l.weaponLCreator = weapons.gameObject;
         Box<BoxCollider2D>(Make("PathPoint", V(8, 0), "PathPoint"), 1f, 10f);
-        cam.s6_miniBossLine1 = line.transform;
-        cam.isFollowing = true;
+        cam.s6_miniBossLine1 = line.transform; cam.isFollowing = true;
         Engine.Step();
         p.transform.position = Vector3.zero;
         Engine.Step();
@@ -251,38 +243,32 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     GameObject MiniBoss1Bullet(s6_MiniBoss1 boss, Vector3 pos, out s6_MiniBoss1_Bullet bullet)
     {
-        GameObject group = Make("BulletGroup", pos);
-        GameObject b = Make("MiniBoss1Bullet", pos, "Enemy");
+        var group = Make("BulletGroup", pos);
+        var b = Make("MiniBoss1Bullet", pos, "Enemy");
         b.transform.SetParent(group.transform);
         Body(b);
         Box<BoxCollider2D>(b, 0.5f, 0.5f);
-        GameObject sensor = Make("PlayerSensor", pos);
+        var sensor = Make("PlayerSensor", pos);
         sensor.transform.SetParent(group.transform);
-        CircleCollider2D circle = Box<CircleCollider2D>(sensor);
+        var circle = Box<CircleCollider2D>(sensor);
         circle.radius = 1f;
         sensor.AddComponent<s6_MiniBoss1_BulletPlayerSensorposition>().BulletPosition = b.transform;
         bullet = b.AddComponent<s6_MiniBoss1_Bullet>();
-        bullet.HP = 2;
-        bullet.moveSpeed = 2f;
-        bullet.rotateSpeed = 0.1f;
-        bullet.countStartFollowTime = 0.5f;
-        bullet.countActionTime = 0.1f;
-        bullet.countAllFinishTime = 2f;
-        bullet.BulletDeath = Pf("BulletDeath");
-        bullet.BulletGroupDeath = group;
-        bullet.playerSensor = circle;
+        bullet.HP = 2; bullet.moveSpeed = 2f; bullet.rotateSpeed = 0.1f; bullet.countStartFollowTime = 0.5f;
+        bullet.countActionTime = 0.1f; bullet.countAllFinishTime = 2f; bullet.BulletDeath = Pf("BulletDeath");
+        bullet.BulletGroupDeath = group; bullet.playerSensor = circle;
         return group;
     }
 
     [Fact]
     public void MiniBoss1BulletRisesThenHomesOnThePlayerThenFliesOff()
     {
-        Player p = P1(V(6, 0));
+        var p = P1(V(6, 0));
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 100;
         MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
-        Rigidbody2D body = bullet.GetComponent<Rigidbody2D>();
-        Transform sensor = GameObject.Find("PlayerSensor").transform;
+        var body = bullet.GetComponent<Rigidbody2D>();
+        var sensor = GameObject.Find("PlayerSensor").transform;
         Engine.Step();
         Assert.Equal(new Vector2(0f, 2f), body.velocity);
         Engine.Run(0.4f);
@@ -290,7 +276,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Run(0.3f);
         Assert.True(bullet.followFunction);
         Assert.Equal(Vector2.zero, body.velocity);
-        float before = Vector3.Distance(bullet.transform.position, p.transform.position);
+        var before = Vector3.Distance(bullet.transform.position, p.transform.position);
         Engine.Run(0.5f);
         Assert.True(Vector3.Distance(bullet.transform.position, p.transform.position) < before * 0.8f);
         Assert.Equal(bullet.transform.position, sensor.position);
@@ -302,7 +288,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void MiniBoss1BulletDiesFromShotsOrWithItsBossAndEnemiesKillerRemovesIt()
     {
-        Player p = P1(V(20, 0));
+        var p = P1(V(20, 0));
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 100;
         MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
@@ -332,19 +318,17 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void MiniBoss1RightWallExplodesOnceAndLetsTheCameraFollowWhenTheBossDies()
     {
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
+        var cam = Cam(V(0, 0, -10));
         cam.autoRunRight = true;
         s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 10;
         cam.s6_miniBossLine1 = Make("MiniBoss1Line").transform;
         P1(Vector3.zero);
-        GameObject group = Make("MiniBossWallGroup");
-        GameObject wall = Make("WallR", V(8, 0));
+        var group = Make("MiniBossWallGroup");
+        var wall = Make("WallR", V(8, 0));
         wall.transform.SetParent(group.transform);
         s6_MiniBossWallR w = wall.AddComponent<s6_MiniBossWallR>();
-        w.miniBoss1 = boss.gameObject;
-        w.wallR_Death = Pf("WallRDeath");
-        w.groupDeath = group;
+        w.miniBoss1 = boss.gameObject; w.wallR_Death = Pf("WallRDeath"); w.groupDeath = group;
         w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, V(8, i), wall.transform)).ToArray();
         Engine.Run(0.1f);
         Assert.Equal(0, Clones("WallRDeath"));
@@ -362,31 +346,29 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalLineScrollsToTheBossArenaThenStartsBoss6AliensDropsAndBossMusic()
     {
-        GameObject line = Make("s6_FinalLine", Vector3.zero);
-        Rigidbody2D lineBody = Body(line);
+        var line = Make("s6_FinalLine", Vector3.zero);
+        var lineBody = Body(line);
         Box<BoxCollider2D>(line, 1f, 10f);
         s6_FinalLine l = line.AddComponent<s6_FinalLine>();
         l.srceenMoveSpeed = 4f;
-        GameObject bg = Make("BG_music");
+        var bg = Make("BG_music");
         bg.AddComponent<AudioSource>();
         bg.AddComponent<BG_music>();
-        GameObject bossMusic = Make("BossZone_Music");
+        var bossMusic = Make("BossZone_Music");
         bossMusic.AddComponent<AudioSource>().enabled = false;
         bossMusic.AddComponent<BossZone_Music>();
-        l.BG_music = bg;
-        l.BossZone_Music = bossMusic;
-        AlienCreator[] aliens = { Make("Aliens1").AddComponent<AlienCreator>(), Make("Aliens2").AddComponent<AlienCreator>() };
+        l.BG_music = bg; l.BossZone_Music = bossMusic;
+        var aliens = new[] { Make("Aliens1").AddComponent<AlienCreator>(), Make("Aliens2").AddComponent<AlienCreator>() };
         l.alienCreators = aliens.Select(a => a.gameObject).ToArray();
-        SuperWeaponCreator[] drops = { Make("DropsL").AddComponent<SuperWeaponCreator>(), Make("DropsR").AddComponent<SuperWeaponCreator>() };
+        var drops = new[] { Make("DropsL").AddComponent<SuperWeaponCreator>(), Make("DropsR").AddComponent<SuperWeaponCreator>() };
         drops[0].countCreateWeaponTime = drops[1].countCreateWeaponTime = 100f;
-        l.superWeaponCreatorL = drops[0].gameObject;
-        l.superWeaponCreatorR = drops[1].gameObject;
-        CameraControllerState6 cam = Cam(V(-1, 0, -10));
+        l.superWeaponCreatorL = drops[0].gameObject; l.superWeaponCreatorR = drops[1].gameObject;
+        var cam = Cam(V(-1, 0, -10));
         cam.isFollowing = true;
-        Boss6 boss = Make("Boss6").AddComponent<Boss6>();
-        DontDestroyPlayerSelected state = State(2, 0);
+        var boss = Make("Boss6").AddComponent<Boss6>();
+        var state = State(2, 0);
         state.canPause = true;
-        Player p = P1(V(-3, 0), true);
+        var p = P1(V(-3, 0), true);
         Box<BoxCollider2D>(Make("s6_FinalPathPoint", V(8, 0), "PathPoint"), 1f, 10f);
         Engine.Step();
         p.transform.position = Vector3.zero;
@@ -414,20 +396,19 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static Boss6_AttackZone Boss6Zone(Boss6 boss, string tag)
     {
-        GameObject zone = Make("Boss6AttackZone", Vector3.zero, tag);
+        var zone = Make("Boss6AttackZone", Vector3.zero, tag);
         Box<BoxCollider2D>(zone, 2f, 2f);
-        Boss6_AttackZone z = zone.AddComponent<Boss6_AttackZone>();
-        z.boss6 = boss.gameObject;
-        z.attackBossSound = Pf("HitSound");
+        var z = zone.AddComponent<Boss6_AttackZone>();
+        z.boss6 = boss.gameObject; z.attackBossSound = Pf("HitSound");
         return z;
     }
 
     [Fact]
     public void Boss6HitBoxTakesTheShotsAttackAndGivesTenPoints()
     {
-        Boss6 boss = Make("Boss6").AddComponent<Boss6>();
+        var boss = Make("Boss6").AddComponent<Boss6>();
         boss.HP = 100;
-        Player p = P1(V(-5, 0));
+        var p = P1(V(-5, 0));
         Boss6Zone(boss, "Enemy");
         Shot("Bullet", 3, Vector3.zero);
         Engine.Step();
@@ -439,11 +420,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void WeaponHitRuleNeedsTheEnemyTagScoresOnlyLivingPlayersAndThrowsWithoutTheWeaponsState()
     {
-        Boss6 boss = Make("Boss6").AddComponent<Boss6>();
+        var boss = Make("Boss6").AddComponent<Boss6>();
         boss.HP = 100;
-        Player p = P1(V(-5, 0));
-        Player2P p2 = P2(V(-5, 0));
-        Boss6_AttackZone zone = Boss6Zone(boss, "Untagged");
+        var p = P1(V(-5, 0));
+        var p2 = P2(V(-5, 0));
+        var zone = Boss6Zone(boss, "Untagged");
         Shot("Bullet", 3, Vector3.zero);
         Engine.Step();
         Assert.Equal(100, boss.HP);
@@ -471,32 +452,26 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void Part1FinishFadesWalksThePlayersTeleportsThemAndHandsControlBack()
     {
-        Player p = P1(V(0, 0));
-        Player2P p2 = P2(V(1, 0));
-        p.transform.localScale = V(-1, 1, 1);
-        p.isDeath = true;
+        var p = P1(V(0, 0));
+        var p2 = P2(V(1, 0));
+        p.transform.localScale = V(-1, 1, 1); p.isDeath = true;
         p2.isDeath2P = true;
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
-        GameObject black = Make("BlackColor");
+        var cam = Cam(V(0, 0, -10));
+        var black = Make("BlackColor");
         black.AddComponent<SpriteRenderer>();
-        BlackColorUse fade = black.AddComponent<BlackColorUse>();
-        fade.changeSpeed = 1f;
-        fade.isStopChange = true;
-        GameObject music = Make("BG_music2");
+        var fade = black.AddComponent<BlackColorUse>();
+        fade.changeSpeed = 1f; fade.isStopChange = true;
+        var music = Make("BG_music2");
         music.AddComponent<AudioSource>().enabled = false;
         music.AddComponent<BG_music2>();
         Make("Part1Objects").AddComponent<DeleteS6_Part1>();
-        WallRight wall = Make("WallRight").AddComponent<WallRight>();
+        var wall = Make("WallRight").AddComponent<WallRight>();
         wall.enabled = false;
-        GameObject go = Make("S6_part1_Finish");
+        var go = Make("S6_part1_Finish");
         go.AddComponent<AudioSource>();
-        S6_part1_Finish finish = go.AddComponent<S6_part1_Finish>();
-        finish.loadingStatus = 1;
-        finish.countColorChangeTime = 0.5f;
-        finish.StartAudioDelay = 0.5f;
-        finish.playerMoveSpeed = 2f;
-        finish.playerStartP2_Point = Point("P2Start", V(100, 5, 3));
-        finish.cameraStartP2_Point = Point("CamStart", V(110, 6, 3));
+        var finish = go.AddComponent<S6_part1_Finish>();
+        finish.loadingStatus = 1; finish.countColorChangeTime = 0.5f; finish.StartAudioDelay = 0.5f; finish.playerMoveSpeed = 2f;
+        finish.playerStartP2_Point = Point("P2Start", V(100, 5, 3)); finish.cameraStartP2_Point = Point("CamStart", V(110, 6, 3));
         Engine.Step();
         Assert.Equal(Vector3.one, p.transform.localScale);
         Engine.Run(0.5f);
@@ -527,7 +502,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static SuperWeaponCreator Drops(Vector3 pos, float every)
     {
-        SuperWeaponCreator c = Make("SuperWeaponCreator", pos).AddComponent<SuperWeaponCreator>();
+        var c = Make("SuperWeaponCreator", pos).AddComponent<SuperWeaponCreator>();
         c.countCreateWeaponTime = every;
         c.weaponM = Pf("M"); c.weaponF = Pf("F"); c.weaponS = Pf("S"); c.weaponL = Pf("L");
         c.weaponBlueM = Pf("BlueM"); c.weaponGreenM = Pf("GreenM"); c.weaponPurpleM = Pf("PurpleM");
@@ -542,12 +517,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void SuperWeaponCreatorDropsAWeaponAndASuperWeaponEveryPeriodWhileOn()
     {
-        SuperWeaponCreator c = Drops(V(3, 4), 1f);
+        var c = Drops(V(3, 4), 1f);
         Engine.Run(2f);
         Assert.Empty(Drops());
         c.isON = true;
         Engine.Run(1.05f);
-        Transform[] drops = Drops();
+        var drops = Drops();
         Assert.Equal(2, drops.Length);
         Assert.Contains(drops, t => new[] { "M", "F", "S", "L" }.Contains(t.name.Replace("(Clone)", "")));
         Assert.Contains(drops, t => t.name.StartsWith("Blue") || t.name.StartsWith("Green") || t.name.StartsWith("Purple"));
@@ -559,8 +534,8 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void SuperWeaponCreatorTurnsOnOnceTheFinalBossSecondFormIsOn()
     {
-        SuperWeaponCreator c = Drops(Vector3.zero, 0.5f);
-        Boss6P2_2Mode boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
+        var c = Drops(Vector3.zero, 0.5f);
+        var boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
         boss.enabled = false;
         Engine.Run(0.2f);
         Assert.False(c.isON);
@@ -573,28 +548,25 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void MiniBoss2LineLocksTheCameraStartsTheBossDropsAndMusicThenGoesWithTheBoss()
     {
-        CameraControllerState6 cam = Cam(V(7, 3, -10));
+        var cam = Cam(V(7, 3, -10));
         cam.isFollowing = true;
-        Player p = P1(V(-3, 0), true);
-        GameObject bossGo = Make("MiniBoss2", V(12, 3));
+        var p = P1(V(-3, 0), true);
+        var bossGo = Make("MiniBoss2", V(12, 3));
         Body(bossGo);
         s6_MiniBoss2 boss = bossGo.AddComponent<s6_MiniBoss2>();
-        boss.HP = 100;
-        boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = boss.countLRTime = 100f;
-        SuperWeaponCreator drops = Drops(V(12, 8), 100f);
-        CameraShakeComeBack back = Make("ComeBack", V(-50, 0)).AddComponent<CameraShakeComeBack>();
-        GameObject bg = Make("BG_music2");
+        boss.HP = 100; boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = boss.countLRTime = 100f;
+        var drops = Drops(V(12, 8), 100f);
+        var back = Make("ComeBack", V(-50, 0)).AddComponent<CameraShakeComeBack>();
+        var bg = Make("BG_music2");
         bg.AddComponent<AudioSource>();
         bg.AddComponent<BG_music2>();
-        GameObject zoneMusic = Make("MiniBossZoneMusic");
+        var zoneMusic = Make("MiniBossZoneMusic");
         zoneMusic.AddComponent<AudioSource>().enabled = false;
         zoneMusic.AddComponent<MiniBossZoneMusic>();
-        GameObject line = Make("MiniBoss2Line", Vector3.zero);
+        var line = Make("MiniBoss2Line", Vector3.zero);
         Box<BoxCollider2D>(line, 1f, 10f);
         s6_MiniBoss2_Line l = line.AddComponent<s6_MiniBoss2_Line>();
-        l.miniBoss2 = bossGo;
-        l.superWeaponCreator = drops.gameObject;
-        l.comeBackTarget = back.gameObject;
+        l.miniBoss2 = bossGo; l.superWeaponCreator = drops.gameObject; l.comeBackTarget = back.gameObject;
         l.miniBoss2Music = Make("MiniBoss2Music");
         Engine.Step();
         Assert.False(boss.isON);
@@ -620,33 +592,27 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     s6_MiniBoss2 MiniBoss2(Vector3 pos)
     {
-        GameObject go = Make("MiniBoss2", pos);
+        var go = Make("MiniBoss2", pos);
         Body(go);
         Box<BoxCollider2D>(go, 2f, 2f);
         Make("Body").transform.SetParent(go.transform);
         GameObject.Find("Body").AddComponent<Animator>();
         s6_MiniBoss2 boss = go.AddComponent<s6_MiniBoss2>();
-        GameObject doorL = Make("DoorL", pos);
+        var doorL = Make("DoorL", pos);
         doorL.transform.SetParent(go.transform);
         doorL.AddComponent<Animator>();
         doorL.AddComponent<s6_MiniBoss2DoorLAnimator>().miniBoss2 = go;
-        GameObject doorR = Make("DoorR", pos);
+        var doorR = Make("DoorR", pos);
         doorR.transform.SetParent(go.transform);
         doorR.AddComponent<Animator>();
         doorR.AddComponent<s6_Miniboss2DoorRAnimator>().miniBoss2 = go;
-        boss.HP = 1000f;
-        boss.mainShootChance = boss.doorLShootChance = boss.doorRShootChance = boss.downAttackChance = true;
-        boss.moveSpeed = 2f;
-        boss.countLRTime = 3f;
-        boss.gravity = 10f;
-        boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = 100f;
-        boss.bossSuperBoom = Pf("SuperBoom");
+        boss.HP = 1000f; boss.mainShootChance = boss.doorLShootChance = boss.doorRShootChance = boss.downAttackChance = true;
+        boss.moveSpeed = 2f; boss.countLRTime = 3f; boss.gravity = 10f;
+        boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = 100f; boss.bossSuperBoom = Pf("SuperBoom");
         boss.mainShootPoint = new[] { Point("Main0", pos, go.transform), Point("Main1", pos, go.transform), Point("Main2", pos, go.transform) };
-        boss.bossBulletL = Pf("WalkerL");
-        boss.bossBulletR = Pf("WalkerR");
+        boss.bossBulletL = Pf("WalkerL"); boss.bossBulletR = Pf("WalkerR");
         boss.DoorShootPoint = new[] { Point("DoorShootL", pos + Vector3.left, go.transform), Point("DoorShootR", pos + Vector3.right, go.transform) };
-        boss.bossSmallBullet = Pf("SmallBullet");
-        boss.earthquakeSoundEffect = Pf("Earthquake");
+        boss.bossSmallBullet = Pf("SmallBullet"); boss.earthquakeSoundEffect = Pf("Earthquake");
         boss.miniBossDeath = Pf("MiniBoss2Death");
         return boss;
     }
@@ -654,21 +620,18 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void MiniBoss2PatrolsOpensItsDoorsAndBodyShootsThenSlamsTheFloor()
     {
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
+        var cam = Cam(V(0, 0, -10));
         P1(V(-8, 0));
-        CameraShakeForS6MiniBoss2 shake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
+        var shake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
         shake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
         s6_MiniBoss2 boss = MiniBoss2(V(0, 5));
-        boss.countBodyOpenTime = 1f;
-        boss.countDoorLOpenTime = 0.5f;
-        boss.countDoorROpenTime = 2f;
-        boss.cameraShake = shake;
+        boss.countBodyOpenTime = 1f; boss.countDoorLOpenTime = 0.5f; boss.countDoorROpenTime = 2f; boss.cameraShake = shake;
         boss.isON = true;
         Box<BoxCollider2D>(Make("Floor", V(0, -1), "Solid"), 40f, 1f, false);
-        Animator body = GameObject.Find("Body").GetComponent<Animator>();
-        Animator doorL = GameObject.Find("DoorL").GetComponent<Animator>();
-        Animator doorR = GameObject.Find("DoorR").GetComponent<Animator>();
-        Rigidbody2D rb = boss.GetComponent<Rigidbody2D>();
+        var body = GameObject.Find("Body").GetComponent<Animator>();
+        var doorL = GameObject.Find("DoorL").GetComponent<Animator>();
+        var doorR = GameObject.Find("DoorR").GetComponent<Animator>();
+        var rb = boss.GetComponent<Rigidbody2D>();
         Engine.Run(0.6f);
         Assert.Equal(1, boss.doorL_ActionStatus);
         Assert.False(doorL.GetBool("isClose"));
@@ -696,18 +659,18 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void MiniBoss2TakesHitsOnceOnGoesCrazyBelowAThirdAndDiesWithItsReward()
     {
-        CameraControllerState6 cam = Cam(V(0, 0, -10));
-        Player p = P1(V(-8, 0));
-        DontDestroyPlayerSelected state = State(1, 1);
+        var cam = Cam(V(0, 0, -10));
+        var p = P1(V(-8, 0));
+        var state = State(1, 1);
         s6_MiniBoss2 boss = MiniBoss2(V(0, 0));
         boss.moveSpeed = 0f;
-        GameObject zone = Make("MiniBoss2Zone", Vector3.zero);
+        var zone = Make("MiniBoss2Zone", Vector3.zero);
         zone.transform.SetParent(boss.transform);
         Box<BoxCollider2D>(zone, 2f, 2f);
         zone.AddComponent<s6_MiniBoss2AttackZone>().miniBoss2 = boss.gameObject;
         Engine.Step();
         Assert.Equal(900f, boss.HP);
-        GameObject shot = Shot("Bullet", 10, Vector3.zero);
+        var shot = Shot("Bullet", 10, Vector3.zero);
         Engine.Step();
         Assert.Equal(900f, boss.HP);
         Assert.Equal("Untagged", zone.tag);
@@ -738,11 +701,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static T Walker<T>(Vector3 pos, float speed) where T : MonoBehaviour
     {
-        GameObject go = Make(typeof(T).Name, pos, "Enemy");
+        var go = Make(typeof(T).Name, pos, "Enemy");
         Body(go);
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
-        Transform sensor = Point("GroundSensor", pos + V(0, -0.3f), go.transform);
-        T w = go.AddComponent<T>();
+        var sensor = Point("GroundSensor", pos + V(0, -0.3f), go.transform);
+        var w = go.AddComponent<T>();
         if (w is s6_MiniBoss2_BulletR r) { r.HP = 2; r.moveSpeed = speed; r.jumpHeight = 4f; r.gravity = 10f; r.groundSensor = sensor; r.ground = 1 << 8; r.bulletDeath = Pf("WalkerDeath"); }
         if (w is s6_MiniBoss2_BulletL l) { l.HP = 2; l.moveSpeed = speed; l.jumpHeight = 4f; l.gravity = 10f; l.groundSensor = sensor; l.ground = 1 << 8; l.bulletDeath = Pf("WalkerDeath"); }
         return w;
@@ -752,12 +715,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void DoorWalkerBulletsHopLandTurnTowardThePlayerAndDieFromPlayer1Shots()
     {
         P1(V(0, 0));
-        GameObject floor = Make("Floor", V(0, -1), "Solid");
+        var floor = Make("Floor", V(0, -1), "Solid");
         floor.layer = 8;
         Box<BoxCollider2D>(floor, 60f, 1f, false);
         s6_MiniBoss2_BulletR r = Walker<s6_MiniBoss2_BulletR>(V(5, 1), 3f);
         s6_MiniBoss2_BulletL l = Walker<s6_MiniBoss2_BulletL>(V(-5, 1), -3f);
-        Rigidbody2D rb = r.GetComponent<Rigidbody2D>();
+        var rb = r.GetComponent<Rigidbody2D>();
         Engine.Step();
         Assert.True(rb.velocity.y > 0f);
         Assert.True(rb.velocity.x > 0f);
@@ -767,7 +730,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(-1f, r.transform.localScale.x);
         Assert.True(l.GetComponent<Rigidbody2D>().velocity.x > 0f);
         Assert.Equal(-1f, l.transform.localScale.x);
-        float y = r.transform.position.y;
+        var y = r.transform.position.y;
         Engine.Run(0.5f);
         Assert.Equal(y, r.transform.position.y, 2);
 
@@ -783,17 +746,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void SplashBulletLeapsThenFallsFasterAndDiesFromShots()
     {
-        Player p = P1(V(-20, 0));
+        var p = P1(V(-20, 0));
         State(0, 0);
-        GameObject go = Make("SmallBullet", Vector3.zero, "Enemy");
-        Rigidbody2D rb = Body(go);
+        var go = Make("SmallBullet", Vector3.zero, "Enemy");
+        var rb = Body(go);
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
         s6_MiniBoss2_SmallBullet b = go.AddComponent<s6_MiniBoss2_SmallBullet>();
-        b.HP = 2;
-        b.moveSpeed = 2f;
-        b.jumpHeight = 3f;
-        b.gravity = 5f;
-        b.smallBulletDeath = Pf("SmallBulletDeath");
+        b.HP = 2; b.moveSpeed = 2f; b.jumpHeight = 3f; b.gravity = 5f; b.smallBulletDeath = Pf("SmallBulletDeath");
         Engine.Step();
         Assert.Equal(1, b.HP);
         Assert.Equal(new Vector2(b.moveSpeed, b.jumpHeight), rb.velocity);
@@ -801,7 +760,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Run(0.9f);
         Assert.True(b.nowDown);
         Assert.Equal(0f, rb.velocity.x);
-        float vy = rb.velocity.y;
+        var vy = rb.velocity.y;
         Engine.Step();
         Assert.True(rb.velocity.y < vy);
         Shot("Bullet", 1, go.transform.position);
@@ -814,19 +773,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void SuperBoomWaitsThenDropsFasterAndExplodesAfterLanding()
     {
-        GameObject go = Make("SuperBoom", V(0, 5));
-        Rigidbody2D rb = Body(go);
-        AudioSource audio = go.AddComponent<AudioSource>();
+        var go = Make("SuperBoom", V(0, 5));
+        var rb = Body(go);
+        var audio = go.AddComponent<AudioSource>();
         audio.enabled = false;
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
         Make("Anim").transform.SetParent(go.transform);
-        Animator anim = GameObject.Find("Anim").AddComponent<Animator>();
-        SuperBoom boom = go.AddComponent<SuperBoom>();
-        boom.boom = Pf("Boom");
-        boom.boomEffect = Pf("BoomEffect");
-        boom.superBoomReadySound = Pf("ReadySound");
-        boom.moveSpeed = 5f;
-        boom.countChangeDownTime = 0.5f;
+        var anim = GameObject.Find("Anim").AddComponent<Animator>();
+        var boom = go.AddComponent<SuperBoom>();
+        boom.boom = Pf("Boom"); boom.boomEffect = Pf("BoomEffect"); boom.superBoomReadySound = Pf("ReadySound");
+        boom.moveSpeed = 5f; boom.countChangeDownTime = 0.5f;
         Box<BoxCollider2D>(Make("Floor", Vector3.zero, "Solid"), 20f, 1f, false);
         Engine.Step();
         Assert.Equal(1, Clones("ReadySound"));
@@ -836,7 +792,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.True(audio.enabled);
         Assert.Equal(1, anim.GetInteger("ActionStatus"));
         Engine.Step();
-        float v = rb.velocity.y;
+        var v = rb.velocity.y;
         Engine.Step();
         Assert.True(rb.velocity.y < v);
         Engine.Run(2f);
@@ -852,28 +808,20 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     Boss6P2_1Mode Form1()
     {
-        GameObject go = Make("Boss6P2_1Mode", V(10, 0));
+        var go = Make("Boss6P2_1Mode", V(10, 0));
         Make("Eyes").transform.SetParent(go.transform);
         GameObject.Find("Eyes").AddComponent<Animator>();
-        Boss6P2_1Mode boss = go.AddComponent<Boss6P2_1Mode>();
-        boss.isCloseEyes = boss.closeEyesChance = boss.isCloseEyesForSecondAttack = true;
-        boss.HP = 300f;
-        boss.countGunShootTime = 3f;
-        boss.countEyesShootTime = 2f;
-        boss.countEyesBullet = 3;
-        boss.bossGunBullet = Pf("GunBullet");
-        boss.bossEyesBullet = Pf("EyesBullet");
-        boss.bossGunShootPoint = Point("GunPoint", V(8, 0), go.transform);
+        var boss = go.AddComponent<Boss6P2_1Mode>();
+        boss.isCloseEyes = boss.closeEyesChance = boss.isCloseEyesForSecondAttack = true; boss.HP = 300f;
+        boss.countGunShootTime = 3f; boss.countEyesShootTime = 2f; boss.countEyesBullet = 3; boss.bossGunBullet = Pf("GunBullet");
+        boss.bossEyesBullet = Pf("EyesBullet"); boss.bossGunShootPoint = Point("GunPoint", V(8, 0), go.transform);
         boss.bossEyesShootPoint = Point("EyesPoint", V(9, 2), go.transform);
-        GameObject zone = Make("Form1Zone", V(10, 2));
+        var zone = Make("Form1Zone", V(10, 2));
         Box<BoxCollider2D>(zone, 2f, 2f);
         zone.AddComponent<Boss6P2_1Mode_AttackZone>().boss6P2_1Mode = go;
-        boss.bossAttackZone = zone;
-        boss.bossDeath = Pf("Form1Death");
-        boss.bossDeathNoSound = Pf("Form1DeathNoSound");
+        boss.bossAttackZone = zone; boss.bossDeath = Pf("Form1Death"); boss.bossDeathNoSound = Pf("Form1DeathNoSound");
         boss.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("DeathPoint" + i, V(10, i), go.transform)).ToArray();
-        boss.bossZoneGroupDeath = Make("Form1ZoneGroup");
-        boss.boss6P2_GoTo2Mode = Pf("GoTo2Mode");
+        boss.bossZoneGroupDeath = Make("Form1ZoneGroup"); boss.boss6P2_GoTo2Mode = Pf("GoTo2Mode");
         Make("MiniBossZoneMusic").AddComponent<MiniBossZoneMusic>();
         return boss;
     }
@@ -882,10 +830,10 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void FinalBossForm1FiresGunVolleysAndOpensItsEyesForTwoEyeVolleys()
     {
         P1(Vector3.zero);
-        Boss6P2_1Mode boss = Form1();
+        var boss = Form1();
         boss.isON = true;
-        Animator eyes = GameObject.Find("Eyes").GetComponent<Animator>();
-        GameObject zone = GameObject.Find("Form1Zone");
+        var eyes = GameObject.Find("Eyes").GetComponent<Animator>();
+        var zone = GameObject.Find("Form1Zone");
         Engine.Run(1.9f);
         Assert.True(eyes.GetBool("isCloseEyes"));
         Assert.Equal("Untagged", zone.tag);
@@ -911,12 +859,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalBossForm1HPFollowsDifficultyGoesCrazyAtAThirdAndDiesIntoTheSecondForm()
     {
-        Player p = P1(Vector3.zero);
-        Player2P p2 = P2(Vector3.zero);
-        DontDestroyPlayerSelected state = State(1, 1);
-        Boss6P2_1Mode boss = Form1();
-        boss.countEyesShootTime = 0.1f;
-        boss.isON = true;
+        var p = P1(Vector3.zero);
+        var p2 = P2(Vector3.zero);
+        var state = State(1, 1);
+        var boss = Form1();
+        boss.countEyesShootTime = 0.1f; boss.isON = true;
         Engine.Run(0.2f);
         Assert.Equal(600f, boss.HP);
         Assert.Equal(11.5f, boss.countGunShootTime);
@@ -945,32 +892,26 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void Form1GunBulletsArcLeftThenFallAndDieWhenShotOrWithTheBoss()
     {
-        Player p = P1(V(-20, 0));
-        Boss6P2_1Mode boss = Form1();
-        GameObject prefab = Pf("GunBullet");
+        var p = P1(V(-20, 0));
+        var boss = Form1();
+        var prefab = Pf("GunBullet");
         prefab.tag = "Enemy";
         prefab.AddComponent<Rigidbody2D>().gravityScale = 0f;
         prefab.AddComponent<BoxCollider2D>().isTrigger = true;
-        Boss6P2_1Mode_Bullet b = prefab.AddComponent<Boss6P2_1Mode_Bullet>();
-        b.HP = 2;
-        b.moveSpeed = 2f;
-        b.jumpHeight = 3f;
-        b.gravity = 5f;
-        b.bulletDeath = Pf("GunBulletDeath");
-        boss.bossGunBullet = prefab;
-        boss.countGunShootTime = 0.1f;
-        boss.isON = true;
+        var b = prefab.AddComponent<Boss6P2_1Mode_Bullet>();
+        b.HP = 2; b.moveSpeed = 2f; b.jumpHeight = 3f; b.gravity = 5f; b.bulletDeath = Pf("GunBulletDeath");
+        boss.bossGunBullet = prefab; boss.countGunShootTime = 0.1f; boss.isON = true;
         Engine.Run(0.12f);
         boss.isON = false;
         Engine.Step();
-        Boss6P2_1Mode_Bullet[] bullets = Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>();
+        var bullets = Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>();
         Assert.Equal(9, bullets.Length);
         Assert.All(bullets, x => Assert.Equal(new Vector2(-x.moveSpeed, x.jumpHeight), x.GetComponent<Rigidbody2D>().velocity));
         Engine.Run(1.1f);
         Assert.All(bullets, x => Assert.True(x.nowDown && x.GetComponent<Rigidbody2D>().velocity.x == 0f && x.GetComponent<Rigidbody2D>().velocity.y < 0f));
         Shot("Bullet", 2, bullets[0].transform.position);
         Step(2);
-        int killed = 9 - Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>().Length;
+        var killed = 9 - Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>().Length;
         Assert.InRange(killed, 1, 8);
         Assert.Equal(killed, Clones("GunBulletDeath"));
         Assert.Equal(2 * killed, p.score);   // +1 for the hit, +1 for the kill
@@ -983,13 +924,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void Form1EyeBulletsDriftStopAndGoSlowDownInCrazyModeAndGoWithTheBoss()
     {
-        Boss6P2_1Mode boss = Form1();
-        GameObject go = Make("EyesBullet", Vector3.zero);
-        Rigidbody2D rb = Body(go);
-        Boss6P2_1Mode_EyesBullet b = go.AddComponent<Boss6P2_1Mode_EyesBullet>();
-        b.moveSpeed = 2f;
-        b.moveDownSpeed = 1f;
-        b.countChangeTime = 0.5f;
+        var boss = Form1();
+        var go = Make("EyesBullet", Vector3.zero);
+        var rb = Body(go);
+        var b = go.AddComponent<Boss6P2_1Mode_EyesBullet>();
+        b.moveSpeed = 2f; b.moveDownSpeed = 1f; b.countChangeTime = 0.5f;
         Engine.Step();
         Assert.Equal(new Vector2(-2f, -1f), rb.velocity);
         Engine.Run(0.5f);
@@ -1007,34 +946,27 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void Form1To2CutSceneFadesWalksTeleportsAndStartsTheSecondForm()
     {
-        Player p = P1(V(0, 0));
-        Player2P p2 = P2(V(-1, 0));
+        var p = P1(V(0, 0));
+        var p2 = P2(V(-1, 0));
         p.isDeath = true;
-        p2.isDeath2P = true;
-        p2.transform.localScale = V(-1, 1, 1);
-        CameraControllerState6 cam = Cam(V(5, 1, -10));
-        GameObject black = Make("BlackColor");
+        p2.isDeath2P = true; p2.transform.localScale = V(-1, 1, 1);
+        var cam = Cam(V(5, 1, -10));
+        var black = Make("BlackColor");
         black.AddComponent<SpriteRenderer>();
-        BlackColorUse fade = black.AddComponent<BlackColorUse>();
-        fade.changeSpeed = 1f;
-        fade.isStopChange = true;
-        CameraShakeComeBack back = Make("ComeBack").AddComponent<CameraShakeComeBack>();
-        GameObject music = Make("Boss6P2_2ModeMusic");
+        var fade = black.AddComponent<BlackColorUse>();
+        fade.changeSpeed = 1f; fade.isStopChange = true;
+        var back = Make("ComeBack").AddComponent<CameraShakeComeBack>();
+        var music = Make("Boss6P2_2ModeMusic");
         music.AddComponent<AudioSource>().enabled = false;
         music.AddComponent<Boss6P2_2ModeMusic>();
-        Boss6P2_2Mode form2 = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
+        var form2 = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
         form2.enabled = false;
         Make("Part2Objects").AddComponent<DeleteS6_Part2>();
-        GameObject go = Make("GoTo2Mode");
-        Boss6P2_1ModeTo2Mode cut = go.AddComponent<Boss6P2_1ModeTo2Mode>();
-        cut.loadingStatus = 1;
-        cut.countColorChangeTime = 0.5f;
-        cut.canGoDelayTime = 0.5f;
-        cut.playerMoveSpeed = 2f;
-        cut.player2PMoveSpeed = 3f;
-        cut.playerLastStartPoint = Point("LastStart", V(200, 4, 2));
-        cut.cameraLastStartPoint = Point("LastCamera", V(210, 5, 2));
-        cut.Boss6P2_2ModeReadySound = Pf("ReadySound");
+        var go = Make("GoTo2Mode");
+        var cut = go.AddComponent<Boss6P2_1ModeTo2Mode>();
+        cut.loadingStatus = 1; cut.countColorChangeTime = 0.5f; cut.canGoDelayTime = 0.5f; cut.playerMoveSpeed = 2f;
+        cut.player2PMoveSpeed = 3f; cut.playerLastStartPoint = Point("LastStart", V(200, 4, 2));
+        cut.cameraLastStartPoint = Point("LastCamera", V(210, 5, 2)); cut.Boss6P2_2ModeReadySound = Pf("ReadySound");
         cut.blackColorPIC = Make("BlackPic");
         Engine.Step();
         Assert.Equal(Vector3.one, p2.transform.localScale);
@@ -1068,15 +1000,10 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static Boss6P2_2ModeJumpBullet JumpBullets()
     {
-        Boss6P2_2ModeJumpBullet j = Make("JumpBulletCreator").AddComponent<Boss6P2_2ModeJumpBullet>();
-        j.jumpBulletL = Pf("JumpL");
-        j.jumpBulletR = Pf("JumpR");
-        j.crazyJumpBulletL = Pf("CrazyJumpL");
-        j.crazyJumpBulletR = Pf("CrazyJumpR");
-        j.L_Point = Point("LPoint", V(-1, 0));
-        j.R_Point = Point("RPoint", V(1, 0));
-        j.countBulletTime = 0.2f;
-        j.countBulletFinishTime = 3;
+        var j = Make("JumpBulletCreator").AddComponent<Boss6P2_2ModeJumpBullet>();
+        j.jumpBulletL = Pf("JumpL"); j.jumpBulletR = Pf("JumpR"); j.crazyJumpBulletL = Pf("CrazyJumpL");
+        j.crazyJumpBulletR = Pf("CrazyJumpR"); j.L_Point = Point("LPoint", V(-1, 0)); j.R_Point = Point("RPoint", V(1, 0));
+        j.countBulletTime = 0.2f; j.countBulletFinishTime = 3;
         return j;
     }
 
@@ -1092,9 +1019,8 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(3, Clones("JumpL"));
         Assert.Equal(0, Count("JumpBulletCreator"));
 
-        Boss6P2_2Mode boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
-        boss.enabled = false;
-        boss.crazyMode = true;
+        var boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
+        boss.enabled = false; boss.crazyMode = true;
         JumpBullets();
         Engine.Run(0.5f);
         Assert.Equal(4, Clones("CrazyJumpR"));   // every T/2, counted past it: 6 frames
@@ -1106,10 +1032,10 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static T HideBullet<T>(Vector3 pos) where T : MonoBehaviour
     {
-        GameObject go = Make(typeof(T).Name, pos, "Enemy");
+        var go = Make(typeof(T).Name, pos, "Enemy");
         Body(go);
         Box<BoxCollider2D>(go, 0.3f, 0.3f);
-        T b = go.AddComponent<T>();
+        var b = go.AddComponent<T>();
         if (b is Boss6P2_2ModeHideAttackBulletL l) { l.HP = 2; l.moveSpeed = 2f; l.jumpHeight = 3f; l.gravity = 5f; l.bulletDeath = Pf("HideBulletDeath"); }
         if (b is Boss6P2_2ModeHideAttackBulletR r) { r.HP = 2; r.moveSpeed = 2f; r.jumpHeight = 3f; r.gravity = 5f; r.bulletDeath = Pf("HideBulletDeath"); }
         return b;
@@ -1118,10 +1044,10 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void HideAttackBulletsArcLeftOrRightThenFallAndDieFromShots()
     {
-        Player p = P1(V(-30, 0));
+        var p = P1(V(-30, 0));
         State(1, 0);
-        Boss6P2_2ModeHideAttackBulletL l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(V(0, 0));
-        Boss6P2_2ModeHideAttackBulletR r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(V(0, 10));
+        var l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(V(0, 0));
+        var r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(V(0, 10));
         Rigidbody2D lb = l.GetComponent<Rigidbody2D>(), rb = r.GetComponent<Rigidbody2D>();
         Engine.Step();
         Assert.Equal(1, l.HP);
@@ -1131,7 +1057,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Run(1.1f);
         Assert.Equal(0f, lb.velocity.x);
         Assert.True(rb.velocity.y < 0f);
-        float vy = rb.velocity.y;
+        var vy = rb.velocity.y;
         Engine.Step();
         Assert.True(rb.velocity.y < vy);
         Shot("Bullet", 1, l.transform.position);
@@ -1146,21 +1072,19 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         State(0, 0);
         Box<BoxCollider2D>(Make("LastBossZonePlace", Vector3.zero), 40f, 1f);
-        Quaternion down = Quaternion.Euler(0f, 0f, 180f);
-        GameObject a = Make("Ice01", V(-5, 10));
+        var down = Quaternion.Euler(0f, 0f, 180f);
+        var a = Make("Ice01", V(-5, 10));
         a.transform.rotation = down;
-        Rigidbody2D ab = Body(a);
+        var ab = Body(a);
         Box<BoxCollider2D>(a, 0.3f, 0.3f);
-        Boss6P2_2ModeIceBullet01 ice1 = a.AddComponent<Boss6P2_2ModeIceBullet01>();
-        ice1.moveSpeed = 0.5f;
-        ice1.IceBulletDeath = Pf("IceDeath");
-        GameObject b = Make("Ice02", V(5, 10));
+        var ice1 = a.AddComponent<Boss6P2_2ModeIceBullet01>();
+        ice1.moveSpeed = 0.5f; ice1.IceBulletDeath = Pf("IceDeath");
+        var b = Make("Ice02", V(5, 10));
         b.transform.rotation = down;
-        Rigidbody2D bb = Body(b);
+        var bb = Body(b);
         Box<BoxCollider2D>(b, 0.3f, 0.3f);
-        Boss6P2_2ModeIceBullet02 ice2 = b.AddComponent<Boss6P2_2ModeIceBullet02>();
-        ice2.moveSpeed = 6f;
-        ice2.IceBulletDeath = Pf("IceDeath");
+        var ice2 = b.AddComponent<Boss6P2_2ModeIceBullet02>();
+        ice2.moveSpeed = 6f; ice2.IceBulletDeath = Pf("IceDeath");
         Engine.Step();
         Assert.Equal(0.1f, ice1.moveSpeed, 3);
         Assert.Equal(5f, ice2.moveSpeed);
@@ -1178,13 +1102,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void AssaultEffectMirrorsBoss7AndIsWhiteTwoTimesInThree()
     {
-        Boss7 boss7 = Make("Boss7").AddComponent<Boss7>();
-        boss7.enabled = false;
-        boss7.transform.localScale = V(-1, 1, 1);
+        var boss7 = Make("Boss7").AddComponent<Boss7>();
+        boss7.enabled = false; boss7.transform.localScale = V(-1, 1, 1);
         Animator[] first = null;
         for (int i = 0; i < 60; i++)
         {
-            GameObject fx = Make("AssaultEffect");
+            var fx = Make("AssaultEffect");
             fx.transform.localScale = V(2, 1, 1);
             Make("White").transform.SetParent(fx.transform);
             Make("Black").transform.SetParent(fx.transform);
@@ -1193,12 +1116,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
             first = first ?? fx.GetComponentsInChildren<Animator>();
         }
         Engine.Step();
-        AssaultEffect[] effects = Object.FindObjectsOfType<AssaultEffect>();
+        var effects = Object.FindObjectsOfType<AssaultEffect>();
         Assert.All(effects, e => Assert.Equal(-2f, e.transform.localScale.x));
         Assert.All(effects, e => Assert.Equal(e.transform.GetChild(0).GetComponent<Animator>().GetBool("isWhite"), e.transform.GetChild(1).GetComponent<Animator>().GetBool("isWhite")));
-        int white = effects.Count(e => e.transform.GetChild(0).GetComponent<Animator>().GetBool("isWhite"));
+        var white = effects.Count(e => e.transform.GetChild(0).GetComponent<Animator>().GetBool("isWhite"));
         Assert.InRange(white, 30, 50);
-        bool before = first[0].GetBool("isWhite");
+        var before = first[0].GetBool("isWhite");
         Engine.Run(0.2f);
         Assert.Equal(before, first[0].GetBool("isWhite"));
     }
@@ -1213,7 +1136,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static GameObject Arena(string name, Vector3 pos, Vector2 size, string tag, bool trigger)
     {
-        GameObject go = Make(name, pos, tag);
+        var go = Make(name, pos, tag);
         go.layer = 9;
         Box<BoxCollider2D>(go, size.x, size.y, trigger);
         return go;
@@ -1224,55 +1147,35 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Arena("LastBossZonePlace", Vector3.zero, new Vector2(20f, 1f), "OneWay", true);
         Arena("LastZoneWallL", V(-8, 3), new Vector2(1f, 8f), "Solid", false);
         Arena("LastZoneWallR", V(8, 3), new Vector2(1f, 8f), "Solid", false);
-        Vector3 at = V(2, 1.5f);
-        GameObject go = Make("Boss6P2_2Mode", at);
+        var at = V(2, 1.5f);
+        var go = Make("Boss6P2_2Mode", at);
         Body(go);
         Box<BoxCollider2D>(go, 2f, 2f);
         Make("Body").transform.SetParent(go.transform);
         GameObject.Find("Body").AddComponent<Animator>();
-        Boss6P2_2Mode b = go.AddComponent<Boss6P2_2Mode>();
+        var b = go.AddComponent<Boss6P2_2Mode>();
         b.groundSensor = Point("GroundSensor", at + V(0, -1.1f), go.transform);
         b.wallSensor = Point("WallSensor", at + V(-1.1f, 0), go.transform);
-        b.trunBackSensor = Point("TurnBackSensor", at + V(1.1f, 0), go.transform);
-        b.groundAndWall = 1 << 9;
-        b.HP = 3000f;
+        b.trunBackSensor = Point("TurnBackSensor", at + V(1.1f, 0), go.transform); b.groundAndWall = 1 << 9; b.HP = 3000f;
         b.eyesAttackChance = true;
         b.countOpeningEyesTime = b.countOpenedEyesTime = b.countClosingEyesTime = b.countClosedEyesTime = 0.5f;
-        b.afterEyesAttackDelayTime = 3f;
-        b.moveSpeed = 6f;
-        b.jumpMoveSpeed = 3f;
-        b.jumpHeight = 6f;
-        b.gravity = 20f;
-        b.countTouchWallDelayTime = 0.5f;
-        b.afterJumpActionDelayTime = 0.5f;
-        b.EarthquakeSound = Pf("Earthquake");
+        b.afterEyesAttackDelayTime = 3f; b.moveSpeed = 6f; b.jumpMoveSpeed = 3f; b.jumpHeight = 6f; b.gravity = 20f;
+        b.countTouchWallDelayTime = 0.5f; b.afterJumpActionDelayTime = 0.5f; b.EarthquakeSound = Pf("Earthquake");
         b.cameraShake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
         b.cameraShake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
-        b.jumpBulletCreator = Pf("JumpBulletCreator");
-        b.hideAttackMovePositionL = Point("HideL", V(-5, 1.5f));
+        b.jumpBulletCreator = Pf("JumpBulletCreator"); b.hideAttackMovePositionL = Point("HideL", V(-5, 1.5f));
         b.hideAttackMovePositionR = Point("HideR", V(5, 1.5f));
-        b.eyesLaserShootPoint = Point("LaserPoint", at + Vector3.up, go.transform);
-        b.eyesLaserBulletL = Pf("EyesLaserL");
+        b.eyesLaserShootPoint = Point("LaserPoint", at + Vector3.up, go.transform); b.eyesLaserBulletL = Pf("EyesLaserL");
         b.eyesLaserBulletR = Pf("EyesLaserR");
         b.skyIceShootPoint = Enumerable.Range(0, 14).Select(i => Point("Sky" + i, V(i - 7f, 10))).ToArray();
-        b.iceBullet = Enumerable.Range(0, 6).Select(i => Pf("Ice" + i)).ToArray();
-        b.bossRoarSound = Pf("Roar");
-        b.countIceShootTime = 0.3f;
-        b.gunShootPoint = Point("GunPoint", at, go.transform);
-        b.hideAttackBulletL = Pf("HideBulletL");
-        b.hideAttackBulletR = Pf("HideBulletR");
-        b.countHideAttackTime = 0.3f;
-        b.runningEffectL = b.runningEffectR = b.jumpingEffectL = b.jumpingEffectR = Pf("Shadow");
-        b.countShadowTime = 0.1f;
-        b.HP75_Sound = Pf("HP75");
-        b.HP50_Sound = Pf("HP50");
-        b.bossDeathEffect = Pf("Form2DeathFx");
+        b.iceBullet = Enumerable.Range(0, 6).Select(i => Pf("Ice" + i)).ToArray(); b.bossRoarSound = Pf("Roar");
+        b.countIceShootTime = 0.3f; b.gunShootPoint = Point("GunPoint", at, go.transform);
+        b.hideAttackBulletL = Pf("HideBulletL"); b.hideAttackBulletR = Pf("HideBulletR"); b.countHideAttackTime = 0.3f;
+        b.runningEffectL = b.runningEffectR = b.jumpingEffectL = b.jumpingEffectR = Pf("Shadow"); b.countShadowTime = 0.1f;
+        b.HP75_Sound = Pf("HP75"); b.HP50_Sound = Pf("HP50"); b.bossDeathEffect = Pf("Form2DeathFx");
         b.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("Fx" + i, at, go.transform)).ToArray();
-        b.bossDeathL = Pf("Form2DeathL");
-        b.bossDeathR = Pf("Form2DeathR");
-        b.finishMusicForFinishGame = Pf("EndingMusic");
-        b.finishMusicGoToStage7 = Pf("Stage7Music");
-        b.leaveDoor = Pf("LeaveDoor");
+        b.bossDeathL = Pf("Form2DeathL"); b.bossDeathR = Pf("Form2DeathR"); b.finishMusicForFinishGame = Pf("EndingMusic");
+        b.finishMusicGoToStage7 = Pf("Stage7Music"); b.leaveDoor = Pf("LeaveDoor");
         b.leavePoint = Point("LeavePoint", V(6, 1.5f));
         Box<BoxCollider2D>(Make("GetBossStart", at), 0.5f, 0.5f);
         return b;
@@ -1281,9 +1184,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalBossForm2StartsOnItsMarkerThenChargesIntoTheWallAndWalksBack()
     {
-        Boss6P2_2Mode boss = Form2();
-        Rigidbody2D rb = boss.GetComponent<Rigidbody2D>();
-        Animator anim = GameObject.Find("Body").GetComponent<Animator>();
+        var boss = Form2();
+        var rb = boss.GetComponent<Rigidbody2D>();
+        var anim = GameObject.Find("Body").GetComponent<Animator>();
         Engine.Step();
         Assert.True(boss.isON);
         Assert.Equal("Boss6P2_2ModeMainON", boss.name);
@@ -1311,11 +1214,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalBossForm2JumpTurnsAtTheWallAndLandingFiresTheBulletSpawner()
     {
-        Boss6P2_2Mode boss = Form2();
+        var boss = Form2();
         boss.transform.position = V(-5, 1.5f);
         GameObject.Find("GetBossStart").transform.position = boss.transform.position;
         boss.gravity = 2f;
-        Rigidbody2D rb = boss.GetComponent<Rigidbody2D>();
+        var rb = boss.GetComponent<Rigidbody2D>();
         Engine.Run(0.46f);
         SeedFor((8, r => r >= 3 && r <= 5), (5, r => r < 2));
         Engine.Run(0.06f);
@@ -1338,7 +1241,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     Boss6P2_2Mode EyesOpen(params (int max, System.Func<int, bool> pass)[] attack)
     {
-        Boss6P2_2Mode boss = Form2();
+        var boss = Form2();
         Engine.Run(0.46f);
         SeedFor(new[] { (8, (System.Func<int, bool>)(r => r < 3)) }.Concat(attack).ToArray());
         Engine.Run(0.06f);
@@ -1351,13 +1254,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalBossForm2OpensItsEyesFiresTheLaserSpawnerThenClosesThem()
     {
-        GameObject laser = Pf("EyesLaserL");
-        Boss6P2_2ModeEyesBullet spawner = laser.AddComponent<Boss6P2_2ModeEyesBullet>();
-        spawner.eyesLaserBullet = Pf("EyesLaser");
-        spawner.shootDelayTime = 0.3f;
-        Boss6P2_2Mode boss = Form2();
+        var laser = Pf("EyesLaserL");
+        var spawner = laser.AddComponent<Boss6P2_2ModeEyesBullet>();
+        spawner.eyesLaserBullet = Pf("EyesLaser"); spawner.shootDelayTime = 0.3f;
+        var boss = Form2();
         boss.eyesLaserBulletL = laser;
-        Animator anim = GameObject.Find("Body").GetComponent<Animator>();
+        var anim = GameObject.Find("Body").GetComponent<Animator>();
         Engine.Run(0.46f);
         SeedFor((8, r => r < 3), (8, r => r < 3));
         Engine.Run(0.06f);
@@ -1381,7 +1283,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalBossForm2IceAndHideAttacks()
     {
-        Boss6P2_2Mode boss = EyesOpen((8, r => r > 5));
+        var boss = EyesOpen((8, r => r > 5));
         Engine.Run(0.5f);
         Assert.Equal(1, Clones("Roar"));
         Assert.True(boss.iceShootON);
@@ -1411,9 +1313,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     GameObject Form2Zone<T>(Boss6P2_2Mode boss, string name, Vector3 pos) where T : MonoBehaviour
     {
-        GameObject zone = Make(name, pos);
+        var zone = Make(name, pos);
         Box<BoxCollider2D>(zone, 1f, 1f);
-        T z = zone.AddComponent<T>();
+        var z = zone.AddComponent<T>();
         if (z is Boss6P2_2ModeEyesAttackZone e) e.boss6P2_2Mode = boss.gameObject;
         if (z is Boss6P2_2ModeFaceAttackZone f) f.boss6P2_2Mode = boss.gameObject;
         return zone;
@@ -1422,16 +1324,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalBossForm2IsHitThroughEyesAndFacePassesItsHPStagesAndOpensTheWayToStage7()
     {
-        Player p = P1(V(-20, 0));
-        DontDestroyPlayerSelected state = State(1, 1);
+        var p = P1(V(-20, 0));
+        var state = State(1, 1);
         state.checkPlayersLife = 5;
-        GameObject music = Make("Boss6P2_2ModeMusic");
+        var music = Make("Boss6P2_2ModeMusic");
         music.AddComponent<Boss6P2_2ModeMusic>();
-        Boss6P2_2Mode boss = Form2();
+        var boss = Form2();
         GameObject.Find("GetBossStart").SetActive(false);
-        Animator anim = GameObject.Find("Body").GetComponent<Animator>();
-        GameObject eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, "EyesZone", V(0, 20));
-        GameObject face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, "FaceZone", V(0, 30));
+        var anim = GameObject.Find("Body").GetComponent<Animator>();
+        var eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, "EyesZone", V(0, 20));
+        var face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, "FaceZone", V(0, 30));
         Engine.Step();
         Assert.Equal(4500f, boss.HP);
         Assert.Equal("Untagged", eyes.tag);
@@ -1470,7 +1372,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
             Engine.Reset();
             if (difficulty >= 0) State(difficulty, 1).checkPlayersLife = lives;
             if (twoPlayers) P2(Vector3.zero);
-            Boss6P2_2Mode boss = Form2();
+            var boss = Form2();
             Engine.Step();
             boss.HP = 0f;
             Engine.Step();
