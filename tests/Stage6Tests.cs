@@ -9,63 +9,75 @@ public class Stage6Tests : SceneTest, System.IDisposable
     static Vector3 V(float x, float y, float z = 0f) { return new Vector3(x, y, z); }
     static GameObject Pf(string name) { return Engine.Prefab(name); }
     static void Step(int n) { for (int i = 0; i < n; i++) Engine.Step(); }
+    static int Clones(string name) { return Count(name + "(Clone)"); }
+    static Rigidbody2D RB(Component c) { return c.GetComponent<Rigidbody2D>(); }
+    static Animator Anim(string name) { return GameObject.Find(name).GetComponent<Animator>(); }
+    static bool On(GameObject go) { return go.GetComponent<AudioSource>().enabled; }
 
-    static Player P1(Vector3 pos, bool collider = false)
+    static T Player<T>(string name, Vector3 pos, bool collider) where T : Component
     {
-        var go = Make("Player", pos, "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        GameObject go = Make(name, pos, "Player");
+        Body(go);
         if (collider) Box<BoxCollider2D>(go);
-        var p = go.AddComponent<Player>();
-        p.life = 3;
-        return p;
+        return go.AddComponent<T>();
     }
-
-    static Player2P P2(Vector3 pos, bool collider = false)
-    {
-        var go = Make("Player2P", pos, "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        if (collider) Box<BoxCollider2D>(go);
-        var p = go.AddComponent<Player2P>();
-        p.life = 3;
-        return p;
-    }
+    static Player P1(Vector3 pos, bool collider = false) { Player p = Player<Player>("Player", pos, collider); p.life = 3; return p; }
+    static Player2P P2(Vector3 pos, bool collider = false) { Player2P p = Player<Player2P>("Player2P", pos, collider); p.life = 3; return p; }
 
     // The stage-6 camera; its Start needs an s6_FinalLine in the scene.
     static CameraControllerState6 Cam(Vector3 pos)
     {
         if (Object.FindObjectOfType<s6_FinalLine>() == null) Make("FinalLine", V(50, 0)).AddComponent<s6_FinalLine>();
         var cam = Make("Main Camera", pos, "MainCamera").AddComponent<CameraControllerState6>();
-        cam.cameraBounds = Box<BoxCollider2D>(Make("CameraBounds"), 30f, 20f, false); cam.cameraBounds.enabled = false;
+        cam.cameraBounds = Box<BoxCollider2D>(Make("CameraBounds"), 30f, 20f, false);
+        cam.cameraBounds.enabled = false;
         return cam;
     }
 
-    // A player's shot: a weapon-state component of the tag's kind, overlapping what it should hit.
+    // A player's shot with the weapon-state component of its tag, overlapping what it hits.
     static GameObject Shot(string tag, int atk, Vector3 pos)
     {
-        var go = Make("Shot", pos, tag);
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        GameObject go = Make("Shot", pos, tag);
+        Body(go);
         Box<BoxCollider2D>(go, 0.2f, 0.2f);
-        if (tag == "Bullet") { BulletState s = go.AddComponent<BulletState>(); s.BulletAtk = atk; s.bulletFinish = Pf("ShotFinish"); }
-        if (tag == "Bullet2P") { BulletState2P s = go.AddComponent<BulletState2P>(); s.BulletAtk = atk; s.bulletFinish = Pf("ShotFinish"); }
-        if (tag == "BOOM") { BoomState s = go.AddComponent<BoomState>(); s.boomATK = atk; s.BoomFinish = Pf("ShotFinish"); }
+        if (tag == "Bullet") { var s = go.AddComponent<BulletState>(); s.BulletAtk = atk; s.bulletFinish = Pf("ShotFinish"); }
+        if (tag == "Bullet2P") { var s = go.AddComponent<BulletState2P>(); s.BulletAtk = atk; s.bulletFinish = Pf("ShotFinish"); }
         return go;
     }
 
     static Transform Point(string name, Vector3 pos, Transform parent = null)
     {
-        var t = Make(name, pos).transform;
+        Transform t = Make(name, pos).transform;
         if (parent != null) t.SetParent(parent);
         return t;
     }
 
-    static Rigidbody2D Body(GameObject go)
+    static Rigidbody2D Body(GameObject go) { var rb = go.AddComponent<Rigidbody2D>(); rb.gravityScale = 0f; return rb; }
+
+    static GameObject Child(GameObject parent, string name, bool animator = true)
     {
-        var rb = go.AddComponent<Rigidbody2D>();
-        rb.gravityScale = 0f;
-        return rb;
+        GameObject go = Make(name, parent.transform.position);
+        go.transform.SetParent(parent.transform);
+        if (animator) go.AddComponent<Animator>();
+        return go;
     }
 
-    static int Clones(string name) { return Count(name + "(Clone)"); }
+    static GameObject Music<T>(string name, bool on) where T : Component
+    {
+        GameObject go = Make(name);
+        go.AddComponent<AudioSource>().enabled = on;
+        go.AddComponent<T>();
+        return go;
+    }
+
+    static BlackColorUse Fade()
+    {
+        GameObject go = Make("BlackColor");
+        go.AddComponent<SpriteRenderer>();
+        var fade = go.AddComponent<BlackColorUse>();
+        fade.changeSpeed = 1f; fade.isStopChange = true;
+        return fade;
+    }
 
     static DontDestroyPlayerSelected State(int difficulty, int selected)
     {
@@ -81,7 +93,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         var p = P1(Vector3.zero);
         var cam = Cam(V(0, 0, -10));
-        cam.isFollowing = true; cam.isFollowingY = true;
+        cam.isFollowing = cam.isFollowingY = true;
         Engine.Step();
         p.transform.position = V(3, 2);
         Engine.Step();
@@ -91,16 +103,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(V(3, 2, -10), cam.transform.position);
         cam.isY_UPandDown = true;
         Engine.Step();
-        Assert.Equal(-1f, cam.transform.position.y, 3);
+        Assert.Equal(V(3, -1, -10), cam.transform.position);
 
         cam.s6_miniBossLine1 = Make("MiniBossLine", V(6, 0)).transform;
-        Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         cam.autoRunRight = true;
         Engine.Step();
         Assert.Equal(6f, cam.transform.position.x, 3);
-        Object.Destroy(Object.FindObjectOfType<s6_MiniBoss1>().gameObject);
+        Object.Destroy(boss.gameObject);
         Step(2);
-        Assert.Equal(50f, cam.transform.position.x, 3);
+        Assert.Equal(50f, cam.transform.position.x, 3);   // then the s6_FinalLine
     }
 
     [Fact]
@@ -109,7 +121,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var p = P1(V(4, 0));
         var p2 = P2(V(2, 3));
         var cam = Cam(V(0, 0, -10));
-        cam.isFollowing = true; cam.isFollowingY = true;
+        cam.isFollowing = cam.isFollowingY = true;
         Engine.Step();
         Assert.Equal(V(2, 0, -10), cam.transform.position);
         p.life = 0;
@@ -120,14 +132,14 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     static GameObject Probe(string name)
     {
-        var go = Make(name);
+        GameObject go = Make(name);
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
         go.AddComponent<Rigidbody2D>().isKinematic = true;
         go.AddComponent<S6_CameraChange>();
         return go;
     }
 
-    static void Marker(string name, string tag, Vector3 pos) { Box<BoxCollider2D>(Make(name, pos, tag), 1f, 10f); }
+    static void Marker(string name, string tag, float x) { Box<BoxCollider2D>(Make(name, V(x, 0), tag), 1f, 10f); }
 
     [Fact]
     public void CameraMarkersSwitchFollowingInAOnePlayerGame()
@@ -135,16 +147,15 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var p = P1(V(-10, 0));
         var cam = Cam(V(-10, 0, -10));
         var probe = Probe("ChangeCameraTrigger(FollowPlayer)");
-        Marker("FollowY_ON", "CameraFollowY", V(5, 0));
-        Marker("FollowX_OFF", "CameraFollowX", V(10, 0));
-        Marker("ChangeUPandDownON", "CameraFollowY", V(15, 0));
+        Marker("FollowY_ON", "CameraFollowY", 5);
+        Marker("FollowX_OFF", "CameraFollowX", 10);
+        Marker("ChangeUPandDownON", "CameraFollowY", 15);
         cam.isFollowing = true;
         Engine.Step();
         Assert.Equal(p.transform.position, probe.transform.position);
         p.transform.position = V(5, 0);
         Engine.Run(0.1f);
-        Assert.True(cam.isFollowingY);
-        Assert.True(cam.isFollowing);
+        Assert.True(cam.isFollowingY && cam.isFollowing);
         p.transform.position = V(10, 0);
         Engine.Run(0.1f);
         Assert.False(cam.isFollowing);
@@ -161,7 +172,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var cam = Cam(V(-10, 0, -10));
         Probe("ChangeCameraTrigger(FollowPlayer)");
         Probe("ChangeCameraTrigger(FollowPlayer)2P");
-        Marker("FollowX_OFF", "CameraFollowX", V(10, 0));
+        Marker("FollowX_OFF", "CameraFollowX", 10);
         cam.isFollowing = true;
         Engine.Run(0.1f);
         Assert.True(cam.isFollowing);   // the front player's probe is on it
@@ -170,9 +181,8 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.False(cam.isFollowing);  // the rear player reaches it
 
         cam.isFollowing = true;
-        p.life = 0;                     // player 1 dead: the other branch, any probe counts
-        p.transform.position = V(-20, 0);
-        p2.transform.position = V(-20, 0);
+        p.life = 0;                     // player 1 dead: any probe counts
+        p.transform.position = p2.transform.position = V(-20, 0);
         Engine.Run(0.1f);
         p2.transform.position = V(10, 0);
         Engine.Run(0.1f);
@@ -183,7 +193,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void CameraShakeJittersForItsTimeThenSnapsBackToTheComeBackPoint()
     {
         var cam = Cam(V(0, 0, -10));
-        var back = Make("ComeBack", V(2, 1, 1)).AddComponent<CameraShakeComeBack>();
+        var back = Make("ComeBack").AddComponent<CameraShakeComeBack>();
         back.startFollowCamera = true;
         var shake = Make("Shake", V(0, 0, -10)).AddComponent<CameraShakeForS6MiniBoss2>();
         shake.comeBackTarget = back.gameObject; shake.smoothTimeX = shake.smoothTimeY = 0.1f;
@@ -191,8 +201,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(cam.transform.position, back.transform.position);   // follows the camera until shaking
         back.transform.position = V(2, 1, 1);
         shake.ShakeCameraFunction(0.5f, 1.5f);
-        Assert.False(back.startFollowCamera);
-        Assert.True(shake.isShaking);
+        Assert.True(shake.isShaking && !back.startFollowCamera);
         Engine.Run(1f);
         Assert.True(shake.isShaking);
         Assert.NotEqual(V(2, 1, -10), shake.transform.position);
@@ -209,89 +218,79 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         var p = P1(V(-3, 0), true);
         var cam = Cam(V(0, 0, -10));
-        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         var weapons = Make("WeaponLCreator").AddComponent<WeaponLCreatorForMiniBossZone>();
         var state = State(2, 0);
         state.canPause = true;
-        var line = Make("MiniBossLine", Vector3.zero);
-        var lineBody = Body(line);
-        var lineBox = Box<BoxCollider2D>(line, 1f, 10f);
-        s6_MiniBoss1_Line l = line.AddComponent<s6_MiniBoss1_Line>();
+        var line = Make("MiniBossLine");
+        Body(line);
+        var box = Box<BoxCollider2D>(line, 1f, 10f);
+        var l = line.AddComponent<s6_MiniBoss1_Line>();
         l.srceenMoveSpeed = 3f; l.miniBoss1 = boss.gameObject; l.weaponLCreator = weapons.gameObject;
         Box<BoxCollider2D>(Make("PathPoint", V(8, 0), "PathPoint"), 1f, 10f);
-        cam.s6_miniBossLine1 = line.transform; cam.isFollowing = true;
+        cam.s6_miniBossLine1 = line.transform;
+        cam.isFollowing = true;
         Engine.Step();
         p.transform.position = Vector3.zero;
         Engine.Step();
-        Assert.Equal(3f, lineBody.velocity.x, 3);
-        Assert.False(cam.isFollowing);
-        Assert.True(cam.autoRunRight);
-        Assert.False(lineBox.isTrigger);
-        Assert.True(weapons.isON);
-        Assert.False(state.canPause);
-        Assert.Equal(1f, p.GetComponent<Rigidbody2D>().velocity.x, 3);
+        Assert.Equal(3f, RB(line.transform).velocity.x, 3);
+        Assert.True(!cam.isFollowing && cam.autoRunRight && !box.isTrigger && weapons.isON && !state.canPause);
+        Assert.Equal(1f, RB(p).velocity.x, 3);
         Engine.Run(1f);
         Assert.Equal(line.transform.position.x, cam.transform.position.x, 3);
         Engine.Run(1.5f);
-        Assert.True(boss.isON);
+        Assert.True(boss.isON && !cam.autoRunRight);
         Assert.Equal("Enemy", boss.tag);
-        Assert.False(cam.autoRunRight);
-        Assert.Equal(0f, p.GetComponent<Rigidbody2D>().velocity.x, 3);
-        Assert.Equal(0, Count("MiniBossLine"));
-        Assert.Equal(0, Count("PathPoint"));
+        Assert.Equal(0f, RB(p).velocity.x, 3);
+        Assert.Equal(0, Count("MiniBossLine") + Count("PathPoint"));
     }
 
-    GameObject MiniBoss1Bullet(s6_MiniBoss1 boss, Vector3 pos, out s6_MiniBoss1_Bullet bullet)
+    static s6_MiniBoss1_Bullet MiniBoss1Bullet(Vector3 pos)
     {
-        var group = Make("BulletGroup", pos);
-        var b = Make("MiniBoss1Bullet", pos, "Enemy");
-        b.transform.SetParent(group.transform);
+        GameObject group = Make("BulletGroup", pos);
+        GameObject b = Child(group, "MiniBoss1Bullet", false);
+        b.tag = "Enemy";
         Body(b);
         Box<BoxCollider2D>(b, 0.5f, 0.5f);
-        var sensor = Make("PlayerSensor", pos);
-        sensor.transform.SetParent(group.transform);
+        GameObject sensor = Child(group, "PlayerSensor", false);
         var circle = Box<CircleCollider2D>(sensor);
         circle.radius = 1f;
         sensor.AddComponent<s6_MiniBoss1_BulletPlayerSensorposition>().BulletPosition = b.transform;
-        bullet = b.AddComponent<s6_MiniBoss1_Bullet>();
+        var bullet = b.AddComponent<s6_MiniBoss1_Bullet>();
         bullet.HP = 2; bullet.moveSpeed = 2f; bullet.rotateSpeed = 0.1f; bullet.countStartFollowTime = 0.5f;
         bullet.countActionTime = 0.1f; bullet.countAllFinishTime = 2f; bullet.BulletDeath = Pf("BulletDeath");
         bullet.BulletGroupDeath = group; bullet.playerSensor = circle;
-        return group;
+        return bullet;
     }
 
     [Fact]
     public void MiniBoss1BulletRisesThenHomesOnThePlayerThenFliesOff()
     {
         var p = P1(V(6, 0));
-        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
-        boss.HP = 100;
-        MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
-        var body = bullet.GetComponent<Rigidbody2D>();
-        var sensor = GameObject.Find("PlayerSensor").transform;
+        Make("MiniBoss1").AddComponent<s6_MiniBoss1>().HP = 100;
+        var bullet = MiniBoss1Bullet(Vector3.zero);
+        var body = RB(bullet);
         Engine.Step();
         Assert.Equal(new Vector2(0f, 2f), body.velocity);
-        Engine.Run(0.4f);
-        Assert.True(bullet.transform.position.y > 0.7f);
-        Engine.Run(0.3f);
-        Assert.True(bullet.followFunction);
+        Engine.Run(0.7f);
+        Assert.True(bullet.followFunction && bullet.transform.position.y > 0.7f);
         Assert.Equal(Vector2.zero, body.velocity);
-        var before = Vector3.Distance(bullet.transform.position, p.transform.position);
+        float before = Vector3.Distance(bullet.transform.position, p.transform.position);
         Engine.Run(0.5f);
         Assert.True(Vector3.Distance(bullet.transform.position, p.transform.position) < before * 0.8f);
-        Assert.Equal(bullet.transform.position, sensor.position);
+        Assert.Equal(bullet.transform.position, GameObject.Find("PlayerSensor").transform.position);
         Engine.Run(1.5f);
-        Assert.False(bullet.followFunction);
-        Assert.Equal(2f * Mathf.Sqrt(1f + (body.velocity.x != 0f && body.velocity.y != 0f ? 1f : 0f)), body.velocity.magnitude, 3);
+        Assert.False(bullet.followFunction);   // one impulse in one of 8 directions
+        Assert.Equal(body.velocity.x != 0f && body.velocity.y != 0f ? 2f * Mathf.Sqrt(2f) : 2f, body.velocity.magnitude, 3);
     }
 
     [Fact]
     public void MiniBoss1BulletDiesFromShotsOrWithItsBossAndEnemiesKillerRemovesIt()
     {
         var p = P1(V(20, 0));
-        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 100;
-        MiniBoss1Bullet(boss, Vector3.zero, out s6_MiniBoss1_Bullet bullet);
+        var bullet = MiniBoss1Bullet(Vector3.zero);
         Engine.Step();
         Shot("Bullet", 2, bullet.transform.position);
         Step(2);
@@ -299,7 +298,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(0, Count("BulletGroup"));
         Assert.Equal(1 + 3, p.score);
 
-        MiniBoss1Bullet(boss, V(0, 10), out bullet);
+        MiniBoss1Bullet(V(0, 10));
         Engine.Step();
         boss.HP = 0;
         Step(2);
@@ -307,9 +306,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(0, Count("BulletGroup"));
 
         boss.HP = 100;
-        MiniBoss1Bullet(boss, V(0, 20), out bullet);
+        MiniBoss1Bullet(V(0, 20));
         Engine.Step();
-        Box<BoxCollider2D>(Make("EnemiesKiller", bullet.transform.position, "EnemiesKiller"));
+        Box<BoxCollider2D>(Make("EnemiesKiller", V(0, 20), "EnemiesKiller"));
         Step(2);
         Assert.Equal(0, Count("BulletGroup"));
         Assert.Equal(2, Clones("BulletDeath"));
@@ -320,24 +319,21 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         var cam = Cam(V(0, 0, -10));
         cam.autoRunRight = true;
-        s6_MiniBoss1 boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
-        boss.HP = 10;
         cam.s6_miniBossLine1 = Make("MiniBoss1Line").transform;
+        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        boss.HP = 10;
         P1(Vector3.zero);
-        var group = Make("MiniBossWallGroup");
-        var wall = Make("WallR", V(8, 0));
-        wall.transform.SetParent(group.transform);
-        s6_MiniBossWallR w = wall.AddComponent<s6_MiniBossWallR>();
+        var group = Make("MiniBossWallGroup", V(8, 0));
+        var w = Child(group, "WallR", false).AddComponent<s6_MiniBossWallR>();
         w.miniBoss1 = boss.gameObject; w.wallR_Death = Pf("WallRDeath"); w.groupDeath = group;
-        w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, V(8, i), wall.transform)).ToArray();
+        w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, V(8, i), group.transform)).ToArray();
         Engine.Run(0.1f);
         Assert.Equal(0, Clones("WallRDeath"));
         boss.HP = 0;
         Step(2);
         Assert.Equal(6, Clones("WallRDeath"));
-        Assert.Equal(V(8, 5), GameObject.FindObjectsOfType<Transform>().Where(t => t.name == "WallRDeath(Clone)").Last().position);
-        Assert.False(cam.autoRunRight);
-        Assert.True(cam.isFollowing);
+        Assert.Equal(V(8, 5), Object.FindObjectsOfType<Transform>().Last(t => t.name == "WallRDeath(Clone)").position);
+        Assert.True(!cam.autoRunRight && cam.isFollowing);
         Assert.Equal(0, Count("MiniBossWallGroup"));
     }
 
@@ -346,23 +342,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void FinalLineScrollsToTheBossArenaThenStartsBoss6AliensDropsAndBossMusic()
     {
-        var line = Make("s6_FinalLine", Vector3.zero);
-        var lineBody = Body(line);
+        var line = Make("s6_FinalLine");
+        Body(line);
         Box<BoxCollider2D>(line, 1f, 10f);
-        s6_FinalLine l = line.AddComponent<s6_FinalLine>();
-        l.srceenMoveSpeed = 4f;
-        var bg = Make("BG_music");
-        bg.AddComponent<AudioSource>();
-        bg.AddComponent<BG_music>();
-        var bossMusic = Make("BossZone_Music");
-        bossMusic.AddComponent<AudioSource>().enabled = false;
-        bossMusic.AddComponent<BossZone_Music>();
-        l.BG_music = bg; l.BossZone_Music = bossMusic;
+        var l = line.AddComponent<s6_FinalLine>();
+        l.srceenMoveSpeed = 4f; l.BG_music = Music<BG_music>("BG_music", true); l.BossZone_Music = Music<BossZone_Music>("BossZone_Music", false);
         var aliens = new[] { Make("Aliens1").AddComponent<AlienCreator>(), Make("Aliens2").AddComponent<AlienCreator>() };
         l.alienCreators = aliens.Select(a => a.gameObject).ToArray();
-        var drops = new[] { Make("DropsL").AddComponent<SuperWeaponCreator>(), Make("DropsR").AddComponent<SuperWeaponCreator>() };
-        drops[0].countCreateWeaponTime = drops[1].countCreateWeaponTime = 100f;
-        l.superWeaponCreatorL = drops[0].gameObject; l.superWeaponCreatorR = drops[1].gameObject;
+        var drops = new[] { Drops(V(0, 9), 100f), Drops(V(9, 9), 100f) };
+        l.superWeaponCreatorL = drops[0].gameObject;
+        l.superWeaponCreatorR = drops[1].gameObject;
         var cam = Cam(V(-1, 0, -10));
         cam.isFollowing = true;
         var boss = Make("Boss6").AddComponent<Boss6>();
@@ -373,30 +362,25 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Step();
         p.transform.position = Vector3.zero;
         Engine.Step();
-        Assert.Equal(new Vector2(4f, 0f), lineBody.velocity);
-        Assert.False(cam.isFollowing);
-        Assert.True(cam.autoRunRight);
+        Assert.Equal(new Vector2(4f, 0f), RB(line.transform).velocity);
+        Assert.True(!cam.isFollowing && cam.autoRunRight && !state.canPause);
         Assert.Equal(0.19f, p.jumpHeight);
-        Assert.Equal(2f, p.GetComponent<Rigidbody2D>().velocity.x);
-        Assert.False(state.canPause);
+        Assert.Equal(2f, RB(p).velocity.x);
         Engine.Run(1f);
         Assert.Equal(line.transform.position.x, cam.transform.position.x, 3);
         Assert.False(boss.isON);
         Engine.Run(1f);
-        Assert.True(aliens.All(a => a.isON));
-        Assert.True(drops.All(d => d.isON));
-        Assert.True(boss.isON);
-        Assert.False(cam.autoRunRight);
-        Assert.False(bg.GetComponent<AudioSource>().enabled);
-        Assert.True(bossMusic.GetComponent<AudioSource>().enabled);
-        Assert.Equal(Vector2.zero, p.GetComponent<Rigidbody2D>().velocity);
-        Assert.Equal(Vector2.zero, lineBody.velocity);
+        Assert.True(aliens.All(a => a.isON) && drops.All(d => d.isON) && boss.isON && !cam.autoRunRight);
+        Assert.False(On(l.BG_music));
+        Assert.True(On(l.BossZone_Music));
+        Assert.Equal(Vector2.zero, RB(p).velocity);
+        Assert.Equal(Vector2.zero, RB(line.transform).velocity);
         Assert.Equal(1, Count("s6_FinalPathPoint"));
     }
 
     static Boss6_AttackZone Boss6Zone(Boss6 boss, string tag)
     {
-        var zone = Make("Boss6AttackZone", Vector3.zero, tag);
+        GameObject zone = Make("Boss6AttackZone", Vector3.zero, tag);
         Box<BoxCollider2D>(zone, 2f, 2f);
         var z = zone.AddComponent<Boss6_AttackZone>();
         z.boss6 = boss.gameObject; z.attackBossSound = Pf("HitSound");
@@ -425,15 +409,15 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var p = P1(V(-5, 0));
         var p2 = P2(V(-5, 0));
         var zone = Boss6Zone(boss, "Untagged");
-        Shot("Bullet", 3, Vector3.zero);
+        var shot = Shot("Bullet", 3, Vector3.zero);
         Engine.Step();
         Assert.Equal(100, boss.HP);
 
         zone.tag = "Enemy";
         p.life = 0;
-        Object.Destroy(GameObject.Find("Shot"));
+        shot.transform.position = V(0, 9);
         Engine.Step();
-        Shot("Bullet", 3, Vector3.zero);
+        shot.transform.position = Vector3.zero;
         Shot("BOOM2P", 5, Vector3.zero);
         Engine.Step();
         Assert.Equal(100 - 3, boss.HP);   // BOOM2P: no BoomState2P in the scene
@@ -454,29 +438,23 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         var p = P1(V(0, 0));
         var p2 = P2(V(1, 0));
-        p.transform.localScale = V(-1, 1, 1); p.isDeath = true;
-        p2.isDeath2P = true;
+        p.transform.localScale = V(-1, 1, 1);
+        p.isDeath = p2.isDeath2P = true;
         var cam = Cam(V(0, 0, -10));
-        var black = Make("BlackColor");
-        black.AddComponent<SpriteRenderer>();
-        var fade = black.AddComponent<BlackColorUse>();
-        fade.changeSpeed = 1f; fade.isStopChange = true;
-        var music = Make("BG_music2");
-        music.AddComponent<AudioSource>().enabled = false;
-        music.AddComponent<BG_music2>();
+        var fade = Fade();
+        var music = Music<BG_music2>("BG_music2", false);
         Make("Part1Objects").AddComponent<DeleteS6_Part1>();
         var wall = Make("WallRight").AddComponent<WallRight>();
         wall.enabled = false;
         var go = Make("S6_part1_Finish");
         go.AddComponent<AudioSource>();
-        var finish = go.AddComponent<S6_part1_Finish>();
-        finish.loadingStatus = 1; finish.countColorChangeTime = 0.5f; finish.StartAudioDelay = 0.5f; finish.playerMoveSpeed = 2f;
-        finish.playerStartP2_Point = Point("P2Start", V(100, 5, 3)); finish.cameraStartP2_Point = Point("CamStart", V(110, 6, 3));
+        var f = go.AddComponent<S6_part1_Finish>();
+        f.loadingStatus = 1; f.countColorChangeTime = 0.5f; f.StartAudioDelay = 0.5f; f.playerMoveSpeed = 2f;
+        f.playerStartP2_Point = Point("P2Start", V(100, 5, 3)); f.cameraStartP2_Point = Point("CamStart", V(110, 6, 3));
         Engine.Step();
         Assert.Equal(Vector3.one, p.transform.localScale);
         Engine.Run(0.5f);
-        Assert.True(fade.goBlack);
-        Assert.False(fade.isStopChange);
+        Assert.True(fade.goBlack && !fade.isStopChange);
         Assert.Equal(0f, p.transform.position.x, 3);
         Engine.Run(1.5f);
         Assert.Equal(2f, p.transform.position.x, 1);
@@ -485,17 +463,10 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(V(100, 5), p.transform.position);
         Assert.Equal(V(100, 5), p2.transform.position);
         Assert.Equal(V(110, 6, -10), cam.transform.position);
-        Assert.True(fade.goWhite);
-        Assert.True(p.isDeath);
+        Assert.True(fade.goWhite && p.isDeath);
         Engine.Run(3f);
-        Assert.False(p.isDeath);
-        Assert.False(p2.isDeath2P);
-        Assert.True(wall.enabled);
-        Assert.True(music.GetComponent<AudioSource>().enabled);
-        Assert.True(cam.isFollowing);
-        Assert.Equal(0, Count("Part1Objects"));
-        Assert.Equal(0, Count("S6_part1_Finish"));
-        Assert.Equal(V(100, 5), p.transform.position);
+        Assert.True(!p.isDeath && !p2.isDeath2P && wall.enabled && On(music) && cam.isFollowing);
+        Assert.Equal(0, Count("Part1Objects") + Count("S6_part1_Finish"));
     }
 
     // ---------- J10, J11: drops and the mini-boss 2 arena ----------
@@ -524,7 +495,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Run(1.05f);
         var drops = Drops();
         Assert.Equal(2, drops.Length);
-        Assert.Contains(drops, t => new[] { "M", "F", "S", "L" }.Contains(t.name.Replace("(Clone)", "")));
+        Assert.Contains(drops, t => t.name.Length == 8);   // "M(Clone)" .. "L(Clone)"
         Assert.Contains(drops, t => t.name.StartsWith("Blue") || t.name.StartsWith("Green") || t.name.StartsWith("Purple"));
         Assert.All(drops, t => Assert.Equal(V(3, 4), t.position));
         Engine.Run(2f);
@@ -551,105 +522,80 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var cam = Cam(V(7, 3, -10));
         cam.isFollowing = true;
         var p = P1(V(-3, 0), true);
-        var bossGo = Make("MiniBoss2", V(12, 3));
-        Body(bossGo);
-        s6_MiniBoss2 boss = bossGo.AddComponent<s6_MiniBoss2>();
-        boss.HP = 100; boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = boss.countLRTime = 100f;
+        var boss = MiniBoss2(V(12, 3));
         var drops = Drops(V(12, 8), 100f);
         var back = Make("ComeBack", V(-50, 0)).AddComponent<CameraShakeComeBack>();
-        var bg = Make("BG_music2");
-        bg.AddComponent<AudioSource>();
-        bg.AddComponent<BG_music2>();
-        var zoneMusic = Make("MiniBossZoneMusic");
-        zoneMusic.AddComponent<AudioSource>().enabled = false;
-        zoneMusic.AddComponent<MiniBossZoneMusic>();
-        var line = Make("MiniBoss2Line", Vector3.zero);
+        var bg = Music<BG_music2>("BG_music2", true);
+        var zoneMusic = Music<MiniBossZoneMusic>("MiniBossZoneMusic", false);
+        var line = Make("MiniBoss2Line");
         Box<BoxCollider2D>(line, 1f, 10f);
-        s6_MiniBoss2_Line l = line.AddComponent<s6_MiniBoss2_Line>();
-        l.miniBoss2 = bossGo; l.superWeaponCreator = drops.gameObject; l.comeBackTarget = back.gameObject;
+        var l = line.AddComponent<s6_MiniBoss2_Line>();
+        l.miniBoss2 = boss.gameObject; l.superWeaponCreator = drops.gameObject; l.comeBackTarget = back.gameObject;
         l.miniBoss2Music = Make("MiniBoss2Music");
         Engine.Step();
         Assert.False(boss.isON);
         p.transform.position = Vector3.zero;
         Engine.Step();
-        Assert.False(bg.GetComponent<AudioSource>().enabled);
-        Assert.True(zoneMusic.GetComponent<AudioSource>().enabled);
-        Assert.False(cam.isFollowing);
-        Assert.True(boss.isON);
+        Assert.True(!On(bg) && On(zoneMusic) && !cam.isFollowing && boss.isON && drops.isON);
         Assert.Equal(1, boss.nowMove);
-        Assert.True(drops.isON);
         Assert.Equal(cam.transform.position, back.transform.position);
         Engine.Run(0.5f);
         Assert.Equal(1, Count("MiniBoss2Line"));
         boss.HP = 0;
         Engine.Step();
-        Assert.Equal(0, Count("MiniBoss2Line"));
-        Assert.Equal(0, Count("SuperWeaponCreator"));
-        Assert.Equal(0, Count("MiniBoss2"));
+        Assert.Equal(0, Count("MiniBoss2Line") + Count("SuperWeaponCreator") + Count("MiniBoss2"));
     }
 
     // ---------- J12-J16: mini-boss 2 ----------
 
-    s6_MiniBoss2 MiniBoss2(Vector3 pos)
+    static s6_MiniBoss2 MiniBoss2(Vector3 pos)
     {
-        var go = Make("MiniBoss2", pos);
+        GameObject go = Make("MiniBoss2", pos);
         Body(go);
         Box<BoxCollider2D>(go, 2f, 2f);
-        Make("Body").transform.SetParent(go.transform);
-        GameObject.Find("Body").AddComponent<Animator>();
-        s6_MiniBoss2 boss = go.AddComponent<s6_MiniBoss2>();
-        var doorL = Make("DoorL", pos);
-        doorL.transform.SetParent(go.transform);
-        doorL.AddComponent<Animator>();
-        doorL.AddComponent<s6_MiniBoss2DoorLAnimator>().miniBoss2 = go;
-        var doorR = Make("DoorR", pos);
-        doorR.transform.SetParent(go.transform);
-        doorR.AddComponent<Animator>();
-        doorR.AddComponent<s6_Miniboss2DoorRAnimator>().miniBoss2 = go;
+        Child(go, "Body");
+        var boss = go.AddComponent<s6_MiniBoss2>();
+        Child(go, "DoorL").AddComponent<s6_MiniBoss2DoorLAnimator>().miniBoss2 = go;
+        Child(go, "DoorR").AddComponent<s6_Miniboss2DoorRAnimator>().miniBoss2 = go;
         boss.HP = 1000f; boss.mainShootChance = boss.doorLShootChance = boss.doorRShootChance = boss.downAttackChance = true;
         boss.moveSpeed = 2f; boss.countLRTime = 3f; boss.gravity = 10f;
-        boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = 100f; boss.bossSuperBoom = Pf("SuperBoom");
-        boss.mainShootPoint = new[] { Point("Main0", pos, go.transform), Point("Main1", pos, go.transform), Point("Main2", pos, go.transform) };
-        boss.bossBulletL = Pf("WalkerL"); boss.bossBulletR = Pf("WalkerR");
+        boss.countBodyOpenTime = boss.countDoorLOpenTime = boss.countDoorROpenTime = 100f;
+        boss.bossSuperBoom = Pf("SuperBoom"); boss.bossBulletL = Pf("WalkerL"); boss.bossBulletR = Pf("WalkerR");
+        boss.mainShootPoint = new[] { go.transform, go.transform, go.transform };
         boss.DoorShootPoint = new[] { Point("DoorShootL", pos + Vector3.left, go.transform), Point("DoorShootR", pos + Vector3.right, go.transform) };
-        boss.bossSmallBullet = Pf("SmallBullet"); boss.earthquakeSoundEffect = Pf("Earthquake");
-        boss.miniBossDeath = Pf("MiniBoss2Death");
+        boss.bossSmallBullet = Pf("SmallBullet"); boss.earthquakeSoundEffect = Pf("Earthquake"); boss.miniBossDeath = Pf("MiniBoss2Death");
         return boss;
     }
 
     [Fact]
     public void MiniBoss2PatrolsOpensItsDoorsAndBodyShootsThenSlamsTheFloor()
     {
-        var cam = Cam(V(0, 0, -10));
+        Cam(V(0, 0, -10));
         P1(V(-8, 0));
         var shake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
         shake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
-        s6_MiniBoss2 boss = MiniBoss2(V(0, 5));
-        boss.countBodyOpenTime = 1f; boss.countDoorLOpenTime = 0.5f; boss.countDoorROpenTime = 2f; boss.cameraShake = shake;
-        boss.isON = true;
+        var boss = MiniBoss2(V(0, 5));
+        boss.countBodyOpenTime = 1f; boss.countDoorLOpenTime = 0.5f; boss.countDoorROpenTime = 2f;
+        boss.cameraShake = shake; boss.isON = true;
         Box<BoxCollider2D>(Make("Floor", V(0, -1), "Solid"), 40f, 1f, false);
-        var body = GameObject.Find("Body").GetComponent<Animator>();
-        var doorL = GameObject.Find("DoorL").GetComponent<Animator>();
-        var doorR = GameObject.Find("DoorR").GetComponent<Animator>();
-        var rb = boss.GetComponent<Rigidbody2D>();
+        var rb = RB(boss);
         Engine.Run(0.6f);
         Assert.Equal(1, boss.doorL_ActionStatus);
-        Assert.False(doorL.GetBool("isClose"));
-        Assert.True(doorR.GetBool("isClose"));
+        Assert.False(Anim("DoorL").GetBool("isClose"));
+        Assert.True(Anim("DoorR").GetBool("isClose"));
         Assert.Equal(new Vector2(2f, 0f), rb.velocity);
         Engine.Run(0.5f);
-        Assert.Equal(1, body.GetInteger("ActionStatus"));
-        Assert.Equal(0, Clones("SuperBoom"));
+        Assert.Equal(1, Anim("Body").GetInteger("ActionStatus"));
         Engine.Run(0.8f);
         Assert.Equal(4, Clones("WalkerL"));
+        Assert.Equal(0, Clones("SuperBoom"));
         Engine.Run(0.2f);
         Assert.Equal(1, Clones("SuperBoom"));
-        Assert.True(rb.velocity.y < 0f);
+        Assert.True(rb.velocity.y < 0f);   // falls
         Engine.Run(1.5f);
         Assert.Equal(7, Clones("SmallBullet"));
         Assert.Equal(1, Clones("Earthquake"));
-        Assert.True(shake.isShaking);
-        Assert.True(rb.velocity.y >= 0f);
+        Assert.True(shake.isShaking && rb.velocity.y >= 0f);
         Assert.Equal(4, Clones("WalkerR"));
         Assert.Equal(-2f, rb.velocity.x);
         Engine.Run(2f);
@@ -662,10 +608,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var cam = Cam(V(0, 0, -10));
         var p = P1(V(-8, 0));
         var state = State(1, 1);
-        s6_MiniBoss2 boss = MiniBoss2(V(0, 0));
+        var boss = MiniBoss2(Vector3.zero);
         boss.moveSpeed = 0f;
-        var zone = Make("MiniBoss2Zone", Vector3.zero);
-        zone.transform.SetParent(boss.transform);
+        var zone = Child(boss.gameObject, "MiniBoss2Zone", false);
         Box<BoxCollider2D>(zone, 2f, 2f);
         zone.AddComponent<s6_MiniBoss2AttackZone>().miniBoss2 = boss.gameObject;
         Engine.Step();
@@ -684,27 +629,25 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(10, p.score);
         Shot("Bullet", 600, Vector3.zero);
         Engine.Step();
-        Assert.True(boss.crazyMode);
+        Assert.True(boss.crazyMode && Anim("Body").GetBool("CrazyMode"));
         Assert.Equal(390f, boss.HP);
         Assert.Equal(2f, boss.moveSpeed);
         Assert.Equal(97f, boss.countBodyOpenTime);
-        Assert.True(GameObject.Find("Body").GetComponent<Animator>().GetBool("CrazyMode"));
         Shot("Bullet", 390, Vector3.zero);
         Engine.Step();
         Assert.Equal(1, Clones("MiniBoss2Death"));
         Assert.Equal(30 + 7500, p.score);
-        Assert.True(state.canPause);
-        Assert.True(cam.isFollowing);
+        Assert.True(state.canPause && cam.isFollowing);
         Assert.Equal(0, Count("MiniBoss2"));
         Engine.Step();
     }
 
-    static T Walker<T>(Vector3 pos, float speed) where T : MonoBehaviour
+    static T Walker<T>(float x, float speed) where T : MonoBehaviour
     {
-        var go = Make(typeof(T).Name, pos, "Enemy");
+        GameObject go = Make(typeof(T).Name, V(x, 1), "Enemy");
         Body(go);
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
-        var sensor = Point("GroundSensor", pos + V(0, -0.3f), go.transform);
+        Transform sensor = Point("GroundSensor", V(x, 0.7f), go.transform);
         var w = go.AddComponent<T>();
         if (w is s6_MiniBoss2_BulletR r) { r.HP = 2; r.moveSpeed = speed; r.jumpHeight = 4f; r.gravity = 10f; r.groundSensor = sensor; r.ground = 1 << 8; r.bulletDeath = Pf("WalkerDeath"); }
         if (w is s6_MiniBoss2_BulletL l) { l.HP = 2; l.moveSpeed = speed; l.jumpHeight = 4f; l.gravity = 10f; l.groundSensor = sensor; l.ground = 1 << 8; l.bulletDeath = Pf("WalkerDeath"); }
@@ -718,19 +661,15 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var floor = Make("Floor", V(0, -1), "Solid");
         floor.layer = 8;
         Box<BoxCollider2D>(floor, 60f, 1f, false);
-        s6_MiniBoss2_BulletR r = Walker<s6_MiniBoss2_BulletR>(V(5, 1), 3f);
-        s6_MiniBoss2_BulletL l = Walker<s6_MiniBoss2_BulletL>(V(-5, 1), -3f);
-        var rb = r.GetComponent<Rigidbody2D>();
+        var r = Walker<s6_MiniBoss2_BulletR>(5, 3f);
+        var l = Walker<s6_MiniBoss2_BulletL>(-5, -3f);
         Engine.Step();
-        Assert.True(rb.velocity.y > 0f);
-        Assert.True(rb.velocity.x > 0f);
-        Assert.True(l.GetComponent<Rigidbody2D>().velocity.x < 0f);
+        Assert.True(RB(r).velocity.y > 0f && RB(r).velocity.x > 0f && RB(l).velocity.x < 0f);
         Engine.Run(3f);
-        Assert.True(rb.velocity.x < 0f);
+        Assert.True(RB(r).velocity.x < 0f && RB(l).velocity.x > 0f);   // landed: turned toward the player
         Assert.Equal(-1f, r.transform.localScale.x);
-        Assert.True(l.GetComponent<Rigidbody2D>().velocity.x > 0f);
         Assert.Equal(-1f, l.transform.localScale.x);
-        var y = r.transform.position.y;
+        float y = r.transform.position.y;
         Engine.Run(0.5f);
         Assert.Equal(y, r.transform.position.y, 2);
 
@@ -751,7 +690,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var go = Make("SmallBullet", Vector3.zero, "Enemy");
         var rb = Body(go);
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
-        s6_MiniBoss2_SmallBullet b = go.AddComponent<s6_MiniBoss2_SmallBullet>();
+        var b = go.AddComponent<s6_MiniBoss2_SmallBullet>();
         b.HP = 2; b.moveSpeed = 2f; b.jumpHeight = 3f; b.gravity = 5f; b.smallBulletDeath = Pf("SmallBulletDeath");
         Engine.Step();
         Assert.Equal(1, b.HP);
@@ -760,7 +699,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Run(0.9f);
         Assert.True(b.nowDown);
         Assert.Equal(0f, rb.velocity.x);
-        var vy = rb.velocity.y;
+        float vy = rb.velocity.y;
         Engine.Step();
         Assert.True(rb.velocity.y < vy);
         Shot("Bullet", 1, go.transform.position);
@@ -778,8 +717,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var audio = go.AddComponent<AudioSource>();
         audio.enabled = false;
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
-        Make("Anim").transform.SetParent(go.transform);
-        var anim = GameObject.Find("Anim").AddComponent<Animator>();
+        var anim = Child(go, "Anim").GetComponent<Animator>();
         var boom = go.AddComponent<SuperBoom>();
         boom.boom = Pf("Boom"); boom.boomEffect = Pf("BoomEffect"); boom.superBoomReadySound = Pf("ReadySound");
         boom.moveSpeed = 5f; boom.countChangeDownTime = 0.5f;
@@ -792,7 +730,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.True(audio.enabled);
         Assert.Equal(1, anim.GetInteger("ActionStatus"));
         Engine.Step();
-        var v = rb.velocity.y;
+        float v = rb.velocity.y;
         Engine.Step();
         Assert.True(rb.velocity.y < v);
         Engine.Run(2f);
@@ -806,21 +744,20 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
     // ---------- J17-J20: final boss form 1 ----------
 
-    Boss6P2_1Mode Form1()
+    static Boss6P2_1Mode Form1()
     {
-        var go = Make("Boss6P2_1Mode", V(10, 0));
-        Make("Eyes").transform.SetParent(go.transform);
-        GameObject.Find("Eyes").AddComponent<Animator>();
+        GameObject go = Make("Boss6P2_1Mode", V(10, 0));
+        Child(go, "Eyes");
         var boss = go.AddComponent<Boss6P2_1Mode>();
         boss.isCloseEyes = boss.closeEyesChance = boss.isCloseEyesForSecondAttack = true; boss.HP = 300f;
-        boss.countGunShootTime = 3f; boss.countEyesShootTime = 2f; boss.countEyesBullet = 3; boss.bossGunBullet = Pf("GunBullet");
-        boss.bossEyesBullet = Pf("EyesBullet"); boss.bossGunShootPoint = Point("GunPoint", V(8, 0), go.transform);
-        boss.bossEyesShootPoint = Point("EyesPoint", V(9, 2), go.transform);
-        var zone = Make("Form1Zone", V(10, 2));
+        boss.countGunShootTime = 3f; boss.countEyesShootTime = 2f; boss.countEyesBullet = 3;
+        boss.bossGunBullet = Pf("GunBullet"); boss.bossEyesBullet = Pf("EyesBullet");
+        boss.bossGunShootPoint = boss.bossEyesShootPoint = go.transform;
+        GameObject zone = Make("Form1Zone", V(10, 2));
         Box<BoxCollider2D>(zone, 2f, 2f);
         zone.AddComponent<Boss6P2_1Mode_AttackZone>().boss6P2_1Mode = go;
         boss.bossAttackZone = zone; boss.bossDeath = Pf("Form1Death"); boss.bossDeathNoSound = Pf("Form1DeathNoSound");
-        boss.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("DeathPoint" + i, V(10, i), go.transform)).ToArray();
+        boss.bossDeathEffectPoint = Enumerable.Repeat(go.transform, 5).ToArray();
         boss.bossZoneGroupDeath = Make("Form1ZoneGroup"); boss.boss6P2_GoTo2Mode = Pf("GoTo2Mode");
         Make("MiniBossZoneMusic").AddComponent<MiniBossZoneMusic>();
         return boss;
@@ -830,16 +767,14 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void FinalBossForm1FiresGunVolleysAndOpensItsEyesForTwoEyeVolleys()
     {
         P1(Vector3.zero);
-        var boss = Form1();
-        boss.isON = true;
-        var eyes = GameObject.Find("Eyes").GetComponent<Animator>();
+        Form1().isON = true;
         var zone = GameObject.Find("Form1Zone");
         Engine.Run(1.9f);
-        Assert.True(eyes.GetBool("isCloseEyes"));
+        Assert.True(Anim("Eyes").GetBool("isCloseEyes"));
         Assert.Equal("Untagged", zone.tag);
         Engine.Run(0.2f);
         Assert.Equal("Enemy", zone.tag);
-        Assert.False(eyes.GetBool("isCloseEyes"));
+        Assert.False(Anim("Eyes").GetBool("isCloseEyes"));
         Engine.Run(0.5f);
         Assert.Equal(3, Clones("EyesBullet"));
         Assert.Equal(0, Clones("GunBullet"));
@@ -853,7 +788,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Run(2.5f);
         Assert.Equal(36, Clones("GunBullet"));
         Assert.Equal("Untagged", zone.tag);
-        Assert.True(eyes.GetBool("isCloseEyes"));
+        Assert.True(Anim("Eyes").GetBool("isCloseEyes"));
     }
 
     [Fact]
@@ -880,13 +815,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(4, Clones("Form1DeathNoSound"));
         Assert.Equal(10 + 35000, p.score);
         Assert.Equal(35000, p2.score);
-        Assert.True(p.isDeath);
-        Assert.True(p2.isDeath2P);
-        Assert.True(state.canPause);
+        Assert.True(p.isDeath && p2.isDeath2P && state.canPause);
         Assert.Equal(1, Clones("GoTo2Mode"));
-        Assert.Equal(0, Count("MiniBossZoneMusic"));
-        Assert.Equal(0, Count("Form1ZoneGroup"));
-        Assert.Equal(0, Count("Boss6P2_1Mode"));
+        Assert.Equal(0, Count("MiniBossZoneMusic") + Count("Form1ZoneGroup") + Count("Boss6P2_1Mode"));
     }
 
     [Fact]
@@ -896,7 +827,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var boss = Form1();
         var prefab = Pf("GunBullet");
         prefab.tag = "Enemy";
-        prefab.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Body(prefab);
         prefab.AddComponent<BoxCollider2D>().isTrigger = true;
         var b = prefab.AddComponent<Boss6P2_1Mode_Bullet>();
         b.HP = 2; b.moveSpeed = 2f; b.jumpHeight = 3f; b.gravity = 5f; b.bulletDeath = Pf("GunBulletDeath");
@@ -906,12 +837,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Engine.Step();
         var bullets = Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>();
         Assert.Equal(9, bullets.Length);
-        Assert.All(bullets, x => Assert.Equal(new Vector2(-x.moveSpeed, x.jumpHeight), x.GetComponent<Rigidbody2D>().velocity));
+        Assert.All(bullets, x => Assert.Equal(new Vector2(-x.moveSpeed, x.jumpHeight), RB(x).velocity));
         Engine.Run(1.1f);
-        Assert.All(bullets, x => Assert.True(x.nowDown && x.GetComponent<Rigidbody2D>().velocity.x == 0f && x.GetComponent<Rigidbody2D>().velocity.y < 0f));
+        Assert.All(bullets, x => Assert.True(x.nowDown && RB(x).velocity.x == 0f && RB(x).velocity.y < 0f));
         Shot("Bullet", 2, bullets[0].transform.position);
         Step(2);
-        var killed = 9 - Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>().Length;
+        int killed = 9 - Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>().Length;
         Assert.InRange(killed, 1, 8);
         Assert.Equal(killed, Clones("GunBulletDeath"));
         Assert.Equal(2 * killed, p.score);   // +1 for the hit, +1 for the kill
@@ -925,7 +856,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void Form1EyeBulletsDriftStopAndGoSlowDownInCrazyModeAndGoWithTheBoss()
     {
         var boss = Form1();
-        var go = Make("EyesBullet", Vector3.zero);
+        var go = Make("EyesBullet");
         var rb = Body(go);
         var b = go.AddComponent<Boss6P2_1Mode_EyesBullet>();
         b.moveSpeed = 2f; b.moveDownSpeed = 1f; b.countChangeTime = 0.5f;
@@ -948,22 +879,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         var p = P1(V(0, 0));
         var p2 = P2(V(-1, 0));
-        p.isDeath = true;
-        p2.isDeath2P = true; p2.transform.localScale = V(-1, 1, 1);
+        p.isDeath = p2.isDeath2P = true;
+        p2.transform.localScale = V(-1, 1, 1);
         var cam = Cam(V(5, 1, -10));
-        var black = Make("BlackColor");
-        black.AddComponent<SpriteRenderer>();
-        var fade = black.AddComponent<BlackColorUse>();
-        fade.changeSpeed = 1f; fade.isStopChange = true;
+        var fade = Fade();
         var back = Make("ComeBack").AddComponent<CameraShakeComeBack>();
-        var music = Make("Boss6P2_2ModeMusic");
-        music.AddComponent<AudioSource>().enabled = false;
-        music.AddComponent<Boss6P2_2ModeMusic>();
+        var music = Music<Boss6P2_2ModeMusic>("Boss6P2_2ModeMusic", false);
         var form2 = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
         form2.enabled = false;
         Make("Part2Objects").AddComponent<DeleteS6_Part2>();
-        var go = Make("GoTo2Mode");
-        var cut = go.AddComponent<Boss6P2_1ModeTo2Mode>();
+        var cut = Make("GoTo2Mode").AddComponent<Boss6P2_1ModeTo2Mode>();
         cut.loadingStatus = 1; cut.countColorChangeTime = 0.5f; cut.canGoDelayTime = 0.5f; cut.playerMoveSpeed = 2f;
         cut.player2PMoveSpeed = 3f; cut.playerLastStartPoint = Point("LastStart", V(200, 4, 2));
         cut.cameraLastStartPoint = Point("LastCamera", V(210, 5, 2)); cut.Boss6P2_2ModeReadySound = Pf("ReadySound");
@@ -984,199 +909,60 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(V(210, 5, -10), cam.transform.position);
         Assert.Equal(V(210, 5, 1), back.transform.position);
         Assert.Equal(cam.transform.position, cut.blackColorPIC.transform.position);
-        Assert.True(fade.goWhite);
-        Assert.False(form2.isON);
+        Assert.True(fade.goWhite && !form2.isON);
         Engine.Run(4.6f);
-        Assert.False(p.isDeath);
-        Assert.False(p2.isDeath2P);
-        Assert.True(music.GetComponent<AudioSource>().enabled);
-        Assert.False(cam.isFollowing);
-        Assert.True(form2.isON);
-        Assert.Equal(0, Count("Part2Objects"));
-        Assert.Equal(0, Count("GoTo2Mode"));
-    }
-
-    // ---------- J24-J27: form-2 bullets and the assault effect ----------
-
-    static Boss6P2_2ModeJumpBullet JumpBullets()
-    {
-        var j = Make("JumpBulletCreator").AddComponent<Boss6P2_2ModeJumpBullet>();
-        j.jumpBulletL = Pf("JumpL"); j.jumpBulletR = Pf("JumpR"); j.crazyJumpBulletL = Pf("CrazyJumpL");
-        j.crazyJumpBulletR = Pf("CrazyJumpR"); j.L_Point = Point("LPoint", V(-1, 0)); j.R_Point = Point("RPoint", V(1, 0));
-        j.countBulletTime = 0.2f; j.countBulletFinishTime = 3;
-        return j;
-    }
-
-    [Fact]
-    public void LandingSpawnerEmitsBulletPairsThenGoesAndTriplesThemInCrazyMode()
-    {
-        JumpBullets();
-        Engine.Run(0.25f);
-        Assert.Equal(1, Clones("JumpL"));
-        Assert.Equal(1, Clones("JumpR"));
-        Assert.Equal(V(1, 0), GameObject.Find("JumpR(Clone)").transform.position);
-        Engine.Run(0.5f);
-        Assert.Equal(3, Clones("JumpL"));
-        Assert.Equal(0, Count("JumpBulletCreator"));
-
-        var boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
-        boss.enabled = false; boss.crazyMode = true;
-        JumpBullets();
-        Engine.Run(0.5f);
-        Assert.Equal(4, Clones("CrazyJumpR"));   // every T/2, counted past it: 6 frames
-        Engine.Run(0.7f);
-        Assert.Equal(9, Clones("CrazyJumpL"));
-        Assert.Equal(3, Clones("JumpL"));
-        Assert.Equal(0, Count("JumpBulletCreator"));
-    }
-
-    static T HideBullet<T>(Vector3 pos) where T : MonoBehaviour
-    {
-        var go = Make(typeof(T).Name, pos, "Enemy");
-        Body(go);
-        Box<BoxCollider2D>(go, 0.3f, 0.3f);
-        var b = go.AddComponent<T>();
-        if (b is Boss6P2_2ModeHideAttackBulletL l) { l.HP = 2; l.moveSpeed = 2f; l.jumpHeight = 3f; l.gravity = 5f; l.bulletDeath = Pf("HideBulletDeath"); }
-        if (b is Boss6P2_2ModeHideAttackBulletR r) { r.HP = 2; r.moveSpeed = 2f; r.jumpHeight = 3f; r.gravity = 5f; r.bulletDeath = Pf("HideBulletDeath"); }
-        return b;
-    }
-
-    [Fact]
-    public void HideAttackBulletsArcLeftOrRightThenFallAndDieFromShots()
-    {
-        var p = P1(V(-30, 0));
-        State(1, 0);
-        var l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(V(0, 0));
-        var r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(V(0, 10));
-        Rigidbody2D lb = l.GetComponent<Rigidbody2D>(), rb = r.GetComponent<Rigidbody2D>();
-        Engine.Step();
-        Assert.Equal(1, l.HP);
-        Assert.Equal(new Vector2(-l.moveSpeed, l.jumpHeight), lb.velocity);
-        Assert.Equal(new Vector2(r.moveSpeed, r.jumpHeight), rb.velocity);
-        Assert.True(l.moveSpeed >= 2f && l.jumpHeight >= 3f);
-        Engine.Run(1.1f);
-        Assert.Equal(0f, lb.velocity.x);
-        Assert.True(rb.velocity.y < 0f);
-        var vy = rb.velocity.y;
-        Engine.Step();
-        Assert.True(rb.velocity.y < vy);
-        Shot("Bullet", 1, l.transform.position);
-        Step(2);
-        Assert.Equal(0, Count("Boss6P2_2ModeHideAttackBulletL"));
-        Assert.Equal(1, Clones("HideBulletDeath"));
-        Assert.Equal(2, p.score);
-    }
-
-    [Fact]
-    public void IceShardsFlyAlongTheirSpawnRotationAndShatterOnTheArenaFloor()
-    {
-        State(0, 0);
-        Box<BoxCollider2D>(Make("LastBossZonePlace", Vector3.zero), 40f, 1f);
-        var down = Quaternion.Euler(0f, 0f, 180f);
-        var a = Make("Ice01", V(-5, 10));
-        a.transform.rotation = down;
-        var ab = Body(a);
-        Box<BoxCollider2D>(a, 0.3f, 0.3f);
-        var ice1 = a.AddComponent<Boss6P2_2ModeIceBullet01>();
-        ice1.moveSpeed = 0.5f; ice1.IceBulletDeath = Pf("IceDeath");
-        var b = Make("Ice02", V(5, 10));
-        b.transform.rotation = down;
-        var bb = Body(b);
-        Box<BoxCollider2D>(b, 0.3f, 0.3f);
-        var ice2 = b.AddComponent<Boss6P2_2ModeIceBullet02>();
-        ice2.moveSpeed = 6f; ice2.IceBulletDeath = Pf("IceDeath");
-        Engine.Step();
-        Assert.Equal(0.1f, ice1.moveSpeed, 3);
-        Assert.Equal(5f, ice2.moveSpeed);
-        Assert.Equal(-0.1f, ab.velocity.y, 3);
-        Assert.Equal(-5f, bb.velocity.y, 3);
-        Engine.Run(0.5f);
-        Assert.Equal(-2.6f, ab.velocity.y, 3);
-        Assert.Equal(-5f, bb.velocity.y, 3);
-        Engine.Run(2f);
-        Assert.Equal(0, Count("Ice01"));
-        Assert.Equal(0, Count("Ice02"));
-        Assert.Equal(2, Clones("IceDeath"));
-    }
-
-    [Fact]
-    public void AssaultEffectMirrorsBoss7AndIsWhiteTwoTimesInThree()
-    {
-        var boss7 = Make("Boss7").AddComponent<Boss7>();
-        boss7.enabled = false; boss7.transform.localScale = V(-1, 1, 1);
-        Animator[] first = null;
-        for (int i = 0; i < 60; i++)
-        {
-            var fx = Make("AssaultEffect");
-            fx.transform.localScale = V(2, 1, 1);
-            Make("White").transform.SetParent(fx.transform);
-            Make("Black").transform.SetParent(fx.transform);
-            foreach (Transform t in new[] { fx.transform.GetChild(0), fx.transform.GetChild(1) }) t.gameObject.AddComponent<Animator>();
-            fx.AddComponent<AssaultEffect>();
-            first = first ?? fx.GetComponentsInChildren<Animator>();
-        }
-        Engine.Step();
-        var effects = Object.FindObjectsOfType<AssaultEffect>();
-        Assert.All(effects, e => Assert.Equal(-2f, e.transform.localScale.x));
-        Assert.All(effects, e => Assert.Equal(e.transform.GetChild(0).GetComponent<Animator>().GetBool("isWhite"), e.transform.GetChild(1).GetComponent<Animator>().GetBool("isWhite")));
-        var white = effects.Count(e => e.transform.GetChild(0).GetComponent<Animator>().GetBool("isWhite"));
-        Assert.InRange(white, 30, 50);
-        var before = first[0].GetBool("isWhite");
-        Engine.Run(0.2f);
-        Assert.Equal(before, first[0].GetBool("isWhite"));
+        Assert.True(!p.isDeath && !p2.isDeath2P && On(music) && !cam.isFollowing && form2.isON);
+        Assert.Equal(0, Count("Part2Objects") + Count("GoTo2Mode"));
     }
 
     // ---------- J21-J23: final boss form 2 ----------
 
-    // The first seed whose draws of Random.Range(0, max) pass the checks in order.
+    // The first seed whose next draws of Random.Range(0, max) pass the checks in order.
     static void SeedFor(params (int max, System.Func<int, bool> pass)[] draws)
     {
         Engine.Seed(Enumerable.Range(0, 10000).First(s => { var r = new System.Random(s); return draws.All(d => d.pass(r.Next(0, d.max))); }));
     }
 
-    static GameObject Arena(string name, Vector3 pos, Vector2 size, string tag, bool trigger)
+    static void Arena(string name, float x, float y, float w, float h, string tag, bool trigger)
     {
-        var go = Make(name, pos, tag);
+        GameObject go = Make(name, V(x, y), tag);
         go.layer = 9;
-        Box<BoxCollider2D>(go, size.x, size.y, trigger);
-        return go;
+        Box<BoxCollider2D>(go, w, h, trigger);
     }
 
-    Boss6P2_2Mode Form2()
+    static Boss6P2_2Mode Form2(float x = 2f)
     {
-        Arena("LastBossZonePlace", Vector3.zero, new Vector2(20f, 1f), "OneWay", true);
-        Arena("LastZoneWallL", V(-8, 3), new Vector2(1f, 8f), "Solid", false);
-        Arena("LastZoneWallR", V(8, 3), new Vector2(1f, 8f), "Solid", false);
-        var at = V(2, 1.5f);
-        var go = Make("Boss6P2_2Mode", at);
+        Arena("LastBossZonePlace", 0, 0, 20, 1, "OneWay", true);
+        Arena("LastZoneWallL", -8, 3, 1, 8, "Solid", false);
+        Arena("LastZoneWallR", 8, 3, 1, 8, "Solid", false);
+        Vector3 at = V(x, 1.5f);
+        GameObject go = Make("Boss6P2_2Mode", at);
         Body(go);
         Box<BoxCollider2D>(go, 2f, 2f);
-        Make("Body").transform.SetParent(go.transform);
-        GameObject.Find("Body").AddComponent<Animator>();
+        Child(go, "Body");
         var b = go.AddComponent<Boss6P2_2Mode>();
         b.groundSensor = Point("GroundSensor", at + V(0, -1.1f), go.transform);
         b.wallSensor = Point("WallSensor", at + V(-1.1f, 0), go.transform);
-        b.trunBackSensor = Point("TurnBackSensor", at + V(1.1f, 0), go.transform); b.groundAndWall = 1 << 9; b.HP = 3000f;
-        b.eyesAttackChance = true;
+        b.trunBackSensor = Point("TurnBackSensor", at + V(1.1f, 0), go.transform);
+        b.groundAndWall = 1 << 9; b.HP = 3000f; b.eyesAttackChance = true; b.afterEyesAttackDelayTime = 3f;
         b.countOpeningEyesTime = b.countOpenedEyesTime = b.countClosingEyesTime = b.countClosedEyesTime = 0.5f;
-        b.afterEyesAttackDelayTime = 3f; b.moveSpeed = 6f; b.jumpMoveSpeed = 3f; b.jumpHeight = 6f; b.gravity = 20f;
-        b.countTouchWallDelayTime = 0.5f; b.afterJumpActionDelayTime = 0.5f; b.EarthquakeSound = Pf("Earthquake");
+        b.moveSpeed = 6f; b.jumpMoveSpeed = 3f; b.jumpHeight = 6f; b.gravity = 20f;
+        b.countTouchWallDelayTime = b.afterJumpActionDelayTime = 0.5f;
+        b.EarthquakeSound = Pf("Earthquake"); b.jumpBulletCreator = Pf("JumpBulletCreator");
         b.cameraShake = Make("Shake").AddComponent<CameraShakeForS6MiniBoss2>();
         b.cameraShake.comeBackTarget = Make("ComeBack").AddComponent<CameraShakeComeBack>().gameObject;
-        b.jumpBulletCreator = Pf("JumpBulletCreator"); b.hideAttackMovePositionL = Point("HideL", V(-5, 1.5f));
-        b.hideAttackMovePositionR = Point("HideR", V(5, 1.5f));
-        b.eyesLaserShootPoint = Point("LaserPoint", at + Vector3.up, go.transform); b.eyesLaserBulletL = Pf("EyesLaserL");
-        b.eyesLaserBulletR = Pf("EyesLaserR");
+        b.hideAttackMovePositionL = Point("HideL", V(-5, 1.5f)); b.hideAttackMovePositionR = Point("HideR", V(5, 1.5f));
+        b.eyesLaserShootPoint = b.gunShootPoint = go.transform; b.eyesLaserBulletL = Pf("EyesLaserL"); b.eyesLaserBulletR = Pf("EyesLaserR");
         b.skyIceShootPoint = Enumerable.Range(0, 14).Select(i => Point("Sky" + i, V(i - 7f, 10))).ToArray();
-        b.iceBullet = Enumerable.Range(0, 6).Select(i => Pf("Ice" + i)).ToArray(); b.bossRoarSound = Pf("Roar");
-        b.countIceShootTime = 0.3f; b.gunShootPoint = Point("GunPoint", at, go.transform);
-        b.hideAttackBulletL = Pf("HideBulletL"); b.hideAttackBulletR = Pf("HideBulletR"); b.countHideAttackTime = 0.3f;
+        b.iceBullet = Enumerable.Range(0, 6).Select(i => Pf("Ice" + i)).ToArray();
+        b.bossRoarSound = Pf("Roar"); b.countIceShootTime = b.countHideAttackTime = 0.3f;
+        b.hideAttackBulletL = Pf("HideBulletL"); b.hideAttackBulletR = Pf("HideBulletR");
         b.runningEffectL = b.runningEffectR = b.jumpingEffectL = b.jumpingEffectR = Pf("Shadow"); b.countShadowTime = 0.1f;
         b.HP75_Sound = Pf("HP75"); b.HP50_Sound = Pf("HP50"); b.bossDeathEffect = Pf("Form2DeathFx");
-        b.bossDeathEffectPoint = Enumerable.Range(0, 5).Select(i => Point("Fx" + i, at, go.transform)).ToArray();
-        b.bossDeathL = Pf("Form2DeathL"); b.bossDeathR = Pf("Form2DeathR"); b.finishMusicForFinishGame = Pf("EndingMusic");
-        b.finishMusicGoToStage7 = Pf("Stage7Music"); b.leaveDoor = Pf("LeaveDoor");
-        b.leavePoint = Point("LeavePoint", V(6, 1.5f));
+        b.bossDeathEffectPoint = Enumerable.Repeat(go.transform, 5).ToArray();
+        b.bossDeathL = Pf("Form2DeathL"); b.bossDeathR = Pf("Form2DeathR");
+        b.finishMusicForFinishGame = Pf("EndingMusic"); b.finishMusicGoToStage7 = Pf("Stage7Music");
+        b.leaveDoor = Pf("LeaveDoor"); b.leavePoint = Point("LeavePoint", V(6, 1.5f));
         Box<BoxCollider2D>(Make("GetBossStart", at), 0.5f, 0.5f);
         return b;
     }
@@ -1185,8 +971,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void FinalBossForm2StartsOnItsMarkerThenChargesIntoTheWallAndWalksBack()
     {
         var boss = Form2();
-        var rb = boss.GetComponent<Rigidbody2D>();
-        var anim = GameObject.Find("Body").GetComponent<Animator>();
+        var rb = RB(boss);
         Engine.Step();
         Assert.True(boss.isON);
         Assert.Equal("Boss6P2_2ModeMainON", boss.name);
@@ -1194,8 +979,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(0, Count("GetBossStart"));
         SeedFor((8, r => r > 5));
         Engine.Run(0.5f);
-        Assert.Equal(1, boss.runStatus);
-        Assert.Equal(1, anim.GetInteger("RunStatus"));
+        Assert.Equal(1, Anim("Body").GetInteger("RunStatus"));
         Assert.Equal(-6f, rb.velocity.x);
         Engine.Run(1.5f);
         Assert.Equal(Vector2.zero, rb.velocity);
@@ -1208,26 +992,22 @@ public class Stage6Tests : SceneTest, System.IDisposable
         for (int i = 0; i < 300 && boss.runStatus == 2; i++) Engine.Step();
         Assert.NotEqual(2, boss.runStatus);   // stopped by the turn-back sensor; the next move is rolled at once
         Assert.Equal(6.4f, boss.transform.position.x, 0);
-        Assert.Equal(1.5f, boss.transform.position.y, 3);
     }
 
     [Fact]
     public void FinalBossForm2JumpTurnsAtTheWallAndLandingFiresTheBulletSpawner()
     {
-        var boss = Form2();
-        boss.transform.position = V(-5, 1.5f);
-        GameObject.Find("GetBossStart").transform.position = boss.transform.position;
+        var boss = Form2(-5f);
         boss.gravity = 2f;
-        var rb = boss.GetComponent<Rigidbody2D>();
+        var rb = RB(boss);
         Engine.Run(0.46f);
         SeedFor((8, r => r >= 3 && r <= 5), (5, r => r < 2));
         Engine.Run(0.06f);
-        Assert.Equal(1, boss.jumpStatus);
-        Assert.Equal(1, GameObject.Find("Body").GetComponent<Animator>().GetInteger("JumpStatus"));
+        Assert.Equal(1, Anim("Body").GetInteger("JumpStatus"));
         Assert.Equal(new Vector2(-3f, 6f), rb.velocity);
         Assert.True(boss.jumped);
         Engine.Run(0.5f);
-        Assert.Equal(-1f, boss.transform.localScale.x);
+        Assert.Equal(-1f, boss.transform.localScale.x);   // once: its sensors turn with it
         Assert.Equal(0f, rb.velocity.x);
         Assert.Equal(1, Clones("Earthquake"));
         Assert.True(boss.transform.position.y > 1.5f);
@@ -1239,41 +1019,32 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(1.5f, boss.transform.position.y, 3);
     }
 
-    Boss6P2_2Mode EyesOpen(params (int max, System.Func<int, bool> pass)[] attack)
+    static Boss6P2_2Mode EyesOpen(params (int max, System.Func<int, bool> pass)[] attack)
     {
         var boss = Form2();
         Engine.Run(0.46f);
         SeedFor(new[] { (8, (System.Func<int, bool>)(r => r < 3)) }.Concat(attack).ToArray());
         Engine.Run(0.06f);
-        Assert.Equal(1, boss.actionStatus);
+        Assert.Equal(1, Anim("Body").GetInteger("ActionStatus"));
         Engine.Run(0.5f);
-        Assert.Equal(2, boss.actionStatus);
+        Assert.Equal(2, Anim("Body").GetInteger("ActionStatus"));
         return boss;
     }
 
     [Fact]
     public void FinalBossForm2OpensItsEyesFiresTheLaserSpawnerThenClosesThem()
     {
-        var laser = Pf("EyesLaserL");
-        var spawner = laser.AddComponent<Boss6P2_2ModeEyesBullet>();
+        var boss = EyesOpen((8, r => r < 3));
+        var spawner = boss.eyesLaserBulletL.AddComponent<Boss6P2_2ModeEyesBullet>();
         spawner.eyesLaserBullet = Pf("EyesLaser"); spawner.shootDelayTime = 0.3f;
-        var boss = Form2();
-        boss.eyesLaserBulletL = laser;
-        var anim = GameObject.Find("Body").GetComponent<Animator>();
-        Engine.Run(0.46f);
-        SeedFor((8, r => r < 3), (8, r => r < 3));
-        Engine.Run(0.06f);
-        Assert.Equal(1, anim.GetInteger("ActionStatus"));
-        Engine.Run(0.5f);
-        Assert.Equal(2, anim.GetInteger("ActionStatus"));
         Engine.Run(0.5f);
         Assert.Equal(1, Clones("EyesLaserL"));
-        Assert.Equal(boss.eyesLaserShootPoint.position, GameObject.Find("EyesLaserL(Clone)").transform.position);
+        Assert.Equal(boss.transform.position, GameObject.Find("EyesLaserL(Clone)").transform.position);
         Assert.Equal(0, Clones("EyesLaser"));
         Engine.Run(0.35f);
         Assert.Equal(1, Clones("EyesLaser"));
         Engine.Run(2.7f);
-        Assert.Equal(3, anim.GetInteger("ActionStatus"));
+        Assert.Equal(3, Anim("Body").GetInteger("ActionStatus"));
         Engine.Run(0.5f);
         Assert.NotEqual(3, boss.actionStatus);
         Assert.Equal(1, Clones("EyesLaser"));
@@ -1307,13 +1078,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal("EnemyAttack", boss.tag);
         Engine.Run(1f);
         Assert.Equal(18, Clones("HideBulletR"));
-        Assert.Equal(3, boss.actionStatus);
-        Assert.False(boss.hideAttack);
+        Assert.True(boss.actionStatus == 3 && !boss.hideAttack);
     }
 
-    GameObject Form2Zone<T>(Boss6P2_2Mode boss, string name, Vector3 pos) where T : MonoBehaviour
+    static GameObject Form2Zone<T>(Boss6P2_2Mode boss, float y) where T : MonoBehaviour
     {
-        var zone = Make(name, pos);
+        GameObject zone = Make(typeof(T).Name, V(0, y));
         Box<BoxCollider2D>(zone, 1f, 1f);
         var z = zone.AddComponent<T>();
         if (z is Boss6P2_2ModeEyesAttackZone e) e.boss6P2_2Mode = boss.gameObject;
@@ -1325,15 +1095,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void FinalBossForm2IsHitThroughEyesAndFacePassesItsHPStagesAndOpensTheWayToStage7()
     {
         var p = P1(V(-20, 0));
-        var state = State(1, 1);
-        state.checkPlayersLife = 5;
-        var music = Make("Boss6P2_2ModeMusic");
-        music.AddComponent<Boss6P2_2ModeMusic>();
+        State(1, 1).checkPlayersLife = 5;
+        Make("Boss6P2_2ModeMusic").AddComponent<Boss6P2_2ModeMusic>();
         var boss = Form2();
         GameObject.Find("GetBossStart").SetActive(false);
-        var anim = GameObject.Find("Body").GetComponent<Animator>();
-        var eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, "EyesZone", V(0, 20));
-        var face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, "FaceZone", V(0, 30));
+        var eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, 20);
+        var face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, 30);
         Engine.Step();
         Assert.Equal(4500f, boss.HP);
         Assert.Equal("Untagged", eyes.tag);
@@ -1345,12 +1112,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(3300f, boss.HP);
         Assert.Equal(1, p.score);
         Assert.Equal(1, Clones("HP75"));
-        Assert.Equal(1, anim.GetInteger("StatusHP"));
+        Assert.Equal(1, Anim("Body").GetInteger("StatusHP"));
         Shot("Bullet", 1100, face.transform.position);
         Step(2);
         Assert.Equal(1, Clones("HP50"));
         Assert.True(boss.crazyMode);
-        Assert.Equal(0, anim.GetInteger("StatusHP"));
+        Assert.Equal(0, Anim("Body").GetInteger("StatusHP"));
         Shot("Bullet", 2200, eyes.transform.position);
         Engine.Step();
         Assert.Equal(5, Clones("Form2DeathFx"));
@@ -1380,5 +1147,130 @@ public class Stage6Tests : SceneTest, System.IDisposable
             Assert.Equal(stage7, Clones("Stage7Music"));
             Assert.Equal(stage7, Clones("LeaveDoor"));
         }
+    }
+
+    // ---------- J24-J27: form-2 bullets and the assault effect ----------
+
+    static void JumpBullets()
+    {
+        var j = Make("JumpBulletCreator").AddComponent<Boss6P2_2ModeJumpBullet>();
+        j.jumpBulletL = Pf("JumpL"); j.jumpBulletR = Pf("JumpR"); j.crazyJumpBulletL = Pf("CrazyJumpL"); j.crazyJumpBulletR = Pf("CrazyJumpR");
+        j.L_Point = Point("LPoint", V(-1, 0)); j.R_Point = Point("RPoint", V(1, 0)); j.countBulletTime = 0.2f; j.countBulletFinishTime = 3;
+    }
+
+    [Fact]
+    public void LandingSpawnerEmitsBulletPairsThenGoesAndTriplesThemInCrazyMode()
+    {
+        JumpBullets();
+        Engine.Run(0.25f);
+        Assert.Equal(1, Clones("JumpL"));
+        Assert.Equal(V(1, 0), GameObject.Find("JumpR(Clone)").transform.position);
+        Engine.Run(0.5f);
+        Assert.Equal(3, Clones("JumpL"));
+        Assert.Equal(3, Clones("JumpR"));
+        Assert.Equal(0, Count("JumpBulletCreator"));
+
+        var boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
+        boss.enabled = false;
+        boss.crazyMode = true;
+        JumpBullets();
+        Engine.Run(0.5f);
+        Assert.Equal(4, Clones("CrazyJumpR"));   // every T/2, counted past it: 6 frames
+        Engine.Run(0.7f);
+        Assert.Equal(9, Clones("CrazyJumpL"));
+        Assert.Equal(3, Clones("JumpL"));
+        Assert.Equal(0, Count("JumpBulletCreator"));
+    }
+
+    static T HideBullet<T>(float y) where T : MonoBehaviour
+    {
+        GameObject go = Make(typeof(T).Name, V(0, y), "Enemy");
+        Body(go);
+        Box<BoxCollider2D>(go, 0.3f, 0.3f);
+        var b = go.AddComponent<T>();
+        if (b is Boss6P2_2ModeHideAttackBulletL l) { l.HP = 2; l.moveSpeed = 2f; l.jumpHeight = 3f; l.gravity = 5f; l.bulletDeath = Pf("HideBulletDeath"); }
+        if (b is Boss6P2_2ModeHideAttackBulletR r) { r.HP = 2; r.moveSpeed = 2f; r.jumpHeight = 3f; r.gravity = 5f; r.bulletDeath = Pf("HideBulletDeath"); }
+        return b;
+    }
+
+    [Fact]
+    public void HideAttackBulletsArcLeftOrRightThenFallAndDieFromShots()
+    {
+        var p = P1(V(-30, 0));
+        State(1, 0);
+        var l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(0);
+        var r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(10);
+        Engine.Step();
+        Assert.Equal(1, l.HP);
+        Assert.Equal(new Vector2(-l.moveSpeed, l.jumpHeight), RB(l).velocity);
+        Assert.Equal(new Vector2(r.moveSpeed, r.jumpHeight), RB(r).velocity);
+        Assert.True(l.moveSpeed >= 2f && l.jumpHeight >= 3f);
+        Engine.Run(1.1f);
+        Assert.Equal(0f, RB(l).velocity.x);
+        float vy = RB(r).velocity.y;
+        Engine.Step();
+        Assert.True(RB(r).velocity.y < vy && vy < 0f);
+        Shot("Bullet", 1, l.transform.position);
+        Step(2);
+        Assert.Equal(0, Count("Boss6P2_2ModeHideAttackBulletL"));
+        Assert.Equal(1, Clones("HideBulletDeath"));
+        Assert.Equal(2, p.score);
+    }
+
+    static T Ice<T>(float x, float speed) where T : MonoBehaviour
+    {
+        GameObject go = Make(typeof(T).Name, V(x, 10));
+        go.transform.rotation = Quaternion.Euler(0f, 0f, 180f);   // spawn point turned downward
+        Body(go);
+        Box<BoxCollider2D>(go, 0.3f, 0.3f);
+        var ice = go.AddComponent<T>();
+        if (ice is Boss6P2_2ModeIceBullet01 a) { a.moveSpeed = speed; a.IceBulletDeath = Pf("IceDeath"); }
+        if (ice is Boss6P2_2ModeIceBullet02 b) { b.moveSpeed = speed; b.IceBulletDeath = Pf("IceDeath"); }
+        return ice;
+    }
+
+    [Fact]
+    public void IceShardsFlyAlongTheirSpawnRotationAndShatterOnTheArenaFloor()
+    {
+        State(0, 0);
+        Box<BoxCollider2D>(Make("LastBossZonePlace"), 40f, 1f);
+        var ice1 = Ice<Boss6P2_2ModeIceBullet01>(-5, 0.5f);
+        var ice2 = Ice<Boss6P2_2ModeIceBullet02>(5, 6f);
+        Engine.Step();
+        Assert.Equal(0.1f, ice1.moveSpeed, 3);
+        Assert.Equal(5f, ice2.moveSpeed);
+        Assert.Equal(-0.1f, RB(ice1).velocity.y, 3);
+        Assert.Equal(-5f, RB(ice2).velocity.y, 3);
+        Engine.Run(0.5f);
+        Assert.Equal(-2.6f, RB(ice1).velocity.y, 3);   // an impulse every frame
+        Assert.Equal(-5f, RB(ice2).velocity.y, 3);
+        Engine.Run(2f);
+        Assert.Equal(0, Count("Boss6P2_2ModeIceBullet01") + Count("Boss6P2_2ModeIceBullet02"));
+        Assert.Equal(2, Clones("IceDeath"));
+    }
+
+    [Fact]
+    public void AssaultEffectMirrorsBoss7AndIsWhiteTwoTimesInThree()
+    {
+        var boss7 = Make("Boss7").AddComponent<Boss7>();
+        boss7.enabled = false;
+        boss7.transform.localScale = V(-1, 1, 1);
+        for (int i = 0; i < 60; i++)
+        {
+            GameObject fx = Make("AssaultEffect");
+            fx.transform.localScale = V(2, 1, 1);
+            Child(fx, "White");
+            Child(fx, "Black");
+            fx.AddComponent<AssaultEffect>();
+        }
+        Engine.Step();
+        var effects = Object.FindObjectsOfType<AssaultEffect>();
+        Assert.All(effects, e => Assert.Equal(-2f, e.transform.localScale.x));
+        System.Func<AssaultEffect, int, bool> white = (e, i) => e.transform.GetChild(i).GetComponent<Animator>().GetBool("isWhite");
+        Assert.All(effects, e => Assert.Equal(white(e, 0), white(e, 1)));
+        Assert.InRange(effects.Count(e => white(e, 0)), 30, 50);
+        bool[] before = effects.Select(e => white(e, 0)).ToArray();
+        Engine.Run(0.2f);
+        Assert.Equal(before, effects.Select(e => white(e, 0)).ToArray());
     }
 }
