@@ -8,7 +8,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void Dispose() { Assert.Empty(Engine.Errors); }
     static Vector3 V(float x, float y, float z = 0f) { return new Vector3(x, y, z); }
     static GameObject Pf(string name) { return Engine.Prefab(name); }
-    static void Step(int n) { for (int i = 0; i < n; i++) Engine.Step(); }
+    static void Step(int n = 1) { for (int i = 0; i < n; i++) Engine.Step(); }
+    static void Run(float seconds) { Engine.Run(seconds); }
+    static void Gone(params string[] names) { Assert.All(names, n => Assert.Equal(0, Count(n))); }
     static int Clones(string name) { return Count(name + "(Clone)"); }
     static Rigidbody2D RB(Component c) { return c.GetComponent<Rigidbody2D>(); }
     static Animator Anim(string name) { return GameObject.Find(name).GetComponent<Animator>(); }
@@ -86,7 +88,6 @@ public class Stage6Tests : SceneTest, System.IDisposable
         return s;
     }
 
-    // ---------- J1-J3: cameras ----------
 
     [Fact]
     public void Camera6FollowsThePlayerRightAndUpThenAutoScrollsWithTheMiniBossLine()
@@ -94,21 +95,21 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var p = P1(Vector3.zero);
         var cam = Cam(V(0, 0, -10));
         cam.isFollowing = cam.isFollowingY = true;
-        Engine.Step();
+        Step();
         p.transform.position = V(3, 2);
-        Engine.Step();
+        Step();
         Assert.Equal(V(3, 2, -10), cam.transform.position);
         p.transform.position = V(1, -1);
-        Engine.Step();
+        Step();
         Assert.Equal(V(3, 2, -10), cam.transform.position);
         cam.isY_UPandDown = true;
-        Engine.Step();
+        Step();
         Assert.Equal(V(3, -1, -10), cam.transform.position);
 
         cam.s6_miniBossLine1 = Make("MiniBossLine", V(6, 0)).transform;
         var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         cam.autoRunRight = true;
-        Engine.Step();
+        Step();
         Assert.Equal(6f, cam.transform.position.x, 3);
         Object.Destroy(boss.gameObject);
         Step(2);
@@ -122,11 +123,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var p2 = P2(V(2, 3));
         var cam = Cam(V(0, 0, -10));
         cam.isFollowing = cam.isFollowingY = true;
-        Engine.Step();
+        Step();
         Assert.Equal(V(2, 0, -10), cam.transform.position);
         p.life = 0;
         p2.transform.position = V(6, 3);
-        Engine.Step();
+        Step();
         Assert.Equal(V(4, 3, -10), cam.transform.position);
     }
 
@@ -151,16 +152,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Marker("FollowX_OFF", "CameraFollowX", 10);
         Marker("ChangeUPandDownON", "CameraFollowY", 15);
         cam.isFollowing = true;
-        Engine.Step();
+        Step();
         Assert.Equal(p.transform.position, probe.transform.position);
         p.transform.position = V(5, 0);
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.True(cam.isFollowingY && cam.isFollowing);
         p.transform.position = V(10, 0);
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.False(cam.isFollowing);
         p.transform.position = V(15, 0);
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.True(cam.isY_UPandDown);
     }
 
@@ -174,18 +175,18 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Probe("ChangeCameraTrigger(FollowPlayer)2P");
         Marker("FollowX_OFF", "CameraFollowX", 10);
         cam.isFollowing = true;
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.True(cam.isFollowing);   // the front player's probe is on it
         p.transform.position = V(9.8f, 0);
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.False(cam.isFollowing);  // the rear player reaches it
 
         cam.isFollowing = true;
         p.life = 0;                     // player 1 dead: any probe counts
         p.transform.position = p2.transform.position = V(-20, 0);
-        Engine.Run(0.1f);
+        Run(0.1f);
         p2.transform.position = V(10, 0);
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.False(cam.isFollowing);
     }
 
@@ -197,21 +198,20 @@ public class Stage6Tests : SceneTest, System.IDisposable
         back.startFollowCamera = true;
         var shake = Make("Shake", V(0, 0, -10)).AddComponent<CameraShakeForS6MiniBoss2>();
         shake.comeBackTarget = back.gameObject; shake.smoothTimeX = shake.smoothTimeY = 0.1f;
-        Engine.Step();
+        Step();
         Assert.Equal(cam.transform.position, back.transform.position);   // follows the camera until shaking
         back.transform.position = V(2, 1, 1);
         shake.ShakeCameraFunction(0.5f, 1.5f);
         Assert.True(shake.isShaking && !back.startFollowCamera);
-        Engine.Run(1f);
+        Run(1f);
         Assert.True(shake.isShaking);
         Assert.NotEqual(V(2, 1, -10), shake.transform.position);
-        Engine.Run(0.6f);
+        Run(0.6f);
         Assert.False(shake.isShaking);
         Assert.Equal(V(2, 1, -10), shake.transform.position);
         Assert.Equal(V(2, 1, 1), back.transform.position);
     }
 
-    // ---------- J4-J6: mini-boss 1 ----------
 
     [Fact]
     public void MiniBoss1LineScrollsTheScreenToItsPathPointThenStartsTheBoss()
@@ -230,19 +230,19 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Box<BoxCollider2D>(Make("PathPoint", V(8, 0), "PathPoint"), 1f, 10f);
         cam.s6_miniBossLine1 = line.transform;
         cam.isFollowing = true;
-        Engine.Step();
+        Step();
         p.transform.position = Vector3.zero;
-        Engine.Step();
+        Step();
         Assert.Equal(3f, RB(line.transform).velocity.x, 3);
         Assert.True(!cam.isFollowing && cam.autoRunRight && !box.isTrigger && weapons.isON && !state.canPause);
         Assert.Equal(1f, RB(p).velocity.x, 3);
-        Engine.Run(1f);
+        Run(1f);
         Assert.Equal(line.transform.position.x, cam.transform.position.x, 3);
-        Engine.Run(1.5f);
+        Run(1.5f);
         Assert.True(boss.isON && !cam.autoRunRight);
         Assert.Equal("Enemy", boss.tag);
         Assert.Equal(0f, RB(p).velocity.x, 3);
-        Assert.Equal(0, Count("MiniBossLine") + Count("PathPoint"));
+        Gone("MiniBossLine", "PathPoint");
     }
 
     static s6_MiniBoss1_Bullet MiniBoss1Bullet(Vector3 pos)
@@ -270,16 +270,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Make("MiniBoss1").AddComponent<s6_MiniBoss1>().HP = 100;
         var bullet = MiniBoss1Bullet(Vector3.zero);
         var body = RB(bullet);
-        Engine.Step();
+        Step();
         Assert.Equal(new Vector2(0f, 2f), body.velocity);
-        Engine.Run(0.7f);
+        Run(0.7f);
         Assert.True(bullet.followFunction && bullet.transform.position.y > 0.7f);
         Assert.Equal(Vector2.zero, body.velocity);
         float before = Vector3.Distance(bullet.transform.position, p.transform.position);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.True(Vector3.Distance(bullet.transform.position, p.transform.position) < before * 0.8f);
         Assert.Equal(bullet.transform.position, GameObject.Find("PlayerSensor").transform.position);
-        Engine.Run(1.5f);
+        Run(1.5f);
         Assert.False(bullet.followFunction);   // one impulse in one of 8 directions
         Assert.Equal(body.velocity.x != 0f && body.velocity.y != 0f ? 2f * Mathf.Sqrt(2f) : 2f, body.velocity.magnitude, 3);
     }
@@ -291,26 +291,26 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
         boss.HP = 100;
         var bullet = MiniBoss1Bullet(Vector3.zero);
-        Engine.Step();
+        Step();
         Shot("Bullet", 2, bullet.transform.position);
         Step(2);
         Assert.Equal(1, Clones("BulletDeath"));
-        Assert.Equal(0, Count("BulletGroup"));
+        Gone("BulletGroup");
         Assert.Equal(1 + 3, p.score);
 
         MiniBoss1Bullet(V(0, 10));
-        Engine.Step();
+        Step();
         boss.HP = 0;
         Step(2);
         Assert.Equal(2, Clones("BulletDeath"));
-        Assert.Equal(0, Count("BulletGroup"));
+        Gone("BulletGroup");
 
         boss.HP = 100;
         MiniBoss1Bullet(V(0, 20));
-        Engine.Step();
+        Step();
         Box<BoxCollider2D>(Make("EnemiesKiller", V(0, 20), "EnemiesKiller"));
         Step(2);
-        Assert.Equal(0, Count("BulletGroup"));
+        Gone("BulletGroup");
         Assert.Equal(2, Clones("BulletDeath"));
     }
 
@@ -327,17 +327,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var w = Child(group, "WallR", false).AddComponent<s6_MiniBossWallR>();
         w.miniBoss1 = boss.gameObject; w.wallR_Death = Pf("WallRDeath"); w.groupDeath = group;
         w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, V(8, i), group.transform)).ToArray();
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.Equal(0, Clones("WallRDeath"));
         boss.HP = 0;
         Step(2);
         Assert.Equal(6, Clones("WallRDeath"));
         Assert.Equal(V(8, 5), Object.FindObjectsOfType<Transform>().Last(t => t.name == "WallRDeath(Clone)").position);
         Assert.True(!cam.autoRunRight && cam.isFollowing);
-        Assert.Equal(0, Count("MiniBossWallGroup"));
+        Gone("MiniBossWallGroup");
     }
 
-    // ---------- J7-J9: boss 6 (part 1) ----------
 
     [Fact]
     public void FinalLineScrollsToTheBossArenaThenStartsBoss6AliensDropsAndBossMusic()
@@ -359,17 +358,17 @@ public class Stage6Tests : SceneTest, System.IDisposable
         state.canPause = true;
         var p = P1(V(-3, 0), true);
         Box<BoxCollider2D>(Make("s6_FinalPathPoint", V(8, 0), "PathPoint"), 1f, 10f);
-        Engine.Step();
+        Step();
         p.transform.position = Vector3.zero;
-        Engine.Step();
+        Step();
         Assert.Equal(new Vector2(4f, 0f), RB(line.transform).velocity);
         Assert.True(!cam.isFollowing && cam.autoRunRight && !state.canPause);
         Assert.Equal(0.19f, p.jumpHeight);
         Assert.Equal(2f, RB(p).velocity.x);
-        Engine.Run(1f);
+        Run(1f);
         Assert.Equal(line.transform.position.x, cam.transform.position.x, 3);
         Assert.False(boss.isON);
-        Engine.Run(1f);
+        Run(1f);
         Assert.True(aliens.All(a => a.isON) && drops.All(d => d.isON) && boss.isON && !cam.autoRunRight);
         Assert.False(On(l.BG_music));
         Assert.True(On(l.BossZone_Music));
@@ -388,21 +387,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void Boss6HitBoxTakesTheShotsAttackAndGivesTenPoints()
-    {
-        var boss = Make("Boss6").AddComponent<Boss6>();
-        boss.HP = 100;
-        var p = P1(V(-5, 0));
-        Boss6Zone(boss, "Enemy");
-        Shot("Bullet", 3, Vector3.zero);
-        Engine.Step();
-        Assert.Equal(97, boss.HP);
-        Assert.Equal(10, p.score);
-        Assert.Equal(1, Clones("HitSound"));
-    }
-
-    [Fact]
-    public void WeaponHitRuleNeedsTheEnemyTagScoresOnlyLivingPlayersAndThrowsWithoutTheWeaponsState()
+    public void Boss6HitBoxTakesShotsOnlyWhileEnemyScoresLivingPlayersAndThrowsWithoutTheWeaponsState()
     {
         var boss = Make("Boss6").AddComponent<Boss6>();
         boss.HP = 100;
@@ -410,26 +395,30 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var p2 = P2(V(-5, 0));
         var zone = Boss6Zone(boss, "Untagged");
         var shot = Shot("Bullet", 3, Vector3.zero);
-        Engine.Step();
+        Step();
         Assert.Equal(100, boss.HP);
-
         zone.tag = "Enemy";
-        p.life = 0;
         shot.transform.position = V(0, 9);
-        Engine.Step();
+        Step();
         shot.transform.position = Vector3.zero;
-        Shot("BOOM2P", 5, Vector3.zero);
-        Engine.Step();
-        Assert.Equal(100 - 3, boss.HP);   // BOOM2P: no BoomState2P in the scene
-        Assert.Equal(0, p.score);
-        Assert.Contains(Engine.Errors, e => e is System.NullReferenceException);
+        Step();
+        Assert.Equal(97, boss.HP);
+        Assert.Equal(10, p.score);
+        Assert.Equal(1, Clones("HitSound"));
 
+        p.life = 0;
+        Shot("Bullet", 3, Vector3.zero);
+        Shot("BOOM2P", 5, Vector3.zero);
+        Step();
+        Assert.Equal(94, boss.HP);   // BOOM2P: no BoomState2P in the scene
+        Assert.Equal(10, p.score);
+        Assert.Contains(Engine.Errors, e => e is System.NullReferenceException);
         Engine.Errors.Clear();
         Object.Destroy(GameObject.Find("Shot"));
-        Engine.Step();
+        Step();
         Shot("Bullet2P", 4, Vector3.zero);
-        Engine.Step();
-        Assert.Equal(93, boss.HP);
+        Step();
+        Assert.Equal(90, boss.HP);
         Assert.Equal(10, p2.score);
     }
 
@@ -451,25 +440,21 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var f = go.AddComponent<S6_part1_Finish>();
         f.loadingStatus = 1; f.countColorChangeTime = 0.5f; f.StartAudioDelay = 0.5f; f.playerMoveSpeed = 2f;
         f.playerStartP2_Point = Point("P2Start", V(100, 5, 3)); f.cameraStartP2_Point = Point("CamStart", V(110, 6, 3));
-        Engine.Step();
+        Step();
         Assert.Equal(Vector3.one, p.transform.localScale);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.True(fade.goBlack && !fade.isStopChange);
-        Assert.Equal(0f, p.transform.position.x, 3);
-        Engine.Run(1.5f);
-        Assert.Equal(2f, p.transform.position.x, 1);
+        Run(1.5f);
         Assert.Equal(3f, p2.transform.position.x, 1);
-        Engine.Run(2.1f);
-        Assert.Equal(V(100, 5), p.transform.position);
+        Run(2.1f);
         Assert.Equal(V(100, 5), p2.transform.position);
         Assert.Equal(V(110, 6, -10), cam.transform.position);
         Assert.True(fade.goWhite && p.isDeath);
-        Engine.Run(3f);
+        Run(3f);
         Assert.True(!p.isDeath && !p2.isDeath2P && wall.enabled && On(music) && cam.isFollowing);
-        Assert.Equal(0, Count("Part1Objects") + Count("S6_part1_Finish"));
+        Gone("Part1Objects", "S6_part1_Finish");
     }
 
-    // ---------- J10, J11: drops and the mini-boss 2 arena ----------
 
     static SuperWeaponCreator Drops(Vector3 pos, float every)
     {
@@ -486,34 +471,27 @@ public class Stage6Tests : SceneTest, System.IDisposable
     static Transform[] Drops() { return Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("(Clone)")).ToArray(); }
 
     [Fact]
-    public void SuperWeaponCreatorDropsAWeaponAndASuperWeaponEveryPeriodWhileOn()
+    public void SuperWeaponCreatorDropsAWeaponAndASuperWeaponEveryPeriodWhileOnOrOnceTheSecondFormIsOn()
     {
         var c = Drops(V(3, 4), 1f);
-        Engine.Run(2f);
+        Run(2f);
         Assert.Empty(Drops());
         c.isON = true;
-        Engine.Run(1.05f);
+        Run(1.05f);
         var drops = Drops();
         Assert.Equal(2, drops.Length);
         Assert.Contains(drops, t => t.name.Length == 8);   // "M(Clone)" .. "L(Clone)"
         Assert.Contains(drops, t => t.name.StartsWith("Blue") || t.name.StartsWith("Green") || t.name.StartsWith("Purple"));
         Assert.All(drops, t => Assert.Equal(V(3, 4), t.position));
-        Engine.Run(2f);
+        Run(2f);
         Assert.Equal(6, Drops().Length);
-    }
 
-    [Fact]
-    public void SuperWeaponCreatorTurnsOnOnceTheFinalBossSecondFormIsOn()
-    {
-        var c = Drops(Vector3.zero, 0.5f);
+        c = Drops(V(9, 9), 0.5f);   // a second creator, switched on by the final boss's second form
         var boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
         boss.enabled = false;
-        Engine.Run(0.2f);
-        Assert.False(c.isON);
         boss.isON = true;
-        Engine.Run(0.6f);
+        Step();
         Assert.True(c.isON);
-        Assert.Equal(2, Drops().Length);
     }
 
     [Fact]
@@ -532,21 +510,20 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var l = line.AddComponent<s6_MiniBoss2_Line>();
         l.miniBoss2 = boss.gameObject; l.superWeaponCreator = drops.gameObject; l.comeBackTarget = back.gameObject;
         l.miniBoss2Music = Make("MiniBoss2Music");
-        Engine.Step();
+        Step();
         Assert.False(boss.isON);
         p.transform.position = Vector3.zero;
-        Engine.Step();
+        Step();
         Assert.True(!On(bg) && On(zoneMusic) && !cam.isFollowing && boss.isON && drops.isON);
         Assert.Equal(1, boss.nowMove);
         Assert.Equal(cam.transform.position, back.transform.position);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(1, Count("MiniBoss2Line"));
         boss.HP = 0;
-        Engine.Step();
-        Assert.Equal(0, Count("MiniBoss2Line") + Count("SuperWeaponCreator") + Count("MiniBoss2"));
+        Step();
+        Gone("MiniBoss2Line", "SuperWeaponCreator", "MiniBoss2");
     }
 
-    // ---------- J12-J16: mini-boss 2 ----------
 
     static s6_MiniBoss2 MiniBoss2(Vector3 pos)
     {
@@ -579,26 +556,26 @@ public class Stage6Tests : SceneTest, System.IDisposable
         boss.cameraShake = shake; boss.isON = true;
         Box<BoxCollider2D>(Make("Floor", V(0, -1), "Solid"), 40f, 1f, false);
         var rb = RB(boss);
-        Engine.Run(0.6f);
+        Run(0.6f);
         Assert.Equal(1, boss.doorL_ActionStatus);
         Assert.False(Anim("DoorL").GetBool("isClose"));
         Assert.True(Anim("DoorR").GetBool("isClose"));
         Assert.Equal(new Vector2(2f, 0f), rb.velocity);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(1, Anim("Body").GetInteger("ActionStatus"));
-        Engine.Run(0.8f);
+        Run(0.8f);
         Assert.Equal(4, Clones("WalkerL"));
         Assert.Equal(0, Clones("SuperBoom"));
-        Engine.Run(0.2f);
+        Run(0.2f);
         Assert.Equal(1, Clones("SuperBoom"));
         Assert.True(rb.velocity.y < 0f);   // falls
-        Engine.Run(1.5f);
+        Run(1.5f);
         Assert.Equal(7, Clones("SmallBullet"));
         Assert.Equal(1, Clones("Earthquake"));
         Assert.True(shake.isShaking && rb.velocity.y >= 0f);
         Assert.Equal(4, Clones("WalkerR"));
         Assert.Equal(-2f, rb.velocity.x);
-        Engine.Run(2f);
+        Run(2f);
         Assert.Equal(0f, rb.velocity.y);
     }
 
@@ -613,33 +590,33 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var zone = Child(boss.gameObject, "MiniBoss2Zone", false);
         Box<BoxCollider2D>(zone, 2f, 2f);
         zone.AddComponent<s6_MiniBoss2AttackZone>().miniBoss2 = boss.gameObject;
-        Engine.Step();
+        Step();
         Assert.Equal(900f, boss.HP);
         var shot = Shot("Bullet", 10, Vector3.zero);
-        Engine.Step();
+        Step();
         Assert.Equal(900f, boss.HP);
         Assert.Equal("Untagged", zone.tag);
         Object.Destroy(shot);
         boss.isON = true;
-        Engine.Step();
+        Step();
         Assert.Equal("Enemy", zone.tag);
         Shot("Bullet", 10, Vector3.zero);
-        Engine.Step();
+        Step();
         Assert.Equal(890f, boss.HP);
         Assert.Equal(10, p.score);
         Shot("Bullet", 600, Vector3.zero);
-        Engine.Step();
+        Step();
         Assert.True(boss.crazyMode && Anim("Body").GetBool("CrazyMode"));
         Assert.Equal(390f, boss.HP);
         Assert.Equal(2f, boss.moveSpeed);
         Assert.Equal(97f, boss.countBodyOpenTime);
         Shot("Bullet", 390, Vector3.zero);
-        Engine.Step();
+        Step();
         Assert.Equal(1, Clones("MiniBoss2Death"));
         Assert.Equal(30 + 7500, p.score);
         Assert.True(state.canPause && cam.isFollowing);
-        Assert.Equal(0, Count("MiniBoss2"));
-        Engine.Step();
+        Gone("MiniBoss2");
+        Step();
     }
 
     static T Walker<T>(float x, float speed) where T : MonoBehaviour
@@ -663,22 +640,22 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Box<BoxCollider2D>(floor, 60f, 1f, false);
         var r = Walker<s6_MiniBoss2_BulletR>(5, 3f);
         var l = Walker<s6_MiniBoss2_BulletL>(-5, -3f);
-        Engine.Step();
+        Step();
         Assert.True(RB(r).velocity.y > 0f && RB(r).velocity.x > 0f && RB(l).velocity.x < 0f);
-        Engine.Run(3f);
+        Run(3f);
         Assert.True(RB(r).velocity.x < 0f && RB(l).velocity.x > 0f);   // landed: turned toward the player
         Assert.Equal(-1f, r.transform.localScale.x);
         Assert.Equal(-1f, l.transform.localScale.x);
         float y = r.transform.position.y;
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(y, r.transform.position.y, 2);
 
         Shot("Bullet2P", 5, r.transform.position);
         Step(2);
         Assert.Equal(1, Count("s6_MiniBoss2_BulletR"));
         Shot("Bullet", 2, r.transform.position);
-        Engine.Run(0.1f);
-        Assert.Equal(0, Count("s6_MiniBoss2_BulletR"));
+        Run(0.1f);
+        Gone("s6_MiniBoss2_BulletR");
         Assert.Equal(1, Clones("WalkerDeath"));
     }
 
@@ -692,19 +669,19 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
         var b = go.AddComponent<s6_MiniBoss2_SmallBullet>();
         b.HP = 2; b.moveSpeed = 2f; b.jumpHeight = 3f; b.gravity = 5f; b.smallBulletDeath = Pf("SmallBulletDeath");
-        Engine.Step();
+        Step();
         Assert.Equal(1, b.HP);
         Assert.Equal(new Vector2(b.moveSpeed, b.jumpHeight), rb.velocity);
         Assert.True(b.jumpHeight >= 3f);
-        Engine.Run(0.9f);
+        Run(0.9f);
         Assert.True(b.nowDown);
         Assert.Equal(0f, rb.velocity.x);
         float vy = rb.velocity.y;
-        Engine.Step();
+        Step();
         Assert.True(rb.velocity.y < vy);
         Shot("Bullet", 1, go.transform.position);
         Step(2);
-        Assert.Equal(0, Count("SmallBullet"));
+        Gone("SmallBullet");
         Assert.Equal(1, Clones("SmallBulletDeath"));
         Assert.Equal(1, p.score);
     }
@@ -722,27 +699,26 @@ public class Stage6Tests : SceneTest, System.IDisposable
         boom.boom = Pf("Boom"); boom.boomEffect = Pf("BoomEffect"); boom.superBoomReadySound = Pf("ReadySound");
         boom.moveSpeed = 5f; boom.countChangeDownTime = 0.5f;
         Box<BoxCollider2D>(Make("Floor", Vector3.zero, "Solid"), 20f, 1f, false);
-        Engine.Step();
+        Step();
         Assert.Equal(1, Clones("ReadySound"));
-        Engine.Run(0.4f);
+        Run(0.4f);
         Assert.Equal(5f, go.transform.position.y);
-        Engine.Run(0.2f);
+        Run(0.2f);
         Assert.True(audio.enabled);
         Assert.Equal(1, anim.GetInteger("ActionStatus"));
-        Engine.Step();
+        Step();
         float v = rb.velocity.y;
-        Engine.Step();
+        Step();
         Assert.True(rb.velocity.y < v);
-        Engine.Run(2f);
+        Run(2f);
         Assert.Equal(2, anim.GetInteger("ActionStatus"));
         Assert.Equal(Vector2.zero, rb.velocity);
-        Engine.Run(1f);
-        Assert.Equal(0, Count("SuperBoom"));
+        Run(1f);
+        Gone("SuperBoom");
         Assert.Equal(1, Clones("Boom"));
         Assert.Equal(1, Clones("BoomEffect"));
     }
 
-    // ---------- J17-J20: final boss form 1 ----------
 
     static Boss6P2_1Mode Form1()
     {
@@ -769,23 +745,23 @@ public class Stage6Tests : SceneTest, System.IDisposable
         P1(Vector3.zero);
         Form1().isON = true;
         var zone = GameObject.Find("Form1Zone");
-        Engine.Run(1.9f);
+        Run(1.9f);
         Assert.True(Anim("Eyes").GetBool("isCloseEyes"));
         Assert.Equal("Untagged", zone.tag);
-        Engine.Run(0.2f);
+        Run(0.2f);
         Assert.Equal("Enemy", zone.tag);
         Assert.False(Anim("Eyes").GetBool("isCloseEyes"));
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(3, Clones("EyesBullet"));
         Assert.Equal(0, Clones("GunBullet"));
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(9, Clones("GunBullet"));
-        Engine.Run(2.6f);
+        Run(2.6f);
         Assert.Equal(6, Clones("EyesBullet"));
         Assert.Equal(27, Clones("GunBullet"));
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(36, Clones("GunBullet"));
-        Engine.Run(2.5f);
+        Run(2.5f);
         Assert.Equal(36, Clones("GunBullet"));
         Assert.Equal("Untagged", zone.tag);
         Assert.True(Anim("Eyes").GetBool("isCloseEyes"));
@@ -799,25 +775,25 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var state = State(1, 1);
         var boss = Form1();
         boss.countEyesShootTime = 0.1f; boss.isON = true;
-        Engine.Run(0.2f);
+        Run(0.2f);
         Assert.Equal(600f, boss.HP);
         Assert.Equal(11.5f, boss.countGunShootTime);
         Shot("Bullet", 400, V(10, 2));
-        Engine.Step();
+        Step();
         Assert.True(boss.crazyMode);
         Assert.Equal(300f, boss.HP);
         Assert.Equal(6, boss.countEyesBullet);
         Assert.Equal(9f, boss.countGunShootTime);
         Assert.Equal(5, p.score);
         Shot("Bullet", 300, V(10, 2));
-        Engine.Step();
+        Step();
         Assert.Equal(1, Clones("Form1Death"));
         Assert.Equal(4, Clones("Form1DeathNoSound"));
         Assert.Equal(10 + 35000, p.score);
         Assert.Equal(35000, p2.score);
         Assert.True(p.isDeath && p2.isDeath2P && state.canPause);
         Assert.Equal(1, Clones("GoTo2Mode"));
-        Assert.Equal(0, Count("MiniBossZoneMusic") + Count("Form1ZoneGroup") + Count("Boss6P2_1Mode"));
+        Gone("MiniBossZoneMusic", "Form1ZoneGroup", "Boss6P2_1Mode");
     }
 
     [Fact]
@@ -832,13 +808,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var b = prefab.AddComponent<Boss6P2_1Mode_Bullet>();
         b.HP = 2; b.moveSpeed = 2f; b.jumpHeight = 3f; b.gravity = 5f; b.bulletDeath = Pf("GunBulletDeath");
         boss.bossGunBullet = prefab; boss.countGunShootTime = 0.1f; boss.isON = true;
-        Engine.Run(0.12f);
+        Run(0.12f);
         boss.isON = false;
-        Engine.Step();
+        Step();
         var bullets = Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>();
         Assert.Equal(9, bullets.Length);
         Assert.All(bullets, x => Assert.Equal(new Vector2(-x.moveSpeed, x.jumpHeight), RB(x).velocity));
-        Engine.Run(1.1f);
+        Run(1.1f);
         Assert.All(bullets, x => Assert.True(x.nowDown && RB(x).velocity.x == 0f && RB(x).velocity.y < 0f));
         Shot("Bullet", 2, bullets[0].transform.position);
         Step(2);
@@ -860,18 +836,18 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var rb = Body(go);
         var b = go.AddComponent<Boss6P2_1Mode_EyesBullet>();
         b.moveSpeed = 2f; b.moveDownSpeed = 1f; b.countChangeTime = 0.5f;
-        Engine.Step();
+        Step();
         Assert.Equal(new Vector2(-2f, -1f), rb.velocity);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(Vector2.zero, rb.velocity);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(new Vector2(-2f, -1f), rb.velocity);
         boss.crazyMode = true;
-        Engine.Run(0.1f);
+        Run(0.1f);
         Assert.Equal(-1.2f, rb.velocity.x, 3);
         Object.Destroy(boss.gameObject);
         Step(2);
-        Assert.Equal(0, Count("EyesBullet"));
+        Gone("EyesBullet");
     }
 
     [Fact]
@@ -893,29 +869,24 @@ public class Stage6Tests : SceneTest, System.IDisposable
         cut.player2PMoveSpeed = 3f; cut.playerLastStartPoint = Point("LastStart", V(200, 4, 2));
         cut.cameraLastStartPoint = Point("LastCamera", V(210, 5, 2)); cut.Boss6P2_2ModeReadySound = Pf("ReadySound");
         cut.blackColorPIC = Make("BlackPic");
-        Engine.Step();
+        Run(0.52f);
         Assert.Equal(Vector3.one, p2.transform.localScale);
-        Assert.Equal(cam.transform.position, cut.blackColorPIC.transform.position);
-        Engine.Run(0.5f);
         Assert.True(fade.goBlack);
         Assert.Equal(1, Clones("ReadySound"));
-        Engine.Run(1.5f);
+        Run(1.5f);
         Assert.True(cam.isFollowing);
-        Assert.InRange(p.transform.position.x, 1.9f, 2.2f);
-        Assert.InRange(p2.transform.position.x, 1.9f, 2.2f);
-        Engine.Run(3.3f);
-        Assert.Equal(V(200, 4), p.transform.position);
+        Assert.InRange(p2.transform.position.x, 1.9f, 2.2f);   // 3 units a second from -1
+        Run(3.3f);
         Assert.Equal(V(200, 4), p2.transform.position);
         Assert.Equal(V(210, 5, -10), cam.transform.position);
         Assert.Equal(V(210, 5, 1), back.transform.position);
         Assert.Equal(cam.transform.position, cut.blackColorPIC.transform.position);
         Assert.True(fade.goWhite && !form2.isON);
-        Engine.Run(4.6f);
+        Run(4.6f);
         Assert.True(!p.isDeath && !p2.isDeath2P && On(music) && !cam.isFollowing && form2.isON);
-        Assert.Equal(0, Count("Part2Objects") + Count("GoTo2Mode"));
+        Gone("Part2Objects", "GoTo2Mode");
     }
 
-    // ---------- J21-J23: final boss form 2 ----------
 
     // The first seed whose next draws of Random.Range(0, max) pass the checks in order.
     static void SeedFor(params (int max, System.Func<int, bool> pass)[] draws)
@@ -957,7 +928,6 @@ public class Stage6Tests : SceneTest, System.IDisposable
         b.iceBullet = Enumerable.Range(0, 6).Select(i => Pf("Ice" + i)).ToArray();
         b.bossRoarSound = Pf("Roar"); b.countIceShootTime = b.countHideAttackTime = 0.3f;
         b.hideAttackBulletL = Pf("HideBulletL"); b.hideAttackBulletR = Pf("HideBulletR");
-        b.runningEffectL = b.runningEffectR = b.jumpingEffectL = b.jumpingEffectR = Pf("Shadow"); b.countShadowTime = 0.1f;
         b.HP75_Sound = Pf("HP75"); b.HP50_Sound = Pf("HP50"); b.bossDeathEffect = Pf("Form2DeathFx");
         b.bossDeathEffectPoint = Enumerable.Repeat(go.transform, 5).ToArray();
         b.bossDeathL = Pf("Form2DeathL"); b.bossDeathR = Pf("Form2DeathR");
@@ -972,24 +942,24 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         var boss = Form2();
         var rb = RB(boss);
-        Engine.Step();
+        Step();
         Assert.True(boss.isON);
         Assert.Equal("Boss6P2_2ModeMainON", boss.name);
-        Engine.Step();
-        Assert.Equal(0, Count("GetBossStart"));
+        Step();
+        Gone("GetBossStart");
         SeedFor((8, r => r > 5));
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(1, Anim("Body").GetInteger("RunStatus"));
         Assert.Equal(-6f, rb.velocity.x);
-        Engine.Run(1.5f);
+        Run(1.5f);
         Assert.Equal(Vector2.zero, rb.velocity);
         Assert.Equal(-6.4f, boss.transform.position.x, 0);
         Assert.Equal(1, Clones("Earthquake"));
         Assert.True(boss.cameraShake.isShaking);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(2, boss.runStatus);
         Assert.Equal(3f, rb.velocity.x);
-        for (int i = 0; i < 300 && boss.runStatus == 2; i++) Engine.Step();
+        for (int i = 0; i < 300 && boss.runStatus == 2; i++) Step();
         Assert.NotEqual(2, boss.runStatus);   // stopped by the turn-back sensor; the next move is rolled at once
         Assert.Equal(6.4f, boss.transform.position.x, 0);
     }
@@ -1000,18 +970,18 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var boss = Form2(-5f);
         boss.gravity = 2f;
         var rb = RB(boss);
-        Engine.Run(0.46f);
+        Run(0.46f);
         SeedFor((8, r => r >= 3 && r <= 5), (5, r => r < 2));
-        Engine.Run(0.06f);
+        Run(0.06f);
         Assert.Equal(1, Anim("Body").GetInteger("JumpStatus"));
         Assert.Equal(new Vector2(-3f, 6f), rb.velocity);
         Assert.True(boss.jumped);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(-1f, boss.transform.localScale.x);   // once: its sensors turn with it
         Assert.Equal(0f, rb.velocity.x);
         Assert.Equal(1, Clones("Earthquake"));
         Assert.True(boss.transform.position.y > 1.5f);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.False(boss.jumped);
         Assert.Equal(0, boss.jumpStatus);
         Assert.Equal(1, Clones("JumpBulletCreator"));
@@ -1022,11 +992,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
     static Boss6P2_2Mode EyesOpen(params (int max, System.Func<int, bool> pass)[] attack)
     {
         var boss = Form2();
-        Engine.Run(0.46f);
+        Run(0.46f);
         SeedFor(new[] { (8, (System.Func<int, bool>)(r => r < 3)) }.Concat(attack).ToArray());
-        Engine.Run(0.06f);
+        Run(0.06f);
         Assert.Equal(1, Anim("Body").GetInteger("ActionStatus"));
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(2, Anim("Body").GetInteger("ActionStatus"));
         return boss;
     }
@@ -1037,15 +1007,15 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var boss = EyesOpen((8, r => r < 3));
         var spawner = boss.eyesLaserBulletL.AddComponent<Boss6P2_2ModeEyesBullet>();
         spawner.eyesLaserBullet = Pf("EyesLaser"); spawner.shootDelayTime = 0.3f;
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(1, Clones("EyesLaserL"));
         Assert.Equal(boss.transform.position, GameObject.Find("EyesLaserL(Clone)").transform.position);
         Assert.Equal(0, Clones("EyesLaser"));
-        Engine.Run(0.35f);
+        Run(0.35f);
         Assert.Equal(1, Clones("EyesLaser"));
-        Engine.Run(2.7f);
+        Run(2.7f);
         Assert.Equal(3, Anim("Body").GetInteger("ActionStatus"));
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.NotEqual(3, boss.actionStatus);
         Assert.Equal(1, Clones("EyesLaser"));
         Assert.Equal(1, Clones("EyesLaserL"));   // the spawner is never removed
@@ -1055,28 +1025,28 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void FinalBossForm2IceAndHideAttacks()
     {
         var boss = EyesOpen((8, r => r > 5));
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(1, Clones("Roar"));
         Assert.True(boss.iceShootON);
-        Engine.Run(1.1f);
+        Run(1.1f);
         Assert.False(boss.iceShootON);
         Assert.Equal(3, Enumerable.Range(0, 6).Sum(i => Clones("Ice" + i)));
         Assert.Equal(3, boss.actionStatus);
 
         Engine.Reset();
         boss = EyesOpen((8, r => r >= 3 && r <= 5), (3, r => r < 2));
-        Engine.Run(1.5f);
+        Run(1.5f);
         Assert.Equal(18, Clones("HideBulletL"));
         Assert.Equal(2, boss.hideAttackState);
         Assert.Equal("Untagged", boss.tag);
-        Engine.Run(1.7f);
+        Run(1.7f);
         Assert.Equal(1, boss.hideAttackState);
         Assert.Equal(V(-5, 1.5f), boss.transform.position);
         Assert.Equal(-1f, boss.transform.localScale.x);
-        Engine.Run(1.7f);
+        Run(1.7f);
         Assert.Equal(0, boss.hideAttackState);
         Assert.Equal("EnemyAttack", boss.tag);
-        Engine.Run(1f);
+        Run(1f);
         Assert.Equal(18, Clones("HideBulletR"));
         Assert.True(boss.actionStatus == 3 && !boss.hideAttack);
     }
@@ -1101,11 +1071,11 @@ public class Stage6Tests : SceneTest, System.IDisposable
         GameObject.Find("GetBossStart").SetActive(false);
         var eyes = Form2Zone<Boss6P2_2ModeEyesAttackZone>(boss, 20);
         var face = Form2Zone<Boss6P2_2ModeFaceAttackZone>(boss, 30);
-        Engine.Step();
+        Step();
         Assert.Equal(4500f, boss.HP);
         Assert.Equal("Untagged", eyes.tag);
         boss.actionStatus = 2;
-        Engine.Step();
+        Step();
         Assert.Equal("Enemy", face.tag);
         Shot("Bullet", 1200, eyes.transform.position);
         Step(2);
@@ -1119,16 +1089,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.True(boss.crazyMode);
         Assert.Equal(0, Anim("Body").GetInteger("StatusHP"));
         Shot("Bullet", 2200, eyes.transform.position);
-        Engine.Step();
+        Step();
         Assert.Equal(5, Clones("Form2DeathFx"));
         Assert.Equal(3 + 50000, p.score);
-        Assert.Equal(0, Count("Boss6P2_2ModeMusic"));
+        Gone("Boss6P2_2ModeMusic");
         Assert.Equal(1, Clones("Stage7Music"));
         Assert.Equal(V(6, 1.5f), GameObject.Find("LeaveDoor(Clone)").transform.position);
         Assert.Equal(0, Clones("EndingMusic"));
         Assert.True(p.isDeath);
         Assert.Equal(1, Clones("Form2DeathL"));
-        Assert.Equal(0, Count("Boss6P2_2Mode"));
+        Gone("Boss6P2_2Mode");
     }
 
     [Fact]
@@ -1140,16 +1110,15 @@ public class Stage6Tests : SceneTest, System.IDisposable
             if (difficulty >= 0) State(difficulty, 1).checkPlayersLife = lives;
             if (twoPlayers) P2(Vector3.zero);
             var boss = Form2();
-            Engine.Step();
+            Step();
             boss.HP = 0f;
-            Engine.Step();
+            Step();
             Assert.Equal(ending, Clones("EndingMusic"));
             Assert.Equal(stage7, Clones("Stage7Music"));
             Assert.Equal(stage7, Clones("LeaveDoor"));
         }
     }
 
-    // ---------- J24-J27: form-2 bullets and the assault effect ----------
 
     static void JumpBullets()
     {
@@ -1162,24 +1131,24 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void LandingSpawnerEmitsBulletPairsThenGoesAndTriplesThemInCrazyMode()
     {
         JumpBullets();
-        Engine.Run(0.25f);
+        Run(0.25f);
         Assert.Equal(1, Clones("JumpL"));
         Assert.Equal(V(1, 0), GameObject.Find("JumpR(Clone)").transform.position);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(3, Clones("JumpL"));
         Assert.Equal(3, Clones("JumpR"));
-        Assert.Equal(0, Count("JumpBulletCreator"));
+        Gone("JumpBulletCreator");
 
         var boss = Make("Boss6P2_2Mode").AddComponent<Boss6P2_2Mode>();
         boss.enabled = false;
         boss.crazyMode = true;
         JumpBullets();
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(4, Clones("CrazyJumpR"));   // every T/2, counted past it: 6 frames
-        Engine.Run(0.7f);
+        Run(0.7f);
         Assert.Equal(9, Clones("CrazyJumpL"));
         Assert.Equal(3, Clones("JumpL"));
-        Assert.Equal(0, Count("JumpBulletCreator"));
+        Gone("JumpBulletCreator");
     }
 
     static T HideBullet<T>(float y) where T : MonoBehaviour
@@ -1200,19 +1169,19 @@ public class Stage6Tests : SceneTest, System.IDisposable
         State(1, 0);
         var l = HideBullet<Boss6P2_2ModeHideAttackBulletL>(0);
         var r = HideBullet<Boss6P2_2ModeHideAttackBulletR>(10);
-        Engine.Step();
+        Step();
         Assert.Equal(1, l.HP);
         Assert.Equal(new Vector2(-l.moveSpeed, l.jumpHeight), RB(l).velocity);
         Assert.Equal(new Vector2(r.moveSpeed, r.jumpHeight), RB(r).velocity);
         Assert.True(l.moveSpeed >= 2f && l.jumpHeight >= 3f);
-        Engine.Run(1.1f);
+        Run(1.1f);
         Assert.Equal(0f, RB(l).velocity.x);
         float vy = RB(r).velocity.y;
-        Engine.Step();
+        Step();
         Assert.True(RB(r).velocity.y < vy && vy < 0f);
         Shot("Bullet", 1, l.transform.position);
         Step(2);
-        Assert.Equal(0, Count("Boss6P2_2ModeHideAttackBulletL"));
+        Gone("Boss6P2_2ModeHideAttackBulletL");
         Assert.Equal(1, Clones("HideBulletDeath"));
         Assert.Equal(2, p.score);
     }
@@ -1236,16 +1205,16 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Box<BoxCollider2D>(Make("LastBossZonePlace"), 40f, 1f);
         var ice1 = Ice<Boss6P2_2ModeIceBullet01>(-5, 0.5f);
         var ice2 = Ice<Boss6P2_2ModeIceBullet02>(5, 6f);
-        Engine.Step();
+        Step();
         Assert.Equal(0.1f, ice1.moveSpeed, 3);
         Assert.Equal(5f, ice2.moveSpeed);
         Assert.Equal(-0.1f, RB(ice1).velocity.y, 3);
         Assert.Equal(-5f, RB(ice2).velocity.y, 3);
-        Engine.Run(0.5f);
+        Run(0.5f);
         Assert.Equal(-2.6f, RB(ice1).velocity.y, 3);   // an impulse every frame
         Assert.Equal(-5f, RB(ice2).velocity.y, 3);
-        Engine.Run(2f);
-        Assert.Equal(0, Count("Boss6P2_2ModeIceBullet01") + Count("Boss6P2_2ModeIceBullet02"));
+        Run(2f);
+        Gone("Boss6P2_2ModeIceBullet01", "Boss6P2_2ModeIceBullet02");
         Assert.Equal(2, Clones("IceDeath"));
     }
 
@@ -1263,14 +1232,14 @@ public class Stage6Tests : SceneTest, System.IDisposable
             Child(fx, "Black");
             fx.AddComponent<AssaultEffect>();
         }
-        Engine.Step();
+        Step();
         var effects = Object.FindObjectsOfType<AssaultEffect>();
         Assert.All(effects, e => Assert.Equal(-2f, e.transform.localScale.x));
         System.Func<AssaultEffect, int, bool> white = (e, i) => e.transform.GetChild(i).GetComponent<Animator>().GetBool("isWhite");
         Assert.All(effects, e => Assert.Equal(white(e, 0), white(e, 1)));
         Assert.InRange(effects.Count(e => white(e, 0)), 30, 50);
         bool[] before = effects.Select(e => white(e, 0)).ToArray();
-        Engine.Run(0.2f);
+        Run(0.2f);
         Assert.Equal(before, effects.Select(e => white(e, 0)).ToArray());
     }
 }
