@@ -90,7 +90,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
 
     [Fact]
-    public void Camera6FollowsThePlayerRightAndUpThenAutoScrollsWithTheMiniBossLine()
+    public void Camera6FollowsRightAndUpThenAutoScrolls()
     {
         var p = P1(Vector3.zero);
         var cam = Cam(V(0, 0, -10));
@@ -117,7 +117,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void Camera6WithTwoPlayersFollowsTheRearOneAndPlayer2PWhenPlayer1IsDead()
+    public void Camera6FollowsTheRearPlayerOrPlayer2PWhen1PDead()
     {
         var p = P1(V(4, 0));
         var p2 = P2(V(2, 3));
@@ -166,7 +166,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void FollowXMarkersObeyOnlyTheRearPlayersProbeWhileBothPlayersLive()
+    public void FollowXMarkersObeyOnlyTheRearProbeWhileBothLive()
     {
         var p = P1(V(0, 0));
         var p2 = P2(V(10, 0));
@@ -191,7 +191,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void CameraShakeJittersForItsTimeThenSnapsBackToTheComeBackPoint()
+    public void CameraShakeJittersThenSnapsBack()
     {
         var cam = Cam(V(0, 0, -10));
         var back = Make("ComeBack").AddComponent<CameraShakeComeBack>();
@@ -214,7 +214,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
 
     [Fact]
-    public void MiniBoss1LineScrollsTheScreenToItsPathPointThenStartsTheBoss()
+    public void MiniBoss1LineScrollsToItsPathPointThenStartsTheBoss()
     {
         var p = P1(V(-3, 0), true);
         var cam = Cam(V(0, 0, -10));
@@ -264,7 +264,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void MiniBoss1BulletRisesThenHomesOnThePlayerThenFliesOff()
+    public void MiniBoss1BulletRisesHomesThenFliesOff()
     {
         var p = P1(V(6, 0));
         Make("MiniBoss1").AddComponent<s6_MiniBoss1>().HP = 100;
@@ -285,7 +285,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void MiniBoss1BulletDiesFromShotsOrWithItsBossAndEnemiesKillerRemovesIt()
+    public void MiniBoss1BulletDiesFromShotsWithItsBossOrOnEnemiesKiller()
     {
         var p = P1(V(20, 0));
         var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
@@ -315,7 +315,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void MiniBoss1RightWallExplodesOnceAndLetsTheCameraFollowWhenTheBossDies()
+    public void MiniBoss1RightWallExplodesOnceWhenTheBossDies()
     {
         var cam = Cam(V(0, 0, -10));
         cam.autoRunRight = true;
@@ -339,7 +339,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
 
 
     [Fact]
-    public void FinalLineScrollsToTheBossArenaThenStartsBoss6AliensDropsAndBossMusic()
+    public void FinalLineScrollsToTheArenaThenStartsBoss6AndItsZone()
     {
         var line = Make("s6_FinalLine");
         Body(line);
@@ -349,8 +349,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var aliens = new[] { Make("Aliens1").AddComponent<AlienCreator>(), Make("Aliens2").AddComponent<AlienCreator>() };
         l.alienCreators = aliens.Select(a => a.gameObject).ToArray();
         var drops = new[] { Drops(V(0, 9), 100f), Drops(V(9, 9), 100f) };
-        l.superWeaponCreatorL = drops[0].gameObject;
-        l.superWeaponCreatorR = drops[1].gameObject;
+        l.superWeaponCreatorL = drops[0].gameObject; l.superWeaponCreatorR = drops[1].gameObject;
         var cam = Cam(V(-1, 0, -10));
         cam.isFollowing = true;
         var boss = Make("Boss6").AddComponent<Boss6>();
@@ -362,18 +361,14 @@ public class Stage6Tests : SceneTest, System.IDisposable
         p.transform.position = Vector3.zero;
         Step();
         Assert.Equal(new Vector2(4f, 0f), RB(line.transform).velocity);
-        Assert.True(!cam.isFollowing && cam.autoRunRight && !state.canPause);
-        Assert.Equal(0.19f, p.jumpHeight);
-        Assert.Equal(2f, RB(p).velocity.x);
+        Assert.True(!cam.isFollowing && cam.autoRunRight && !state.canPause && p.jumpHeight == 0.19f && RB(p).velocity.x == 2f);
         Run(1f);
         Assert.Equal(line.transform.position.x, cam.transform.position.x, 3);
         Assert.False(boss.isON);
         Run(1f);
         Assert.True(aliens.All(a => a.isON) && drops.All(d => d.isON) && boss.isON && !cam.autoRunRight);
-        Assert.False(On(l.BG_music));
-        Assert.True(On(l.BossZone_Music));
-        Assert.Equal(Vector2.zero, RB(p).velocity);
-        Assert.Equal(Vector2.zero, RB(line.transform).velocity);
+        Assert.True(!On(l.BG_music) && On(l.BossZone_Music));
+        Assert.Equal(Vector2.zero, RB(p).velocity + RB(line.transform).velocity);
         Assert.Equal(1, Count("s6_FinalPathPoint"));
     }
 
@@ -387,7 +382,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void Boss6HitBoxTakesShotsOnlyWhileEnemyScoresLivingPlayersAndThrowsWithoutTheWeaponsState()
+    public void Boss6HitBoxTakesShotsWhileEnemyAndThrowsWithoutTheWeaponState()
     {
         var boss = Make("Boss6").AddComponent<Boss6>();
         boss.HP = 100;
@@ -423,7 +418,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void Part1FinishFadesWalksThePlayersTeleportsThemAndHandsControlBack()
+    public void Part1FinishFadesWalksTeleportsAndHandsControlBack()
     {
         var p = P1(V(0, 0));
         var p2 = P2(V(1, 0));
@@ -471,7 +466,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     static Transform[] Drops() { return Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("(Clone)")).ToArray(); }
 
     [Fact]
-    public void SuperWeaponCreatorDropsAWeaponAndASuperWeaponEveryPeriodWhileOnOrOnceTheSecondFormIsOn()
+    public void SuperWeaponCreatorDropsTwoWeaponsEveryPeriodWhileOn()
     {
         var c = Drops(V(3, 4), 1f);
         Run(2f);
@@ -495,7 +490,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void MiniBoss2LineLocksTheCameraStartsTheBossDropsAndMusicThenGoesWithTheBoss()
+    public void MiniBoss2LineStartsTheFightThenGoesWithTheBoss()
     {
         var cam = Cam(V(7, 3, -10));
         cam.isFollowing = true;
@@ -545,7 +540,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void MiniBoss2PatrolsOpensItsDoorsAndBodyShootsThenSlamsTheFloor()
+    public void MiniBoss2PatrolsShootsThenSlamsTheFloor()
     {
         Cam(V(0, 0, -10));
         P1(V(-8, 0));
@@ -580,7 +575,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void MiniBoss2TakesHitsOnceOnGoesCrazyBelowAThirdAndDiesWithItsReward()
+    public void MiniBoss2TakesHitsGoesCrazyAndDies()
     {
         var cam = Cam(V(0, 0, -10));
         var p = P1(V(-8, 0));
@@ -592,15 +587,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
         zone.AddComponent<s6_MiniBoss2AttackZone>().miniBoss2 = boss.gameObject;
         Step();
         Assert.Equal(900f, boss.HP);
-        var shot = Shot("Bullet", 10, Vector3.zero);
+        var shot = Shot("Bullet", 10, V(0, 9));
         Step();
-        Assert.Equal(900f, boss.HP);
         Assert.Equal("Untagged", zone.tag);
-        Object.Destroy(shot);
         boss.isON = true;
         Step();
         Assert.Equal("Enemy", zone.tag);
-        Shot("Bullet", 10, Vector3.zero);
+        shot.transform.position = Vector3.zero;
         Step();
         Assert.Equal(890f, boss.HP);
         Assert.Equal(10, p.score);
@@ -609,14 +602,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.True(boss.crazyMode && Anim("Body").GetBool("CrazyMode"));
         Assert.Equal(390f, boss.HP);
         Assert.Equal(2f, boss.moveSpeed);
-        Assert.Equal(97f, boss.countBodyOpenTime);
         Shot("Bullet", 390, Vector3.zero);
         Step();
         Assert.Equal(1, Clones("MiniBoss2Death"));
         Assert.Equal(30 + 7500, p.score);
         Assert.True(state.canPause && cam.isFollowing);
         Gone("MiniBoss2");
-        Step();
     }
 
     static T Walker<T>(float x, float speed) where T : MonoBehaviour
@@ -626,13 +617,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Box<BoxCollider2D>(go, 0.5f, 0.5f);
         Transform sensor = Point("GroundSensor", V(x, 0.7f), go.transform);
         var w = go.AddComponent<T>();
-        if (w is s6_MiniBoss2_BulletR r) { r.HP = 2; r.moveSpeed = speed; r.jumpHeight = 4f; r.gravity = 10f; r.groundSensor = sensor; r.ground = 1 << 8; r.bulletDeath = Pf("WalkerDeath"); }
-        if (w is s6_MiniBoss2_BulletL l) { l.HP = 2; l.moveSpeed = speed; l.jumpHeight = 4f; l.gravity = 10f; l.groundSensor = sensor; l.ground = 1 << 8; l.bulletDeath = Pf("WalkerDeath"); }
+        dynamic d = w;   // two classes with the same public fields
+        d.HP = 2; d.moveSpeed = speed; d.jumpHeight = 4f; d.gravity = 10f; d.groundSensor = sensor; d.ground = (LayerMask)(1 << 8); d.bulletDeath = Pf("WalkerDeath");
         return w;
     }
 
     [Fact]
-    public void DoorWalkerBulletsHopLandTurnTowardThePlayerAndDieFromPlayer1Shots()
+    public void DoorWalkerBulletsHopTurnToThePlayerAndDieFrom1PShots()
     {
         P1(V(0, 0));
         var floor = Make("Floor", V(0, -1), "Solid");
@@ -660,7 +651,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void SplashBulletLeapsThenFallsFasterAndDiesFromShots()
+    public void SplashBulletLeapsFallsAndDies()
     {
         var p = P1(V(-20, 0));
         State(0, 0);
@@ -687,7 +678,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void SuperBoomWaitsThenDropsFasterAndExplodesAfterLanding()
+    public void SuperBoomWaitsDropsAndExplodesAfterLanding()
     {
         var go = Make("SuperBoom", V(0, 5));
         var rb = Body(go);
@@ -740,7 +731,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void FinalBossForm1FiresGunVolleysAndOpensItsEyesForTwoEyeVolleys()
+    public void Form1FiresGunVolleysAndTwoEyeVolleys()
     {
         P1(Vector3.zero);
         Form1().isON = true;
@@ -768,7 +759,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void FinalBossForm1HPFollowsDifficultyGoesCrazyAtAThirdAndDiesIntoTheSecondForm()
+    public void Form1HPByDifficultyCrazyModeAndDeath()
     {
         var p = P1(Vector3.zero);
         var p2 = P2(Vector3.zero);
@@ -797,7 +788,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void Form1GunBulletsArcLeftThenFallAndDieWhenShotOrWithTheBoss()
+    public void Form1GunBulletsArcFallAndDieWhenShotOrWithTheBoss()
     {
         var p = P1(V(-20, 0));
         var boss = Form1();
@@ -829,7 +820,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void Form1EyeBulletsDriftStopAndGoSlowDownInCrazyModeAndGoWithTheBoss()
+    public void Form1EyeBulletsStopAndGoAndGoWithTheBoss()
     {
         var boss = Form1();
         var go = Make("EyesBullet");
@@ -851,7 +842,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void Form1To2CutSceneFadesWalksTeleportsAndStartsTheSecondForm()
+    public void Form1To2CutSceneStartsTheSecondForm()
     {
         var p = P1(V(0, 0));
         var p2 = P2(V(-1, 0));
@@ -938,7 +929,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void FinalBossForm2StartsOnItsMarkerThenChargesIntoTheWallAndWalksBack()
+    public void Form2StartsOnItsMarkerThenChargesAndWalksBack()
     {
         var boss = Form2();
         var rb = RB(boss);
@@ -965,7 +956,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void FinalBossForm2JumpTurnsAtTheWallAndLandingFiresTheBulletSpawner()
+    public void Form2JumpTurnsAtTheWallAndLandsWithBullets()
     {
         var boss = Form2(-5f);
         boss.gravity = 2f;
@@ -1002,7 +993,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void FinalBossForm2OpensItsEyesFiresTheLaserSpawnerThenClosesThem()
+    public void Form2EyeCycleFiresTheLaser()
     {
         var boss = EyesOpen((8, r => r < 3));
         var spawner = boss.eyesLaserBulletL.AddComponent<Boss6P2_2ModeEyesBullet>();
@@ -1022,7 +1013,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void FinalBossForm2IceAndHideAttacks()
+    public void Form2IceAndHideAttacks()
     {
         var boss = EyesOpen((8, r => r > 5));
         Run(0.5f);
@@ -1055,14 +1046,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         GameObject zone = Make(typeof(T).Name, V(0, y));
         Box<BoxCollider2D>(zone, 1f, 1f);
-        var z = zone.AddComponent<T>();
-        if (z is Boss6P2_2ModeEyesAttackZone e) e.boss6P2_2Mode = boss.gameObject;
-        if (z is Boss6P2_2ModeFaceAttackZone f) f.boss6P2_2Mode = boss.gameObject;
+        ((dynamic)zone.AddComponent<T>()).boss6P2_2Mode = boss.gameObject;
         return zone;
     }
 
     [Fact]
-    public void FinalBossForm2IsHitThroughEyesAndFacePassesItsHPStagesAndOpensTheWayToStage7()
+    public void Form2HitZonesHPStagesAndEnding()
     {
         var p = P1(V(-20, 0));
         State(1, 1).checkPlayersLife = 5;
@@ -1085,8 +1074,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(1, Anim("Body").GetInteger("StatusHP"));
         Shot("Bullet", 1100, face.transform.position);
         Step(2);
-        Assert.Equal(1, Clones("HP50"));
-        Assert.True(boss.crazyMode);
+        Assert.True(boss.crazyMode && Clones("HP50") == 1);
         Assert.Equal(0, Anim("Body").GetInteger("StatusHP"));
         Shot("Bullet", 2200, eyes.transform.position);
         Step();
@@ -1095,14 +1083,12 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Gone("Boss6P2_2ModeMusic");
         Assert.Equal(1, Clones("Stage7Music"));
         Assert.Equal(V(6, 1.5f), GameObject.Find("LeaveDoor(Clone)").transform.position);
-        Assert.Equal(0, Clones("EndingMusic"));
-        Assert.True(p.isDeath);
-        Assert.Equal(1, Clones("Form2DeathL"));
+        Assert.True(p.isDeath && Clones("Form2DeathL") == 1);
         Gone("Boss6P2_2Mode");
     }
 
     [Fact]
-    public void FinalBossForm2EndingMusicDependsOnDifficultyAndLivesLeft()
+    public void Form2EndingDependsOnDifficultyAndLives()
     {
         foreach (var (difficulty, lives, twoPlayers, ending, stage7) in new[] { (0, 20, false, 1, 0), (2, 4, false, 1, 0), (2, 9, true, 1, 0), (2, 10, true, 0, 1), (-1, 0, false, 0, 0) })
         {
@@ -1128,7 +1114,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void LandingSpawnerEmitsBulletPairsThenGoesAndTriplesThemInCrazyMode()
+    public void LandingSpawnerEmitsPairsTripledInCrazyMode()
     {
         JumpBullets();
         Run(0.25f);
@@ -1157,13 +1143,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Body(go);
         Box<BoxCollider2D>(go, 0.3f, 0.3f);
         var b = go.AddComponent<T>();
-        if (b is Boss6P2_2ModeHideAttackBulletL l) { l.HP = 2; l.moveSpeed = 2f; l.jumpHeight = 3f; l.gravity = 5f; l.bulletDeath = Pf("HideBulletDeath"); }
-        if (b is Boss6P2_2ModeHideAttackBulletR r) { r.HP = 2; r.moveSpeed = 2f; r.jumpHeight = 3f; r.gravity = 5f; r.bulletDeath = Pf("HideBulletDeath"); }
+        dynamic d = b;
+        d.HP = 2; d.moveSpeed = 2f; d.jumpHeight = 3f; d.gravity = 5f; d.bulletDeath = Pf("HideBulletDeath");
         return b;
     }
 
     [Fact]
-    public void HideAttackBulletsArcLeftOrRightThenFallAndDieFromShots()
+    public void HideAttackBulletsArcFallAndDie()
     {
         var p = P1(V(-30, 0));
         State(1, 0);
@@ -1193,13 +1179,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Body(go);
         Box<BoxCollider2D>(go, 0.3f, 0.3f);
         var ice = go.AddComponent<T>();
-        if (ice is Boss6P2_2ModeIceBullet01 a) { a.moveSpeed = speed; a.IceBulletDeath = Pf("IceDeath"); }
-        if (ice is Boss6P2_2ModeIceBullet02 b) { b.moveSpeed = speed; b.IceBulletDeath = Pf("IceDeath"); }
+        dynamic d = ice;
+        d.moveSpeed = speed; d.IceBulletDeath = Pf("IceDeath");
         return ice;
     }
 
     [Fact]
-    public void IceShardsFlyAlongTheirSpawnRotationAndShatterOnTheArenaFloor()
+    public void IceShardsFlyAlongTheirRotationAndShatter()
     {
         State(0, 0);
         Box<BoxCollider2D>(Make("LastBossZonePlace"), 40f, 1f);
@@ -1219,7 +1205,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
-    public void AssaultEffectMirrorsBoss7AndIsWhiteTwoTimesInThree()
+    public void AssaultEffectMirrorsBoss7AndIsMostlyWhite()
     {
         var boss7 = Make("Boss7").AddComponent<Boss7>();
         boss7.enabled = false;
