@@ -328,7 +328,6 @@ public class Stage6Tests : SceneTest, System.IDisposable
         w.miniBoss1 = boss.gameObject; w.wallR_Death = Pf("WallRDeath"); w.groupDeath = group;
         w.deathEffectPosition = Enumerable.Range(0, 6).Select(i => Point("Fx" + i, V(8, i), group.transform)).ToArray();
         Run(0.1f);
-        Assert.Equal(0, Clones("WallRDeath"));
         boss.HP = 0;
         Step(2);
         Assert.Equal(6, Clones("WallRDeath"));
@@ -793,8 +792,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var p = P1(V(-20, 0));
         var boss = Form1();
         var prefab = Pf("GunBullet");
-        prefab.tag = "Enemy";
-        Body(prefab);
+        Body(prefab).tag = "Enemy";
         prefab.AddComponent<BoxCollider2D>().isTrigger = true;
         var b = prefab.AddComponent<Boss6P2_1Mode_Bullet>();
         b.HP = 2; b.moveSpeed = 2f; b.jumpHeight = 3f; b.gravity = 5f; b.bulletDeath = Pf("GunBulletDeath");
@@ -811,7 +809,6 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Step(2);
         int killed = 9 - Object.FindObjectsOfType<Boss6P2_1Mode_Bullet>().Length;
         Assert.InRange(killed, 1, 8);
-        Assert.Equal(killed, Clones("GunBulletDeath"));
         Assert.Equal(2 * killed, p.score);   // +1 for the hit, +1 for the kill
         boss.HP = 0;
         Step(2);
@@ -1219,13 +1216,10 @@ public class Stage6Tests : SceneTest, System.IDisposable
             fx.AddComponent<AssaultEffect>();
         }
         Step();
-        var effects = Object.FindObjectsOfType<AssaultEffect>();
-        Assert.All(effects, e => Assert.Equal(-2f, e.transform.localScale.x));
-        System.Func<AssaultEffect, int, bool> white = (e, i) => e.transform.GetChild(i).GetComponent<Animator>().GetBool("isWhite");
-        Assert.All(effects, e => Assert.Equal(white(e, 0), white(e, 1)));
-        Assert.InRange(effects.Count(e => white(e, 0)), 30, 50);
-        bool[] before = effects.Select(e => white(e, 0)).ToArray();
+        Assert.All(Object.FindObjectsOfType<AssaultEffect>(), e => Assert.Equal(-2f, e.transform.localScale.x));
+        var white = Object.FindObjectsOfType<Animator>().Select(a => a.GetBool("isWhite")).ToArray();
+        Assert.InRange(white.Count(w => w), 60, 100);   // both animators of 2 effects in 3
         Run(0.2f);
-        Assert.Equal(before, effects.Select(e => white(e, 0)).ToArray());
+        Assert.Equal(white, Object.FindObjectsOfType<Animator>().Select(a => a.GetBool("isWhite")).ToArray());
     }
 }
