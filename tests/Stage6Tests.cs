@@ -81,6 +81,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
         return fade;
     }
 
+    // A boss or holder written elsewhere, whose own logic is not under test here.
+    static T Still<T>(string name) where T : MonoBehaviour { T c = Make(name).AddComponent<T>(); c.enabled = false; return c; }
+
     static DontDestroyPlayerSelected State(int difficulty, int selected)
     {
         var s = Make("GameState").AddComponent<DontDestroyPlayerSelected>();
@@ -107,7 +110,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(V(3, -1, -10), cam.transform.position);
 
         cam.s6_miniBossLine1 = Make("MiniBossLine", V(6, 0)).transform;
-        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        var boss = Still<s6_MiniBoss1>("MiniBoss1");
         cam.autoRunRight = true;
         Step();
         Assert.Equal(6f, cam.transform.position.x, 3);
@@ -218,8 +221,8 @@ public class Stage6Tests : SceneTest, System.IDisposable
     {
         var p = P1(V(-3, 0), true);
         var cam = Cam(V(0, 0, -10));
-        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
-        var weapons = Make("WeaponLCreator").AddComponent<WeaponLCreatorForMiniBossZone>();
+        var boss = Still<s6_MiniBoss1>("MiniBoss1");
+        var weapons = Still<WeaponLCreatorForMiniBossZone>("WeaponLCreator");
         var state = State(2, 0);
         state.canPause = true;
         var line = Make("MiniBossLine");
@@ -267,7 +270,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void MiniBoss1BulletRisesHomesThenFliesOff()
     {
         var p = P1(V(6, 0));
-        Make("MiniBoss1").AddComponent<s6_MiniBoss1>().HP = 100;
+        Still<s6_MiniBoss1>("MiniBoss1").HP = 100;
         var bullet = MiniBoss1Bullet(Vector3.zero);
         var body = RB(bullet);
         Step();
@@ -288,7 +291,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void MiniBoss1BulletDiesFromShotsWithItsBossOrOnEnemiesKiller()
     {
         var p = P1(V(20, 0));
-        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        var boss = Still<s6_MiniBoss1>("MiniBoss1");
         boss.HP = 100;
         var bullet = MiniBoss1Bullet(Vector3.zero);
         Step();
@@ -320,7 +323,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
         var cam = Cam(V(0, 0, -10));
         cam.autoRunRight = true;
         cam.s6_miniBossLine1 = Make("MiniBoss1Line").transform;
-        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        var boss = Still<s6_MiniBoss1>("MiniBoss1");
         boss.HP = 10;
         P1(Vector3.zero);
         var group = Make("MiniBossWallGroup", V(8, 0));
@@ -345,13 +348,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Box<BoxCollider2D>(line, 1f, 10f);
         var l = line.AddComponent<s6_FinalLine>();
         l.srceenMoveSpeed = 4f; l.BG_music = Music<BG_music>("BG_music", true); l.BossZone_Music = Music<BossZone_Music>("BossZone_Music", false);
-        var aliens = new[] { Make("Aliens1").AddComponent<AlienCreator>(), Make("Aliens2").AddComponent<AlienCreator>() };
+        var aliens = new[] { Still<AlienCreator>("Aliens1"), Still<AlienCreator>("Aliens2") };
         l.alienCreators = aliens.Select(a => a.gameObject).ToArray();
         var drops = new[] { Drops(V(0, 9), 100f), Drops(V(9, 9), 100f) };
         l.superWeaponCreatorL = drops[0].gameObject; l.superWeaponCreatorR = drops[1].gameObject;
         var cam = Cam(V(-1, 0, -10));
         cam.isFollowing = true;
-        var boss = Make("Boss6").AddComponent<Boss6>();
+        var boss = Still<Boss6>("Boss6");
         var state = State(2, 0);
         state.canPause = true;
         var p = P1(V(-3, 0), true);
@@ -383,7 +386,7 @@ public class Stage6Tests : SceneTest, System.IDisposable
     [Fact]
     public void Boss6HitBoxTakesShotsWhileEnemyAndThrowsWithoutTheWeaponState()
     {
-        var boss = Make("Boss6").AddComponent<Boss6>();
+        var boss = Still<Boss6>("Boss6");
         boss.HP = 100;
         var p = P1(V(-5, 0));
         var p2 = P2(V(-5, 0));
@@ -1051,7 +1054,8 @@ public class Stage6Tests : SceneTest, System.IDisposable
     public void Form2HitZonesHPStagesAndEnding()
     {
         var p = P1(V(-20, 0));
-        State(1, 1).checkPlayersLife = 5;
+        p.life = 5;
+        State(1, 1);
         Make("Boss6P2_2ModeMusic").AddComponent<Boss6P2_2ModeMusic>();
         var boss = Form2();
         GameObject.Find("GetBossStart").SetActive(false);
@@ -1090,8 +1094,9 @@ public class Stage6Tests : SceneTest, System.IDisposable
         foreach (var (difficulty, lives, twoPlayers, ending, stage7) in new[] { (0, 20, false, 1, 0), (2, 4, false, 1, 0), (2, 9, true, 1, 0), (2, 10, true, 0, 1), (-1, 0, false, 0, 0) })
         {
             Engine.Reset();
-            if (difficulty >= 0) State(difficulty, 1).checkPlayersLife = lives;
-            if (twoPlayers) P2(Vector3.zero);
+            if (difficulty >= 0) State(difficulty, 1);
+            if (twoPlayers) P2(Vector3.zero).life = lives;
+            else if (lives > 0) P1(V(-20, 0)).life = lives;
             var boss = Form2();
             Step();
             boss.HP = 0f;
