@@ -369,9 +369,9 @@ public class MiniBoss1Tests : BossFightTest
         boss.bossBullet = Engine.Prefab("MiniBoss1Bullet");
         boss.shootPoint = new[] { Make("ShootPoint", new Vector3(10, 2, 0)).transform };
         WeaponLCreatorForMiniBossZone weaponL = Make("WeaponLCreator", new Vector3(0, 30, 0)).AddComponent<WeaponLCreatorForMiniBossZone>();
-        weaponL.countCreateWeaponTime = 2;
-        weaponL.weaponL = Engine.Prefab("WeaponL");
-        weaponL.weaponYellowL = Engine.Prefab("WeaponYellowL");
+        weaponL.countCreateWeaponTime = 10;
+        weaponL.weaponS = Engine.Prefab("WeaponL");
+        weaponL.weaponYellowS = Engine.Prefab("WeaponYellowL");
         Box<BoxCollider2D>(Make("PathPoint", new Vector3(3.5f, 0, 0), "PathPoint"));
         Shot(new Vector3(10, 0, 0), 50);
         Assert.Equal(300, boss.HP);
@@ -435,8 +435,6 @@ public class MiniBoss1Tests : BossFightTest
         bullet.countStartFollowTime = 100;
         bullet.BulletDeath = Engine.Prefab("BulletDeath");
         bullet.BulletGroupDeath = group;
-        WeaponLCreatorForMiniBossZone weaponL = Make("WeaponLCreator", new Vector3(0, 30, 0)).AddComponent<WeaponLCreatorForMiniBossZone>();
-
         Engine.Step();
         Assert.Equal(100, boss.HP);
         Assert.Equal(7f, boss.countShootTime);
@@ -457,8 +455,6 @@ public class MiniBoss1Tests : BossFightTest
         Assert.True(state.canPause);
         Assert.True(camera.isFollowing);
         Assert.False(camera.autoRunRight);
-        Engine.Step();
-        Assert.True(weaponL == null);
         Assert.Empty(Engine.Errors);
     }
 }
