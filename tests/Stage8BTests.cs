@@ -1,0 +1,203 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class Stage8BTests : SceneTest
+{
+    static Player P1(float x, float y = 0f)
+    {
+        GameObject go = Make("Player", new Vector3(x, y, 0f), "Player");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        Player p = go.AddComponent<Player>();
+        p.life = 5;
+        return p;
+    }
+
+    static Player2P P2(float x, float y = 0f)
+    {
+        GameObject go = Make("Player2P", new Vector3(x, y, 0f), "Player");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        Player2P p = go.AddComponent<Player2P>();
+        p.life = 5;
+        return p;
+    }
+
+    static T Off<T>(GameObject go) where T : Behaviour
+    {
+        T c = go.AddComponent<T>();
+        c.enabled = false;
+        return c;
+    }
+
+    static Transform[] Points(string name, int count, float y = 0f)
+    {
+        return Enumerable.Range(0, count).Select(i => Make(name + i, new Vector3(10f * i, y, 0f)).transform).ToArray();
+    }
+
+    // A player's shot as it touches: its tag and the state script the target reads the damage from.
+    static GameObject Shot(string tag, int atk, Vector3 at)
+    {
+        GameObject go = Make(tag, at, tag);
+        Box<BoxCollider2D>(go, 0.2f, 0.2f);
+        if (tag == "Bullet") Off<BulletState>(go).BulletAtk = atk;
+        if (tag == "Bullet2P") Off<BulletState2P>(go).BulletAtk = atk;
+        if (tag == "SP_Bullet") Off<SP_BulletState>(go).BulletAtk = atk;
+        if (tag == "BOOM") Off<BoomState>(go).boomATK = atk;
+        return go;
+    }
+
+    static Boss8 Boss8At(float scaleX = 1f)
+    {
+        GameObject go = Make("Boss8", new Vector3(0f, 50f, 0f));
+        go.transform.localScale = new Vector3(scaleX, 1f, 1f);
+        Boss8 boss = Off<Boss8>(go);
+        boss.HP = 1000f;
+        return boss;
+    }
+
+    [Fact]
+    public void FlyStoneLeavesItsBreakEffectAndGoes()
+    {
+        S8_FlyStone_Place stone = Make("FlyStone", new Vector3(3f, 4f, 0f)).AddComponent<S8_FlyStone_Place>();
+        stone.placeDeath = Engine.Prefab("StoneBreak");
+        Engine.Step();
+        stone.LetsDestroy();
+        Engine.Step();
+        Assert.Equal(0, Count("FlyStone"));
+        Assert.Equal(new Vector3(3f, 4f, 0f), GameObject.Find("StoneBreak(Clone)").transform.position);
+    }
+
+    [Fact]
+    public void ThunderPicksOneVariantForEveryChildAnimator()
+    {
+        GameObject go = Make("Thunder");
+        GameObject child = Make("Bolt");
+        child.transform.SetParent(go.transform);
+        Animator a = go.AddComponent<Animator>(), b = child.AddComponent<Animator>();
+        go.AddComponent<Boss8_ThunderAnimation>();
+        Engine.Run(0.1f);
+        Assert.InRange(a.GetInteger("ThunderType"), 0, 2);
+        Assert.Equal(a.GetInteger("ThunderType"), b.GetInteger("ThunderType"));
+    }
+
+    [Fact]
+    public void SuperJumpBallFallsAndShotsPushItBackUp()
+    {
+        GameObject go = Make("SuperJumpBall", new Vector3(0f, 10f, 0f), "Enemy");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<CircleCollider2D>(go);
+        go.AddComponent<Boss8_SuperJumpBall>().moveSpeed = 5f;
+        Engine.Run(0.2f);
+        Assert.Equal(10f - 0.9f, go.transform.position.y, 3);
+        Shot("Bullet", 1, new Vector3(0f, 9f, 0f));
+        Engine.Step();
+        Assert.Equal(10f - 1f + 0.24f, go.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void Skill3WindUpSlowsTimeThenFiresTheBeamTheBossFaces()
+    {
+        Boss8At(1f);
+        GameObject bullet = Engine.Prefab("Skill3Bullet");
+        bullet.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Boss8_Skill3_Bullet beam = bullet.AddComponent<Boss8_Skill3_Bullet>();
+        beam.moveSpeed = 10f;
+        beam.deathTime = 1f;
+        GameObject go = Make("Skill3Ready", new Vector3(2f, 3f, 0f));
+        Boss8_Skill3_BulletReady ready = go.AddComponent<Boss8_Skill3_BulletReady>();
+        ready.superBullet = bullet;
+        ready.waitTime = 0.3f;
+        Engine.Step();
+        Assert.Equal(0.1f, Time.timeScale, 4);
+        Assert.Equal(-1f, go.transform.position.z);
+        Assert.Equal(-1f, go.transform.localScale.x);
+        Engine.Step();
+        Assert.Equal(0.13f, Time.timeScale, 4);
+        Assert.Equal(0.00026f, Time.fixedDeltaTime, 6);
+        Engine.Run(0.3f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0.02f, Time.fixedDeltaTime);
+        Assert.Equal(0, Count("Skill3Bullet(Clone)"));
+        Engine.Run(0.2f);
+        Assert.Equal(0, Count("Skill3Ready"));
+        Engine.Step();
+        GameObject shot = GameObject.Find("Skill3Bullet(Clone)");
+        Assert.Equal(-10f, shot.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal(-1f, shot.transform.localScale.x);
+        Engine.Run(1f);
+        Assert.Equal(0, Count("Skill3Bullet(Clone)"));
+    }
+
+    [Fact]
+    public void Skill8SwordWaveWaitsThenSlidesTheBossWayDroppingSwordEffects()
+    {
+        Boss8At(1f);
+        GameObject sword = Engine.Prefab("SwordEffect");
+        sword.AddComponent<Boss8_Skill8_SwordEffect>().moveSpeed = 0.2f;
+        Boss8_Skill8_Bullet wave = Make("Skill8", new Vector3(0f, 0f, 0f)).AddComponent<Boss8_Skill8_Bullet>();
+        wave.boss8_Skill8_SoundEffect = Engine.Prefab("Skill8Sound");
+        wave.boss8_Skill8_SwordEffect = sword;
+        wave.moveSpeed = 0.5f;
+        wave.countStartGoTime = 0.1f;
+        wave.soundStartTime = 0.05f;
+        wave.countEffectTime = 0.5f;
+        Engine.Run(0.1f);
+        Assert.Equal(0f, wave.transform.position.x);
+        Assert.Equal(new Vector3(-0.3f, 0.25f, 1f), wave.transform.localScale);
+        Engine.Run(0.04f);
+        Assert.Equal(-1f, wave.transform.position.x, 3);
+        Engine.Run(0.4f);
+        Assert.Equal(1, Count("Skill8Sound(Clone)"));
+        GameObject effect = GameObject.Find("SwordEffect(Clone)");
+        float x = effect.transform.position.x;
+        Engine.Step();
+        Assert.Equal(x - 0.2f, effect.transform.position.x, 3);
+        Assert.Equal(1, Count("SwordEffect(Clone)"));
+    }
+
+    [Fact]
+    public void WaterHoleCirclesShootsItsSwordsThenDies()
+    {
+        Boss8 boss = Boss8At();
+        GameObject go = Make("WaterHole");
+        Animator anim = go.AddComponent<Animator>();
+        Boss8_WaterHole hole = go.AddComponent<Boss8_WaterHole>();
+        hole.sword = Engine.Prefab("Sword");
+        hole.swordShootPoint = Points("SwordPoint", 3);
+        hole.countSwordShootTime = 0.1f;
+        hole.countShoot_Time = 3;
+        hole.rotateMove = 0.1f;
+        Engine.Run(0.8f);
+        Assert.Equal(0, hole.actionStatus);
+        Assert.NotEqual(0f, go.transform.position.magnitude);
+        Engine.Run(0.5f);
+        Assert.Equal(3, Count("Sword(Clone)"));
+        Assert.True(anim.GetBool("isDeath"));
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Engine.Run(3.3f);
+        Assert.Equal(0, Count("WaterHole"));
+    }
+
+    [Fact]
+    public void WaterHoleInCrazyModeShootsPairsAndGoesWhenTheBossDies()
+    {
+        Boss8 boss = Boss8At();
+        boss.crazyMode = true;
+        Boss8_WaterHole hole = Make("WaterHole").AddComponent<Boss8_WaterHole>();
+        hole.sword = Engine.Prefab("Sword");
+        hole.swordShootPoint = Points("SwordPoint", 3);
+        hole.countSwordShootTime = 0.06f;
+        hole.countShoot_Time = 22;
+        Engine.Run(1.5f);
+        Assert.Equal(1, hole.type);
+        Assert.Equal(4, Count("Sword(Clone)"));
+        Assert.True(hole.isDeath);
+        Boss8_WaterHole other = Make("WaterHole2").AddComponent<Boss8_WaterHole>();
+        boss.HP = 0f;
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("WaterHole2"));
+    }
+}
