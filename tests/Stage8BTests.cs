@@ -200,4 +200,131 @@ public class Stage8BTests : SceneTest
         Engine.Step();
         Assert.Equal(0, Count("WaterHole2"));
     }
+
+    [Fact]
+    public void LaserMarkerShadowsPlayerOneThenChasesAndDropsTheColumn()
+    {
+        Boss8At();
+        Player p1 = P1(5f);
+        GameObject go = Make("LaserPoint", new Vector3(0f, 10f, 0f));
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Boss8_Skill6_BigLaserColoumShootPoint point = go.AddComponent<Boss8_Skill6_BigLaserColoumShootPoint>();
+        point.boss8_BigLaserColoumShootPointEffect = Engine.Prefab("PointEffect");
+        point.boss8_BigLaserColoum = Engine.Prefab("LaserColoum");
+        point.moveSpeed = 3f;
+        point.countEffectTime = 0.1f;
+        point.countEffect_Time = 2;
+        Engine.Step();
+        Assert.Equal(5f, go.transform.position.x);
+        p1.transform.position = new Vector3(9f, 0f, 0f);
+        point.isON = true;
+        Engine.Run(0.12f);
+        Assert.Equal(1, Count("PointEffect(Clone)"));
+        Assert.Equal(3f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(0.14f);
+        Assert.Equal(2, Count("PointEffect(Clone)"));
+        Assert.False(point.isON);
+        Assert.Equal(2, point.countEffect_Time);
+        Assert.Equal(1, Count("LaserColoum(Clone)"));
+        Engine.Step();
+        Assert.Equal(9f, go.transform.position.x);
+        Assert.Equal(0f, go.GetComponent<Rigidbody2D>().velocity.x);
+    }
+
+    [Fact]
+    public void LaserRowPulsesItsSoundThroughThreeStatesThenStops()
+    {
+        GameObject go = Make("LaserList");
+        AudioSource audio = go.AddComponent<AudioSource>();
+        Animator anim = go.AddComponent<Animator>();
+        Boss8_Skill7_BigLaserListShoot row = go.AddComponent<Boss8_Skill7_BigLaserListShoot>();
+        row.isON = true;
+        Engine.Run(0.6f);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Assert.True(anim.GetBool("isON"));
+        Engine.Run(0.36f);
+        Assert.False(audio.enabled);
+        Engine.Run(0.1f);
+        Assert.True(audio.enabled);
+        Engine.Run(2.6f);
+        Assert.Equal(2, row.actionStatus);
+        Engine.Run(0.7f);
+        Assert.False(row.isON);
+        Assert.False(audio.enabled);
+        Assert.False(anim.GetBool("isON"));
+        Engine.Run(1f);
+        Assert.False(audio.enabled);
+    }
+
+    [Fact]
+    public void ArenaBackgroundKeepsOneStayZoneAndLightsUpInCrazyMode()
+    {
+        Boss8 boss = Boss8At();
+        boss.isON = true;
+        GameObject zone = Engine.Prefab("StayZone");
+        zone.AddComponent<Boss8_StayZone>().deathTime = 100f;
+        GameObject go = Make("BG");
+        AudioSource audio = go.AddComponent<AudioSource>();
+        audio.enabled = false;
+        Animator anim = go.AddComponent<Animator>();
+        Boss8_LastBattleZoneBG bg = go.AddComponent<Boss8_LastBattleZoneBG>();
+        bg.boss8 = boss.gameObject;
+        bg.stayZone = zone;
+        bg.stayZoneCreatePoint = Points("ZonePoint", 4, 5f);
+        Engine.Run(0.1f);
+        Assert.Equal(1, Count("StayZone(Clone)"));
+        Assert.Equal(5f, GameObject.Find("StayZone(Clone)").transform.position.y);
+        Assert.Equal(0, anim.GetInteger("BG_Status"));
+        boss.crazyMode = true;
+        boss.actionStatus = 7;
+        Engine.Step();
+        Assert.Equal(2, anim.GetInteger("BG_Status"));
+        Assert.False(audio.enabled);
+        boss.actionStatus = 1;
+        Engine.Step();
+        Assert.Equal(1, anim.GetInteger("BG_Status"));
+        Assert.True(audio.enabled);
+        Object.Destroy(boss.gameObject);
+        Engine.Step();
+        Engine.Step();
+        Assert.False(audio.enabled);
+    }
+
+    [Fact]
+    public void Boss8StartLineSnapsTheCameraThenBringsTheBossIn()
+    {
+        CameraControllerState8 cam = Off<CameraControllerState8>(Make("Camera"));
+        cam.isFollowingYD = true;
+        Boss8 boss = Boss8At();
+        boss.transform.position = new Vector3(40f, 0f, 0f);
+        boss.stayPlaceForNormal = new[] { Engine.Prefab("StayA"), Engine.Prefab("StayB") };
+        boss.stayPlaceCreatePointForNormal = Points("StayPoint", 4);
+        GameObject go = Make("Boss8StartLine");
+        Box<BoxCollider2D>(go, 2f, 2f);
+        Boss8StartLine line = go.AddComponent<Boss8StartLine>();
+        line.boss8 = boss.gameObject;
+        line.LastBossZoneMusic = Make("LastBossMusic").AddComponent<AudioSource>();
+        line.LastBossZoneMusic.enabled = false;
+        line.superWeaponCreatorL = Make("CreatorL");
+        line.superWeaponCreatorR = Make("CreatorR");
+        SuperWeaponCreator left = Off<SuperWeaponCreator>(line.superWeaponCreatorL), right = Off<SuperWeaponCreator>(line.superWeaponCreatorR);
+        line.DeathZoneOFF = Box<BoxCollider2D>(Make("DeathZone", new Vector3(0f, -50f, 0f)));
+        line.countStartTime = 0.5f;
+        Engine.Step();
+        P1(0f);
+        Engine.Step();
+        Assert.Equal(new Vector3(7.5f, -160f, -10f), cam.transform.position);
+        Assert.False(cam.isFollowingYD);
+        Engine.Run(0.5f);
+        Assert.True(line.LastBossZoneMusic.enabled);
+        Assert.Equal(0f, boss.transform.position.x, 3);
+        Assert.True(boss.isON);
+        Assert.False(left.isON);
+        Engine.Step();
+        Assert.False(line.DeathZoneOFF.enabled);
+        Assert.True(left.isON && right.isON);
+        Assert.Equal(2, Count("StayA(Clone)"));
+        Assert.Equal(2, Count("StayB(Clone)"));
+        Assert.Equal(0, Count("Boss8StartLine"));
+    }
 }
