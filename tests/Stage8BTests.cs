@@ -41,10 +41,11 @@ public class Stage8BTests : SceneTest
     {
         GameObject go = Make(tag, at, tag);
         Box<BoxCollider2D>(go, 0.2f, 0.2f);
-        if (tag == "Bullet") Off<BulletState>(go).BulletAtk = atk;
-        if (tag == "Bullet2P") Off<BulletState2P>(go).BulletAtk = atk;
+        GameObject finish = Engine.Prefab("ShotFinish");
+        if (tag == "Bullet") { BulletState b = Off<BulletState>(go); b.BulletAtk = atk; b.bulletFinish = finish; }
+        if (tag == "Bullet2P") { BulletState2P b = Off<BulletState2P>(go); b.BulletAtk = atk; b.bulletFinish = finish; }
         if (tag == "SP_Bullet") Off<SP_BulletState>(go).BulletAtk = atk;
-        if (tag == "BOOM") Off<BoomState>(go).boomATK = atk;
+        if (tag == "BOOM") { BoomState b = Off<BoomState>(go); b.boomATK = atk; b.BoomFinish = finish; }
         return go;
     }
 
@@ -326,5 +327,38 @@ public class Stage8BTests : SceneTest
         Assert.Equal(2, Count("StayA(Clone)"));
         Assert.Equal(2, Count("StayB(Clone)"));
         Assert.Equal(0, Count("Boss8StartLine"));
+    }
+
+    [Fact]
+    public void Boss8HurtBoxTakesShotsOffHpAndShieldUnlessItIsAttacking()
+    {
+        Boss8 boss = Boss8At();
+        boss.isON = true;
+        boss.actionStatus = 7;
+        boss.curseStep = 1;
+        boss.curseShieldHP = 100f;
+        Player p1 = P1(-20f);
+        GameObject go = Make("Boss8AttackZone", default(Vector3), "Enemy");
+        Box<CapsuleCollider2D>(go).size = new Vector2(2f, 4f);
+        go.AddComponent<Boss8AttackZone>().boss8 = boss.gameObject;
+        Engine.Step();
+        Shot("Bullet", 10, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(990f, boss.HP);
+        Assert.Equal(90f, boss.curseShieldHP);
+        Assert.Equal(3, p1.score);
+        Shot("BOOM", 5, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(985f, boss.HP);
+        boss.curseStep = 2;
+        Engine.Step();
+        Assert.Equal("EnemyAttack", go.tag);
+        Shot("Bullet", 10, Vector3.zero);
+        Engine.Step();
+        Assert.Equal(985f, boss.HP);
+        boss.curseStep = 5;
+        Engine.Step();
+        Assert.Equal("Enemy", go.tag);
+        Assert.Empty(Engine.Errors);
     }
 }
