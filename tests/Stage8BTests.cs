@@ -361,4 +361,71 @@ public class Stage8BTests : SceneTest
         Assert.Equal("Enemy", go.tag);
         Assert.Empty(Engine.Errors);
     }
+
+    static CameraShakeForStage8 Shake()
+    {
+        GameObject target = Make("ComeBack", new Vector3(0f, 3f, 0f));
+        Off<CameraShakeComeBack>(target).startFollowCamera = true;
+        CameraShakeForStage8 shake = Make("Main Camera", new Vector3(0f, 3f, 0f)).AddComponent<CameraShakeForStage8>();
+        shake.comeBackTarget = target;
+        shake.smoothTimeY = 0.1f;
+        return shake;
+    }
+
+    [Fact]
+    public void CameraShakeJittersYThenSnapsBackAndHandsTheCameraBack()
+    {
+        CameraShakeForStage8 shake = Shake();
+        CameraShakeComeBack comeBack = shake.comeBackTarget.GetComponent<CameraShakeComeBack>();
+        Engine.Run(0.1f);
+        shake.ShakeCameraFunction(0.45f, 0.2f);
+        Assert.False(comeBack.startFollowCamera);
+        Assert.True(comeBack.startFollowCameraY);
+        Engine.Step();
+        Assert.NotEqual(3f, shake.transform.position.y);
+        Assert.True(Mathf.Abs(shake.transform.position.y - 3f) < 0.45f);
+        Engine.Run(0.22f);
+        Assert.Equal(3f, shake.transform.position.y);
+        Assert.False(shake.isShaking);
+        Assert.True(comeBack.startFollowCamera);
+        Assert.False(comeBack.startFollowCameraY);
+    }
+
+    [Fact]
+    public void Boss8CameoSlidesInStompsThreeTimesThenRisesAndFades()
+    {
+        GameObject go = Make("Boss8_InStage01");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        SpriteRenderer sprite = go.AddComponent<SpriteRenderer>();
+        Animator anim = go.AddComponent<Animator>();
+        Boss8_InStage01 boss = go.AddComponent<Boss8_InStage01>();
+        boss.statusZeroRunEffect = new[] { Engine.Prefab("RunDust"), Engine.Prefab("RunDust") };
+        boss.statusOneEffect = Engine.Prefab("StompEffect");
+        boss.earthquakeSoundEffect = Engine.Prefab("QuakeSound");
+        boss.cameraShake = Shake();
+        boss.moveSpeed = 2f;
+        boss.upSpeed = 1f;
+        Engine.Run(0.1f);
+        Assert.Equal(0f, go.transform.position.x);
+        boss.isON = true;
+        Engine.Run(1f);
+        Assert.Equal(3, Count("RunDust(Clone)"));
+        Assert.True(go.transform.position.x < -1f);
+        Engine.Run(1.1f);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Assert.Equal(6, Count("RunDust(Clone)"));
+        Assert.Equal(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.3f);
+        Assert.Equal(1, Count("StompEffect(Clone)"));
+        Assert.Equal(1, Count("QuakeSound(Clone)"));
+        Assert.Equal(1f, go.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.True(boss.cameraShake.isShaking);
+        Engine.Run(2.1f);
+        Assert.Equal(3, Count("StompEffect(Clone)"));
+        Assert.Equal(2, boss.actionStatus);
+        Engine.Run(0.5f);
+        Assert.InRange(sprite.color.a, 0.3f, 0.7f);
+        Engine.Run(0.6f);
+        Assert.Equal(0, Count("Boss8_InStage01"));
+    }
 }
