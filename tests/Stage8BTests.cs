@@ -428,4 +428,89 @@ public class Stage8BTests : SceneTest
         Engine.Run(0.6f);
         Assert.Equal(0, Count("Boss8_InStage01"));
     }
+
+    static S8_OpenNextTrigger OpenTrigger(string name, out BoxCollider2D next)
+    {
+        GameObject go = Make(name);
+        Box<BoxCollider2D>(go, 2f, 2f);
+        next = Box<BoxCollider2D>(Make("NextTrigger", new Vector3(50f, 0f, 0f)), 1f, 1f, false);
+        next.enabled = false;
+        S8_OpenNextTrigger trigger = go.AddComponent<S8_OpenNextTrigger>();
+        trigger.openNextTrigger = new[] { next };
+        return trigger;
+    }
+
+    [Fact]
+    public void OpenNextTriggerWaitsForTheLeadingPlayerOnARightLine()
+    {
+        OpenTrigger("FollowX_ON_R", out BoxCollider2D next);
+        Player p1 = P1(0f);
+        Player2P p2 = P2(5f);
+        Engine.Run(0.1f);
+        Assert.False(next.enabled);
+        p2.transform.position = new Vector3(-0.5f, 0f, 0f);
+        Engine.Step();
+        Assert.True(next.enabled);
+        Assert.True(next.isTrigger);
+    }
+
+    [Fact]
+    public void OpenNextTriggerRulesForYLinesOneLivingPlayerAndUnknownNames()
+    {
+        OpenTrigger("FollowY_ON_U", out BoxCollider2D y);
+        Player p1 = P1(0f);
+        Player2P p2 = P2(5f);
+        Engine.Step();
+        Assert.True(y.enabled);
+        Engine.Reset();
+        OpenTrigger("FollowX_OFF", out BoxCollider2D off);
+        P1(0f);
+        p2 = P2(5f);
+        Engine.Run(0.1f);
+        Assert.False(off.enabled);
+        p2.life = 0;
+        Engine.Step();
+        Assert.True(off.enabled);
+    }
+
+    [Fact]
+    public void MiniBossZoneTriggerWakesTheBossHalvesCreatorsAndMusicForTheLowerPlayer()
+    {
+        GameObject[] halves = { Make("S8_MiniBossUnder", new Vector3(20f, -10f, 0f)), Make("S8_MiniBossTop", new Vector3(20f, 10f, 0f)) };
+        foreach (GameObject half in halves)
+        {
+            half.AddComponent<Rigidbody2D>().gravityScale = 0f;
+            half.AddComponent<SpriteRenderer>().enabled = false;
+            Box<BoxCollider2D>(half, 1f, 1f, false).enabled = false;
+            half.AddComponent<S8_MiniBossStart>().moveSpeed = 2f;
+        }
+        GameObject[] creators = { Make("DemonCreator0"), Make("DemonCreator1") };
+        foreach (GameObject c in creators) Off<S8_MiniBossDemonCreator>(c);
+        AudioSource bg = Make("BG").AddComponent<AudioSource>();
+        bg.gameObject.AddComponent<BG_music>();
+        AudioSource zoneMusic = Make("MiniBossZoneMusic").AddComponent<AudioSource>();
+        zoneMusic.enabled = false;
+        zoneMusic.gameObject.AddComponent<MiniBossZoneMusic>();
+        GameObject go = Make("S8_MiniBossTriggerOn");
+        Box<BoxCollider2D>(go, 2f, 4f);
+        S8_MiniBossTriggerOn trigger = go.AddComponent<S8_MiniBossTriggerOn>();
+        trigger.s8_MiniBossStart = halves;
+        trigger.s8_MiniBossDemonCreator = creators;
+        trigger.superWeaponCreatorOn = Make("SuperWeaponCreator");
+        SuperWeaponCreator weapons = Off<SuperWeaponCreator>(trigger.superWeaponCreatorOn);
+        P1(0f, 1f);
+        Player2P p2 = P2(10f, 0f);
+        Engine.Run(0.1f);
+        Assert.Equal(1, Count("S8_MiniBossTriggerOn"));
+        p2.transform.position = new Vector3(0f, -0.5f, 0f);
+        Engine.Step();
+        Assert.Equal(0, Count("S8_MiniBossTriggerOn"));
+        Assert.True(creators.All(c => c.GetComponent<S8_MiniBossDemonCreator>().isON) && weapons.isON);
+        Assert.True(halves.All(h => h.GetComponent<SpriteRenderer>().enabled && h.GetComponent<BoxCollider2D>().enabled && h.GetComponent<BoxCollider2D>().isTrigger));
+        Assert.False(bg.enabled);
+        Assert.True(zoneMusic.enabled);
+        Engine.Step();
+        Assert.Equal(2f, halves[0].GetComponent<Rigidbody2D>().velocity.y);
+        Assert.Equal(-2f, halves[1].GetComponent<Rigidbody2D>().velocity.y);
+    }
 }
