@@ -513,4 +513,64 @@ public class Stage8BTests : SceneTest
         Assert.Equal(2f, halves[0].GetComponent<Rigidbody2D>().velocity.y);
         Assert.Equal(-2f, halves[1].GetComponent<Rigidbody2D>().velocity.y);
     }
+
+    static void MainCamera()
+    {
+        Make("Main Camera", new Vector3(0f, 0f, -10f), "MainCamera").AddComponent<Camera>();
+    }
+
+    static S8_MiniBoss IdleMiniBoss(float hp = 100f, bool crazy = false)
+    {
+        S8_MiniBoss boss = Off<S8_MiniBoss>(Make("S8_MiniBoss", new Vector3(0f, 40f, 0f)));
+        boss.HP = hp;
+        boss.crazyMode = crazy;
+        return boss;
+    }
+
+    static T Ball<T>(string name, Vector3 at, float angle = 0f) where T : MonoBehaviour
+    {
+        GameObject go = Make(name, at);
+        go.transform.rotation = Quaternion.Euler(0f, 0f, angle);
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<SpriteRenderer>();
+        return go.AddComponent<T>();
+    }
+
+    [Fact]
+    public void MiniBossSimpleShotsFlyTheirWaysFasterInCrazyMode()
+    {
+        MainCamera();
+        S8_MiniBoss boss = IdleMiniBoss(100f, true);
+        S8_MiniBossBallAttackType01 one = Ball<S8_MiniBossBallAttackType01>("BA1", new Vector3(5f, 0f, 0f));
+        one.moveSpeed = 10f;
+        one.ballDeath = Engine.Prefab("BallDeath");
+        Animator anim = one.gameObject.AddComponent<Animator>();
+        S8_MiniBossBallAttackType02 two = Ball<S8_MiniBossBallAttackType02>("BA2", new Vector3(5f, 0f, 0f), 90f);
+        two.moveSpeed = 10f;
+        S8_MiniBossBallAttackType04 four = Ball<S8_MiniBossBallAttackType04>("BA4", new Vector3(5f, 0f, 0f));
+        four.moveSpeed = 3f;
+        four.startMoveSpeed = 1f;
+        four.countStartMoveTime = 0.5f;
+        Ball<S8_MiniBossBallAttackType06>("BA6", Vector3.zero).moveSpeed = 5f;
+        Engine.Step();
+        Vector2 v2 = two.GetComponent<Rigidbody2D>().velocity;
+        Assert.Equal(0f, v2.x, 3);
+        Assert.Contains(new[] { 1f, 1.5f, 2f, 2.5f, 3f, 3.5f }, k => Mathf.Abs(v2.y + 40f * k) < 0.01f);
+        Assert.Equal(new Vector2(0f, 10f), GameObject.Find("BA6").GetComponent<Rigidbody2D>().velocity);
+        Assert.InRange(four.GetComponent<Rigidbody2D>().velocity.y, 0.9f, 1f);
+        Assert.Equal(-1f, one.transform.position.z);
+        Engine.Run(0.6f);
+        Assert.Equal(new Vector2(-6f, 0f), four.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(0, Count("BA6"));
+        Assert.Equal(0, anim.GetInteger("ActionStatus"));
+        Engine.Run(2f);
+        Assert.Equal(new Vector2(-10f, 0f), one.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(1, anim.GetInteger("ActionStatus"));
+        Assert.NotEqual(0f, one.transform.eulerAngles.z);
+        boss.HP = 0f;
+        Engine.Step();
+        Assert.Equal(0, Count("BA1") + Count("BA2"));
+        Assert.Equal(1, Count("BallDeath(Clone)"));
+        Assert.Equal(1, Count("BA4"));
+    }
 }
