@@ -573,4 +573,59 @@ public class Stage8BTests : SceneTest
         Assert.Equal(1, Count("BallDeath(Clone)"));
         Assert.Equal(1, Count("BA4"));
     }
+
+    static GameObject SelectBall<T>(string name, float x, bool on = true) where T : MonoBehaviour
+    {
+        GameObject go = Make(name, new Vector3(x, 0f, 0f));
+        Box<CircleCollider2D>(go);
+        go.AddComponent<Bulletkiller>();
+        GameObject child = Make(name + "Art");
+        child.transform.SetParent(go.transform);
+        child.AddComponent<Animator>();
+        T ball = go.AddComponent<T>();
+        ball.enabled = on;
+        foreach (string field in new[] { "ballDeath", "ballDeathEffectPoint", "HP" })
+            typeof(T).GetField(field).SetValue(ball, field == "HP" ? 1 : field == "ballDeath" ? (object)Engine.Prefab("BallDeath") : go.transform);
+        return go;
+    }
+
+    [Fact]
+    public void ShootingASelectBallAfterOneSecondPicksItsAttackAndKillsTheOthers()
+    {
+        S8_MiniBoss boss = IdleMiniBoss();
+        GameObject two = SelectBall<S8_MiniBossBallType2>("Ball2", 10f), five = SelectBall<S8_MiniBossBallType5>("Ball5", 20f);
+        GameObject seven = SelectBall<S8_MiniBossBallType7>("Ball7", 30f);
+        SelectBall<S8_MiniBossBallType1>("Ball1", 40f, false);
+        S8_MiniBossBallType3 three = SelectBall<S8_MiniBossBallType3>("Ball3", 50f, false).GetComponent<S8_MiniBossBallType3>();
+        SelectBall<S8_MiniBossBallType4>("Ball4", 60f, false);
+        SelectBall<S8_MiniBossBallType6>("Ball6", 70f, false);
+        SelectBall<S8_MiniBossBallType8>("Ball8", 80f, false);
+        Shot("Bullet", 1, new Vector3(20f, 0f, 0f));
+        Engine.Step();
+        Assert.Equal(195f, five.transform.eulerAngles.z, 2);
+        Assert.Equal(60f, two.transform.eulerAngles.z, 2);
+        Engine.Step();
+        Assert.Equal(0, Count("Bullet"));
+        Assert.Equal("Untagged", five.tag);
+        Engine.Run(1f);
+        Assert.Equal("Enemy", five.tag);
+        Assert.False(five.GetComponent<Bulletkiller>().enabled);
+        Shot("Bullet", 1, new Vector3(20f, 0f, 0f));
+        Engine.Step();
+        float angle = five.transform.eulerAngles.z;
+        Assert.Equal("Untagged", five.tag);
+        Assert.False(five.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal(0, three.HP);
+        Engine.Step();
+        Assert.Equal(0, Count("Ball2") + Count("Ball7"));
+        Assert.Equal(2, Count("BallDeath(Clone)"));
+        Assert.True(five.GetComponentsInChildren<Animator>()[0].GetBool("Selected"));
+        Assert.Equal(angle, five.transform.eulerAngles.z);
+        Engine.Run(2.9f);
+        Assert.Equal(0, boss.ballAttackStatus);
+        Engine.Run(0.2f);
+        Assert.Equal(5, boss.ballAttackStatus);
+        Assert.Equal(0, Count("Ball5"));
+        Assert.Equal(3, Count("BallDeath(Clone)"));
+    }
 }
