@@ -628,4 +628,46 @@ public class Stage8BTests : SceneTest
         Assert.Equal(0, Count("Ball5"));
         Assert.Equal(3, Count("BallDeath(Clone)"));
     }
+
+    [Fact]
+    public void GreenBallHopsOneCellOfItsGridShootsAtTheStopAndDiesToShots()
+    {
+        IdleMiniBoss();
+        Player p1 = P1(-30f);
+        GameObject go = Make("BA3EX", Vector3.zero, "Enemy");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<CircleCollider2D>(go);
+        S8_MiniBossBallAttackType03EX ball = go.AddComponent<S8_MiniBossBallAttackType03EX>();
+        ball.ballDeath = Engine.Prefab("BallDeath");
+        ball.ballType03 = Engine.Prefab("BA3Shot");
+        ball.shootPoint = Points("ShootPoint", 2);
+        ball.shootPointEX = Points("ShootPointEX", 4);
+        ball.comeBackToStandBy = true;
+        ball.distanceStatus = 5;
+        ball.HP = 12;
+        ball.moveSpeed = 2f;
+        ball.upAndDownMoveSpeed = 2f;
+        ball.countLetsMoveTime = 1f;
+        Engine.Run(3f);
+        Assert.Equal(0, ball.actionStatus);
+        Engine.Run(0.1f);
+        Assert.Equal(1, ball.actionStatus);
+        Assert.NotEqual(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(1.1f);
+        int cell = ball.distanceStatus;
+        Assert.NotEqual(5, cell);
+        Assert.Equal(Vector2.zero, go.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal((cell - 1) % 3 - 1, go.transform.position.x, 1);
+        Assert.Equal((cell - 1) / 3 - 1, go.transform.position.y, 1);
+        Assert.Equal(2, Count("BA3Shot(Clone)"));
+        Shot("Bullet", 5, go.transform.position);
+        Engine.Step();
+        Assert.Equal(7, ball.HP);
+        Assert.Equal(1, p1.score);
+        Shot("BOOM", 7, go.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("BA3EX"));
+        Assert.Equal(1, Count("BallDeath(Clone)"));
+    }
 }
