@@ -670,4 +670,48 @@ public class Stage8BTests : SceneTest
         Assert.Equal(0, Count("BA3EX"));
         Assert.Equal(1, Count("BallDeath(Clone)"));
     }
+
+    [Fact]
+    public void WhiteBallDropsToCameraHeightDashesHomingOnThePlayerAndRestartsAtAPoint()
+    {
+        IdleMiniBoss(100f, true);
+        Off<CameraControllerState8>(Make("Camera", new Vector3(0f, 2f, -10f)));
+        Make("S8_MiniBallBA5_PointUP", new Vector3(12f, 4f, 0f));
+        Make("S8_MiniBallBA5_PointDown", new Vector3(12f, -4f, 0f));
+        Box<BoxCollider2D>(Make("S8_MiniBossImpactStopLine", new Vector3(4f, 0f, 0f)), 1f, 40f, false);
+        Player p1 = P1(-10f);
+        GameObject go = Make("BA5EX", new Vector3(10f, 6f, 0f), "Enemy");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<CircleCollider2D>(go);
+        S8_MiniBossBallAttackType05EX ball = go.AddComponent<S8_MiniBossBallAttackType05EX>();
+        ball.ballDeath = Engine.Prefab("BallDeath");
+        ball.ballType05_Effect = Engine.Prefab("BA5Trail");
+        ball.HP = 5;
+        ball.moveSpeed = 4f;
+        ball.startMoveSpeed = 2f;
+        ball.countWaitTime = 0.5f;
+        Engine.Run(0.45f);
+        Assert.Equal(0, ball.actionStatus);
+        Engine.Run(0.15f);
+        Assert.True(go.GetComponent<Rigidbody2D>().velocity.y < 0f);
+        Engine.Run(2.1f);
+        Assert.Equal(2, ball.actionStatus);
+        Assert.Equal(4f, go.transform.position.y, 0);
+        Assert.Equal(new Vector2(-7.5f, -1.5f), go.GetComponent<Rigidbody2D>().velocity);
+        Engine.Run(0.9f);
+        Assert.True(Count("BA5Trail(Clone)") >= 4);
+        Assert.Equal(0, ball.actionStatus);
+        Assert.Equal(new Vector3(12f, 4f, -1f), new Vector3(go.transform.position.x, Mathf.Abs(go.transform.position.y), go.transform.position.z));
+        Assert.Equal(10, ball.HP);
+        Shot("Bullet", 4, go.transform.position);
+        Engine.Step();
+        Assert.Equal(6, ball.HP);
+        Assert.Equal(1, p1.score);
+        Shot("Bullet", 6, go.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("BA5EX"));
+        Assert.Equal(1, Count("BallDeath(Clone)"));
+        Assert.Equal(52, p1.score);
+    }
 }
