@@ -714,4 +714,46 @@ public class Stage8BTests : SceneTest
         Assert.Equal(1, Count("BallDeath(Clone)"));
         Assert.Equal(52, p1.score);
     }
+
+    static float Angle(Transform t) { float z = t.eulerAngles.z; return z > 180f ? z - 360f : z; }
+
+    [Fact]
+    public void WavyBallSwingsLeftAndCurvingBallDropsBallsUntilItsTimerEnds()
+    {
+        IdleMiniBoss();
+        Player p1 = P1(-30f);
+        S8_MiniBossBallAttackType07EX wavy = Ball<S8_MiniBossBallAttackType07EX>("BA7EX", Vector3.zero);
+        wavy.tag = "Enemy";
+        Box<CircleCollider2D>(wavy.gameObject);
+        wavy.ballDeath = Engine.Prefab("BallDeath");
+        wavy.HP = 3;
+        S8_MiniBossBallAttackType08EX curve = Ball<S8_MiniBossBallAttackType08EX>("BA8EX", new Vector3(20f, 0f, 0f), 150f);
+        curve.ballDeath = wavy.ballDeath;
+        curve.HP = 5;
+        curve.ballType8 = Engine.Prefab("BA8Ball");
+        curve.ballType8EX_Effect = Engine.Prefab("BA8Trail");
+        curve.countCreateBallTime = 0.1f;
+        curve.countCreateTime = 3;
+        curve.ballDeathTime = 1f;
+        Engine.Step();
+        Assert.Equal(new Vector3(-0.065f, 0f, -1f), wavy.transform.position);
+        Assert.Equal(2.5f, Mathf.Abs(Angle(wavy.transform)), 3);
+        Assert.Equal(1, curve.actionStatus);
+        Engine.Run(0.5f);
+        Assert.True(wavy.transform.position.x < -1.5f && Mathf.Abs(wavy.transform.position.y) < 0.5f);
+        Assert.True(Mathf.Abs(Angle(wavy.transform)) <= 27.5f);
+        Assert.InRange(curve.transform.eulerAngles.z, 145f, 152f);
+        Assert.True(curve.transform.position.y < -1f && curve.transform.position.x < 20f);
+        Assert.Equal(3, Count("BA8Ball(Clone)"));
+        Assert.Equal(1, Count("BA8Trail(Clone)"));
+        Shot("Bullet", 3, wavy.transform.position);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("BA7EX"));
+        Assert.Equal(101, p1.score);
+        Engine.Run(0.5f);
+        Assert.Equal(0, Count("BA8EX"));
+        Assert.Equal(101, p1.score);
+        Assert.Equal(1, Count("BallDeath(Clone)"));
+    }
 }
