@@ -574,18 +574,19 @@ public class Stage8BTests : SceneTest
         Assert.Equal(1, Count("BA4"));
     }
 
-    static GameObject SelectBall<T>(string name, float x, bool on = true) where T : MonoBehaviour
+    static GameObject SelectBall(GameObject go, int type, bool on = true)
     {
-        GameObject go = Make(name, new Vector3(x, 0f, 0f));
         Box<CircleCollider2D>(go);
         go.AddComponent<Bulletkiller>();
-        GameObject child = Make(name + "Art");
+        GameObject child = Make(go.name + "Art");
         child.transform.SetParent(go.transform);
         child.AddComponent<Animator>();
-        T ball = go.AddComponent<T>();
+        System.Type t = typeof(S8_MiniBoss).Assembly.GetType("S8_MiniBossBallType" + type);
+        MonoBehaviour ball = (MonoBehaviour)go.AddComponent(t);
         ball.enabled = on;
-        foreach (string field in new[] { "ballDeath", "ballDeathEffectPoint", "HP" })
-            typeof(T).GetField(field).SetValue(ball, field == "HP" ? 1 : field == "ballDeath" ? (object)Engine.Prefab("BallDeath") : go.transform);
+        t.GetField("ballDeath").SetValue(ball, Engine.Prefab("BallDeath"));
+        t.GetField("ballDeathEffectPoint").SetValue(ball, go.transform);
+        t.GetField("HP").SetValue(ball, 1);
         return go;
     }
 
@@ -593,13 +594,10 @@ public class Stage8BTests : SceneTest
     public void ShootingASelectBallAfterOneSecondPicksItsAttackAndKillsTheOthers()
     {
         S8_MiniBoss boss = IdleMiniBoss();
-        GameObject two = SelectBall<S8_MiniBossBallType2>("Ball2", 10f), five = SelectBall<S8_MiniBossBallType5>("Ball5", 20f);
-        GameObject seven = SelectBall<S8_MiniBossBallType7>("Ball7", 30f);
-        SelectBall<S8_MiniBossBallType1>("Ball1", 40f, false);
-        S8_MiniBossBallType3 three = SelectBall<S8_MiniBossBallType3>("Ball3", 50f, false).GetComponent<S8_MiniBossBallType3>();
-        SelectBall<S8_MiniBossBallType4>("Ball4", 60f, false);
-        SelectBall<S8_MiniBossBallType6>("Ball6", 70f, false);
-        SelectBall<S8_MiniBossBallType8>("Ball8", 80f, false);
+        GameObject two = SelectBall(Make("Ball2", new Vector3(10f, 0f, 0f)), 2), five = SelectBall(Make("Ball5", new Vector3(20f, 0f, 0f)), 5);
+        SelectBall(Make("Ball7", new Vector3(30f, 0f, 0f)), 7);
+        foreach (int t in new[] { 1, 3, 4, 6, 8 }) SelectBall(Make("Ball" + t, new Vector3(10f * t + 100f, 0f, 0f)), t, false);
+        S8_MiniBossBallType3 three = GameObject.Find("Ball3").GetComponent<S8_MiniBossBallType3>();
         Shot("Bullet", 1, new Vector3(20f, 0f, 0f));
         Engine.Step();
         Assert.Equal(195f, five.transform.eulerAngles.z, 2);
@@ -755,5 +753,94 @@ public class Stage8BTests : SceneTest
         Assert.Equal(0, Count("BA8EX"));
         Assert.Equal(101, p1.score);
         Assert.Equal(1, Count("BallDeath(Clone)"));
+    }
+
+    // The mini-boss as the zone holds it: inside its war-zone group, hidden until the two start halves meet.
+    static S8_MiniBoss MiniBoss(out GameObject group)
+    {
+        group = Make("WarZone3");
+        GameObject cam = Make("MainCamera", new Vector3(0f, 0f, -10f), "MainCamera");
+        cam.AddComponent<Camera>();
+        Make("S8_MiniBallBA5_PointUP", new Vector3(6f, 3f, 0f));
+        Make("S8_MiniBallBA5_PointDown", new Vector3(6f, -3f, 0f));
+        GameObject go = Make("S8_MiniBoss", new Vector3(5f, 0f, 0f));
+        go.transform.SetParent(group.transform);
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        go.AddComponent<SpriteRenderer>().enabled = false;
+        Box<CapsuleCollider2D>(go, 1f, 1f, false).enabled = false;
+        go.GetComponent<CapsuleCollider2D>().size = new Vector2(2f, 2f);
+        S8_MiniBoss boss = go.AddComponent<S8_MiniBoss>();
+        boss.ballSelectCreatePoint = go.transform;
+        boss.soundEffectForStart = Engine.Prefab("StartSound");
+        boss.readyImpactSoundEffect = Engine.Prefab("ImpactSound");
+        boss.countSelectBallTime = 0.5f;
+        boss.upAndDownSpeed = 1f;
+        boss.readyToMoveSpeed = 4f;
+        boss.impactMoveSpeed = 20f;
+        boss.HP = 1000f;
+        boss.miniBossDeath = Engine.Prefab("MiniBossDeath");
+        boss.miniBossDeathBig = Engine.Prefab("MiniBossDeathBig");
+        boss.miniBossDeathEffectPoint = Points("DeathPoint", 16);
+        boss.NextTriggerOn = new BoxCollider2D[0];
+        boss.activeList = new GameObject[0];
+        return boss;
+    }
+
+    [Fact]
+    public void MiniBossStartsWhenItsHalvesMeetThenSelectsChargesDashesAndRunsTheChosenAttack()
+    {
+        S8_MiniBoss boss = MiniBoss(out GameObject group);
+        boss.ballSelect = Enumerable.Range(1, 8).Select(i =>
+        {
+            GameObject ball = Engine.Prefab("SelectBall" + i);
+            ball.AddComponent<Rigidbody2D>().gravityScale = 0f;
+            ball.AddComponent<S8_MiniBossBallFollowBossSpeed>();
+            SelectBall(ball, i).GetComponent<CircleCollider2D>().offset = new Vector2(0f, 1.5f * i);
+            return ball;
+        }).ToArray();
+        boss.ballType5EX = Engine.Prefab("BA5Shot");
+        boss.countBall5_Time = 0.3f;
+        boss.countBall5_ShootTime = 2;
+        Box<BoxCollider2D>(Make("S8_MiniBossStopLine", new Vector3(-20f, -27f, 0f)), 1f, 10f, false);
+        P1(-5f);
+        foreach (var half in new[] { ("S8_MiniBossTop", 3f, 10f), ("S8_MiniBossUnder", -3f, 10f) })
+        {
+            GameObject go = Make(half.Item1, new Vector3(5f, half.Item2, 0f));
+            go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+            go.AddComponent<SpriteRenderer>();
+            Box<BoxCollider2D>(go);
+            S8_MiniBossStart start = go.AddComponent<S8_MiniBossStart>();
+            start.s8_MiniBoss = boss.gameObject;
+            start.moveSpeed = half.Item3;
+            start.isON = true;
+        }
+        Engine.Run(0.4f);
+        Assert.Equal(0, Count("S8_MiniBossTop") + Count("S8_MiniBossUnder"));
+        Assert.True(boss.isON && boss.GetComponent<SpriteRenderer>().enabled && boss.GetComponent<CapsuleCollider2D>().isTrigger);
+        Assert.Equal(1, Count("StartSound(Clone)"));
+        Engine.Run(0.5f);
+        Assert.Equal(1, boss.actionStatus);
+        Assert.Equal(8, Enumerable.Range(1, 8).Sum(i => Count("SelectBall" + i + "(Clone)")));
+        Engine.Run(1.1f);
+        Assert.Equal(1, boss.actionStatus);
+        Shot("Bullet", 1, new Vector3(5f, 7.5f, 0f));
+        Engine.Run(0.1f);
+        Assert.Equal(7, Count("BallDeath(Clone)"));
+        Engine.Run(3f);
+        Assert.Equal(5, boss.ballAttackStatus);
+        Assert.Equal(2, boss.actionStatus);
+        Assert.Equal(1, Count("ImpactSound(Clone)"));
+        Assert.Equal(4f, boss.GetComponent<Rigidbody2D>().velocity.x);
+        Engine.Run(2f);
+        Assert.Equal(4, boss.actionStatus);
+        Assert.Equal(-27f, boss.transform.position.y);
+        Engine.Run(3.5f);
+        Assert.Equal(0, boss.actionStatus);
+        Assert.Equal(2, Count("BA5Shot(Clone)"));
+        Assert.Equal(new[] { 3f, -3f }, Object.FindObjectsOfType<Transform>().Where(t => t.name == "BA5Shot(Clone)").Select(t => t.position.y).OrderByDescending(y => y));
+        Engine.Run(10.5f);
+        Assert.Equal(0, boss.ballAttackStatus);
+        Assert.Equal(1, Count("SelectBall5(Clone)"));
+        Assert.Empty(Engine.Errors);
     }
 }
