@@ -783,6 +783,7 @@ public class Stage8BTests : SceneTest
         boss.miniBossDeathEffectPoint = Points("DeathPoint", 16);
         boss.NextTriggerOn = new BoxCollider2D[0];
         boss.activeList = new GameObject[0];
+        boss.warZone3_GroupDeath = group;
         return boss;
     }
 
@@ -842,5 +843,64 @@ public class Stage8BTests : SceneTest
         Assert.Equal(0, boss.ballAttackStatus);
         Assert.Equal(1, Count("SelectBall5(Clone)"));
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBossDeathPaysLivingPlayersBurstsThenOpensTheWayAndRemovesItsZone()
+    {
+        S8_MiniBoss boss = MiniBoss(out GameObject group);
+        boss.countMiniBossDeathEffectTime = 0.1f;
+        boss.countDeathEffectTime = 3;
+        GameObject next = Make("NextArea");
+        next.SetActive(false);
+        boss.activeList = new[] { next };
+        BoxCollider2D trigger = Box<BoxCollider2D>(Make("NextTrigger", new Vector3(50f, 0f, 0f)), 1f, 1f, false);
+        trigger.enabled = false;
+        boss.NextTriggerOn = new[] { trigger };
+        CameraControllerState8 cam = Off<CameraControllerState8>(Make("Camera"));
+        AudioSource bg = Make("BG").AddComponent<AudioSource>();
+        bg.enabled = false;
+        bg.gameObject.AddComponent<BG_music>();
+        Make("MiniBossZoneMusic").AddComponent<MiniBossZoneMusic>();
+        Player p1 = P1(-5f);
+        Player2P p2 = P2(-6f);
+        p2.life = 0;
+        Engine.Step();
+        boss.HP = 0f;
+        Engine.Step();
+        Assert.Equal(50000, p1.score);
+        Assert.Equal(0, p2.score);
+        Assert.True(boss.isDeath);
+        Engine.Run(0.15f);
+        Assert.Equal(2, Count("MiniBossDeath(Clone)"));
+        Engine.Run(0.45f);
+        Assert.Equal(6, Count("MiniBossDeath(Clone)"));
+        Assert.Equal(0, Count("WarZone3") + Count("S8_MiniBoss") + Count("MiniBossZoneMusic"));
+        Assert.Equal(1, Count("MiniBossDeathBig(Clone)"));
+        Assert.True(cam.isFollowingL && next.activeSelf && trigger.enabled && trigger.isTrigger && bg.enabled);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MiniBossHpFollowsDifficultyAndPlayersAndTurnsCrazyUnderAQuarter()
+    {
+        foreach (var c in new[] { (0, 0, 2000f), (0, 1, 2500f), (1, 0, 3000f), (1, 1, 3500f), (2, 0, 3200f), (2, 1, 4000f), (3, 0, 4500f), (-1, 0, 1000f) })
+        {
+            Engine.Reset();
+            DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
+            state.difficultyStatus = c.Item1;
+            state.selected = c.Item2;
+            P1(-5f);
+            S8_MiniBoss boss = MiniBoss(out GameObject group);
+            Engine.Step();
+            Assert.Equal(c.Item3, boss.HP);
+        }
+        S8_MiniBoss last = Object.FindObjectOfType<S8_MiniBoss>();
+        last.countBall1_ShootTime = 5;
+        last.HP = 249f;
+        Engine.Step();
+        Assert.True(last.crazyMode);
+        Assert.Equal(549f, last.HP);
+        Assert.Equal(7, last.countBall1_ShootTime);
     }
 }
