@@ -903,4 +903,122 @@ public class Stage8BTests : SceneTest
         Assert.Equal(549f, last.HP);
         Assert.Equal(7, last.countBall1_ShootTime);
     }
+
+    static GameObject Monster(string name, string tag = "Enemy")
+    {
+        GameObject go = Engine.Prefab(name);
+        go.tag = tag;
+        return go;
+    }
+
+    static GameObject[] Boxes(string name, int count)
+    {
+        return Enumerable.Range(0, count).Select(i => { GameObject b = Make(name + i, new Vector3(0f, -50f, 0f)); Off<WeaponBox>(b); return b; }).ToArray();
+    }
+
+    static GameObject ArenaTrigger(string name, out BoxCollider2D wall, out BoxCollider2D next, out GameObject hidden, out GameObject shown, out CameraControllerState8 cam)
+    {
+        cam = Off<CameraControllerState8>(Make("Camera"));
+        cam.isFollowingL = true;
+        GameObject go = Make(name);
+        Box<BoxCollider2D>(go, 2f, 10f);
+        wall = Box<BoxCollider2D>(Make("Wall", new Vector3(-30f, 0f, 0f)), 1f, 1f, false);
+        next = Box<BoxCollider2D>(Make("NextTrigger", new Vector3(30f, 0f, 0f)), 1f, 1f, false);
+        wall.enabled = next.enabled = false;
+        hidden = Make("CameraLine");
+        shown = Make("NextCameraLine");
+        shown.SetActive(false);
+        return go;
+    }
+
+    [Fact]
+    public void WarZone4LocksTheArenaRunsItsWavesAndOpensWhenTheSnailsAreGone()
+    {
+        Stage8_WarZone04 zone = ArenaTrigger("WarZone04", out BoxCollider2D wall, out BoxCollider2D next, out GameObject hidden, out GameObject shown, out CameraControllerState8 cam).AddComponent<Stage8_WarZone04>();
+        zone.wallOn = new[] { wall };
+        zone.openNextTrigger = new[] { next };
+        zone.inActiveList = new[] { hidden };
+        zone.activeList = new[] { shown };
+        zone.countCreatorMonsterTime = 1f;
+        zone.createSnailLRPoint = Points("SnailPoint", 2);
+        zone.createDemonPointL = Points("DemonL", 2);
+        zone.createDemonPointR = Points("DemonR", 2);
+        zone.createEyesPointL = Points("EyesL", 2);
+        zone.createEyesPointR = Points("EyesR", 2);
+        zone.createSlimePointL = Points("SlimeL", 3);
+        zone.createSlimePointR = Points("SlimeR", 3);
+        zone.createWeaponBoxPoint = Points("BoxPoint", 5, 8f);
+        zone.weaponBox = Boxes("WeaponBox", 17);
+        zone.demon = Monster("Demon");
+        zone.monsterEyesYellow = Monster("EyesYellow");
+        zone.monsterEyesBlue = Monster("EyesBlue");
+        zone.slime = Monster("Slime");
+        zone.snail = Monster("Snail");
+        Off<Snail>(zone.snail);
+        P1(0f);
+        Engine.Step();
+        Assert.True(zone.isON && wall.enabled && wall.isTrigger && !hidden.activeSelf && !cam.isFollowingL);
+        Assert.False(zone.GetComponent<BoxCollider2D>().enabled);
+        Engine.Run(1.1f);
+        Assert.Equal(1, zone.actionStatus);
+        Assert.Equal(2, Count("Demon(Clone)"));
+        Assert.Equal(new Vector3(0f, 8f, 0f), zone.weaponBox[0].transform.position);
+        Assert.Equal(-6.5f, zone.weaponBox[1].GetComponent<WeaponBox>().boxMoveSpeed);
+        Engine.Run(125f);
+        Assert.Equal(7, zone.actionStatus);
+        Assert.Equal(new[] { 14, 13, 2, 4, 3 }, new[] { "Demon", "Slime", "EyesYellow", "EyesBlue", "Snail" }.Select(n => Count(n + "(Clone)")));
+        Assert.True(zone.weaponBox.All(b => b.GetComponent<WeaponBox>().startFLY));
+        foreach (Snail snail in Object.FindObjectsOfType<Snail>()) Object.Destroy(snail.gameObject);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("WarZone04"));
+        Assert.True(shown.activeSelf && next.enabled && next.isTrigger && cam.isFollowingL);
+    }
+
+    [Fact]
+    public void WarZone5RunsItsTenStepsRoarsAndClearsEveryEnemyOnceTheWormsAreGone()
+    {
+        Stage8_WarZone05 zone = ArenaTrigger("WarZone05", out BoxCollider2D wall, out BoxCollider2D next, out GameObject hidden, out GameObject shown, out CameraControllerState8 cam).AddComponent<Stage8_WarZone05>();
+        zone.wallOn = new[] { wall };
+        zone.openNextTrigger = new[] { next };
+        zone.inActiveList = new[] { hidden };
+        zone.activeList = new[] { shown };
+        zone.countCreatorMonsterTime = 1f;
+        zone.boss8_RoarSound = Engine.Prefab("Roar");
+        zone.bigWormCreatePoint = Points("WormPoint", 2);
+        zone.demonCreatePointL = Points("DemonL", 2);
+        zone.demonCreatePointR = Points("DemonR", 2);
+        zone.miniUFOAndSlime_CreatePointTopL = Points("TopL", 5);
+        zone.miniUFOAndSlime_CreatePointTopR = Points("TopR", 5);
+        zone.flyWormAndEyesCreatePointL = Points("FlyL", 8);
+        zone.flyWormAndEyesCreatePointR = Points("FlyR", 8);
+        zone.createWeaponBoxPointL = Points("BoxL", 5, 8f);
+        zone.createWeaponBoxPointR = Points("BoxR", 5, 8f);
+        zone.weaponBoxL = Boxes("BoxL", 17);
+        zone.weaponBoxR = Boxes("BoxR", 17);
+        foreach (string n in new[] { "bigWorm", "miniUFO", "flyWorm", "slime", "demon", "eyesMonsterYellow", "eyesMonsterBlue" })
+            typeof(Stage8_WarZone05).GetField(n).SetValue(zone, Monster(n));
+        Off<BigWorm>(zone.bigWorm);
+        P1(0f);
+        Engine.Run(1.1f);
+        Assert.Equal(1, zone.actionStatus);
+        Assert.True(zone.isON && wall.enabled && !hidden.activeSelf && !cam.isFollowingL);
+        Assert.Equal(1, Count("bigWorm(Clone)"));
+        Assert.Equal(6.5f, zone.weaponBoxL[1].GetComponent<WeaponBox>().boxMoveSpeed);
+        Assert.Equal(-6.5f, zone.weaponBoxR[1].GetComponent<WeaponBox>().boxMoveSpeed);
+        Engine.Run(233f);
+        Assert.Equal(9, zone.actionStatus);
+        Assert.Equal(0, Count("Roar(Clone)"));
+        Assert.Equal(new[] { 5, 10, 10 }, new[] { "bigWorm", "slime", "demon" }.Select(n => Count(n + "(Clone)")));
+        Assert.True(zone.weaponBoxL.Concat(zone.weaponBoxR).All(b => b.GetComponent<WeaponBox>().startFLY));
+        Engine.Run(2f);
+        Assert.Equal(1, Count("Roar(Clone)"));
+        foreach (BigWorm worm in Object.FindObjectsOfType<BigWorm>()) Object.Destroy(worm.gameObject);
+        Engine.Step();
+        Engine.Step();
+        Assert.Equal(0, Count("WarZone05"));
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
+        Assert.True(shown.activeSelf && next.enabled && cam.isFollowingR);
+        Assert.Empty(Engine.Errors);
+    }
 }
