@@ -161,7 +161,7 @@ public class Stage8BTests : SceneTest
     [Fact]
     public void WaterHoleCirclesShootsItsSwordsThenDies()
     {
-        Boss8 boss = Boss8At();
+        Boss8At();
         GameObject go = Make("WaterHole");
         Animator anim = go.AddComponent<Animator>();
         Boss8_WaterHole hole = go.AddComponent<Boss8_WaterHole>();
@@ -444,7 +444,7 @@ public class Stage8BTests : SceneTest
     public void OpenNextTriggerWaitsForTheLeadingPlayerOnARightLine()
     {
         OpenTrigger("FollowX_ON_R", out BoxCollider2D next);
-        Player p1 = P1(0f);
+        P1(0f);
         Player2P p2 = P2(5f);
         Engine.Run(0.1f);
         Assert.False(next.enabled);
@@ -458,7 +458,7 @@ public class Stage8BTests : SceneTest
     public void OpenNextTriggerRulesForYLinesOneLivingPlayerAndUnknownNames()
     {
         OpenTrigger("FollowY_ON_U", out BoxCollider2D y);
-        Player p1 = P1(0f);
+        P1(0f);
         Player2P p2 = P2(5f);
         Engine.Step();
         Assert.True(y.enabled);
