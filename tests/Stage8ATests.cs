@@ -886,6 +886,29 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
+    public void BigLaserColumnMarkerGoesAfterTheLivingPlayer()
+    {
+        Boss8 boss = Boss();
+        P1(-10f).life = 0;
+        P2(20f);
+        Boss8_Skill6_BigLaserColoumShootPoint marker = boss.bigLaserColoumTurnON;
+        marker.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        marker.boss8_BigLaserColoumShootPointEffect = Engine.Prefab("PointEffect");
+        marker.boss8_BigLaserColoum = Engine.Prefab("LaserColoum");
+        marker.countEffectTime = 0.1f;
+        marker.countEffect_Time = 1;
+        marker.enabled = true;
+        boss.countBigLaserShootTime = 0.2f;
+        boss.countBigLaser_Time = 8;
+        Grounded(boss, 3);
+        Engine.Run(1f);
+        Assert.Equal(-10f, marker.transform.position.x);
+        Engine.Run(4f);
+        Assert.True(Count("LaserColoum(Clone)") >= 1);
+        Assert.Equal(20f, marker.transform.position.x);
+    }
+
+    [Fact]
     public void LaserRowWarningDriftsToThePlayerAndFires()
     {
         Off<Boss8>(Make("Boss8"));

@@ -853,7 +853,7 @@ public class Boss8 : MonoBehaviour
                         {
                            if (countBigLaser_Time == 3 || countBigLaser_Time == 7)
                            {
-                                bigLaserColoumTurnON.isON = true;
+                                bigLaserColoumTurnON.LetsFollowReadyToShoot();
                             }
                            else if (countBigLaser_Time % 2 == 0)
                            {
@@ -1255,7 +1255,7 @@ public class Boss8 : MonoBehaviour
                         else if(countCurseNextActionDelay > countCurseShiedAttackDEF_Time)
                         {
                             countCurseShiedAttackDEF_Time += 6;
-                            bigLaserColoumTurnON.isON = true;
+                            bigLaserColoumTurnON.LetsFollowReadyToShoot();
                         }
                     }
                     else if(curseStep == 2)
