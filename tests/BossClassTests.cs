@@ -57,7 +57,9 @@ public class Boss2Tests : BossFightTest
     {
         OnePlayer(Vector3.zero);
         GameObject boss = Engine.Prefab("Boss2");
-        boss.AddComponent<Boss2>().countLaserTime = 100;
+        Boss2 boss2 = boss.AddComponent<Boss2>();
+        boss2.countLaserTime = 100;
+        boss2.HP = 100;
         GameObject bossStart = Engine.Prefab("BossStart");
         Boss2_Start start = bossStart.AddComponent<Boss2_Start>();
         start.boss2 = boss;
@@ -71,7 +73,13 @@ public class Boss2Tests : BossFightTest
         finalLine.Boss2_Position = Make("Boss2_Position", new Vector3(0, 8, 0)).transform;
         finalLine.deleteCreator = new GameObject[0];
         finalLine.activeCreator = new GameObject[0];
-        Make("Main Camera").AddComponent<CameraControllerState2>().cameraBounds = Box<BoxCollider2D>(Make("Bounds", new Vector3(0, -900, 0)), 1, 1, false);
+        GameObject camera = Make("Main Camera");
+        camera.AddComponent<Camera>();
+        CameraControllerState2 follow = camera.AddComponent<CameraControllerState2>();
+        follow.cameraBounds = Box<BoxCollider2D>(Make("Bounds", new Vector3(0, -900, 0)), 1, 1, false);
+        follow.LeftBorder = Make("LeftBorder");
+        follow.RightBorder = Make("RightBorder");
+        follow.UnderDeathZone = Make("UnderDeathZone");
         WeaponMCreator weaponM = Make("WeaponMCreator").AddComponent<WeaponMCreator>();
 
         Engine.Run(5.1f);

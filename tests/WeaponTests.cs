@@ -469,7 +469,7 @@ public class WeaponDispenserTests : PlayersSceneTest
         P1(0f);
         P2(0f).spWeaponState = true;
         WeaponMCreator d = Dispenser();
-        Make("BossStart").AddComponent<Boss2_Start>();
+        Make("BossStart").AddComponent<Boss2_Start>().boss2 = Engine.Prefab("Boss2");
         Engine.Step();
         Assert.True(d.isON);
         Engine.Run(18f);
