@@ -25,6 +25,35 @@ public abstract class SceneTest
 
     protected static int Count(string name) { return System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == name).Length; }
 
+    // A player as the stage holds it, standing still, with 5 lives.
+    protected static Player P1(float x, float y = 0f)
+    {
+        GameObject go = Make("Player", new Vector3(x, y, 0f), "Player");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        Player p = go.AddComponent<Player>();
+        p.life = 5;
+        return p;
+    }
+
+    protected static Player2P P2(float x, float y = 0f)
+    {
+        GameObject go = Make("Player2P", new Vector3(x, y, 0f), "Player");
+        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
+        Box<BoxCollider2D>(go);
+        Player2P p = go.AddComponent<Player2P>();
+        p.life = 5;
+        return p;
+    }
+
+    // A scene object whose own logic is not under test: found, and sent trigger messages, but not run.
+    protected static T Off<T>(GameObject go) where T : Behaviour
+    {
+        T c = go.AddComponent<T>();
+        c.enabled = false;
+        return c;
+    }
+
     protected static void Tap(KeyCode key)
     {
         Engine.Press(key);

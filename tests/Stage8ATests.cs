@@ -5,33 +5,6 @@ using Xunit;
 
 public class Stage8ATests : SceneTest
 {
-    static Player P1(float x, float y = 0f)
-    {
-        GameObject go = Make("Player", new Vector3(x, y, 0f), "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        Box<BoxCollider2D>(go);
-        Player p = go.AddComponent<Player>();
-        p.life = 5;
-        return p;
-    }
-
-    static Player2P P2(float x, float y = 0f)
-    {
-        GameObject go = Make("Player2P", new Vector3(x, y, 0f), "Player");
-        go.AddComponent<Rigidbody2D>().gravityScale = 0f;
-        Box<BoxCollider2D>(go);
-        Player2P p = go.AddComponent<Player2P>();
-        p.life = 5;
-        return p;
-    }
-
-    static T Off<T>(GameObject go) where T : Behaviour
-    {
-        T c = go.AddComponent<T>();
-        c.enabled = false;
-        return c;
-    }
-
     static Transform[] Points(string name, int count, float y = 0f)
     {
         return Enumerable.Range(0, count).Select(i => Make(name + i, new Vector3(i * 2f, y, 0f)).transform).ToArray();
