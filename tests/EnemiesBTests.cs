@@ -16,7 +16,7 @@ public abstract class EnemyScene : SceneTest, System.IDisposable
         return p;
     }
 
-    protected static Player2P P2(float x = 0f, float y = 0f)
+    protected new static Player2P P2(float x = 0f, float y = 0f)
     {
         Player2P p = Body<Player2P>(Make("Player2P", new Vector3(x, y), "Player"));
         p.life = 3;

@@ -72,7 +72,7 @@ public class LaserBurstTests : SceneTest
 
 public abstract class PlayersSceneTest : SceneTest
 {
-    protected static Player P1(float x, float y = 0f)
+    protected new static Player P1(float x, float y = 0f)
     {
         GameObject go = Make("Player", new Vector3(x, y), "Player");
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
@@ -80,7 +80,7 @@ public abstract class PlayersSceneTest : SceneTest
         return go.AddComponent<Player>();
     }
 
-    protected static Player2P P2(float x, float y = 0f)
+    protected new static Player2P P2(float x, float y = 0f)
     {
         GameObject go = Make("Player2P", new Vector3(x, y), "Player");
         go.AddComponent<Rigidbody2D>().gravityScale = 0f;
