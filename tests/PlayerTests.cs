@@ -170,6 +170,21 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
+    public void FallingIntoADeathZoneTakesEveryLifeAtOnceAndEndsTheGame()
+    {
+        DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
+        state.canGameOver = true;
+        Player p = Hero<Player>("Player");
+        p.GetComponent<Rigidbody2D>().gravityScale = 1;
+        Box<BoxCollider2D>(Make("UnderDeathZone", new Vector3(0, -3, 0), "DeathZone"), 20, 1);
+        Engine.Run(1f);
+        Assert.Equal(0, p.life);
+        Assert.Equal(1, state.deathCount);
+        Assert.True(p.isDeath);
+        Assert.Equal("GameOver", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void ContinueRevivesTheDeadPlayersAndKeepsThemIntoTheStage()
     {
         DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
@@ -250,6 +265,27 @@ public class PlayerRuleTests : SceneTest
         p.score += 1;
         Engine.Step();
         Assert.Equal(0, p.life);
+    }
+
+    [Fact]
+    public void ANewGamesPlayersTakeTheirLivesFromDifficultyAndSecretCodeOnlyWithAGameState()
+    {
+        DontDestroyPlayerSelected state = Make("State").AddComponent<DontDestroyPlayerSelected>();
+        state.difficultyStatus = 1;
+        state.isSecretComplete = 2;
+        // untagged: the scene base gives a tagged player back the lives its test set
+        Player p = Make("Player").AddComponent<Player>();
+        Player2P p2 = Make("Player2P").AddComponent<Player2P>();
+        p.life = p2.life = 3;
+        Engine.Step();
+        Assert.Equal(100, p.life);
+        Assert.Equal(100, p2.life);
+
+        Engine.Reset();
+        p = Make("Player").AddComponent<Player>();
+        p.life = 3;
+        Engine.Step();
+        Assert.Equal(3, p.life);
     }
 
     [Fact]

@@ -12,7 +12,17 @@ public abstract class SceneTest
     {
         var go = new GameObject(name) { tag = tag };
         go.transform.position = position;
+        if (tag == "Player") go.AddComponent<KeepLives>();
         return go;
+    }
+
+    // A player takes a new game's lives from the game state in its Start: the lives a test gives it stand again
+    // before the first frame's physics.
+    class KeepLives : MonoBehaviour
+    {
+        int life;
+        void Start() { if (GetComponent<PlayerBase>() != null) life = GetComponent<PlayerBase>().life; }
+        void FixedUpdate() { if (GetComponent<PlayerBase>() != null) GetComponent<PlayerBase>().life = life; Destroy(this); }
     }
 
     protected static T Box<T>(GameObject go, float width = 1f, float height = 1f, bool trigger = true) where T : Collider2D

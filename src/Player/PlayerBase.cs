@@ -34,6 +34,9 @@ public abstract class PlayerBase : MonoBehaviour
     public GameObject deathPoint;
     public GameObject playerDeath;
 
+    // a new game's lives by difficulty and secret code, as GameOverComeBackToTitle gives them on a continue
+    static readonly int[,] startLives = { { 20, 100, 200 }, { 10, 50, 100 }, { 5, 30, 60 }, { 15, 15, 15 } };
+
     int weaponType;
     bool onGround;
     float countInvincible;
@@ -48,6 +51,8 @@ public abstract class PlayerBase : MonoBehaviour
 
     void Start()
     {
+        if (FindObjectsOfType<DontDestroyPlayerSelected>().Length >= 1)
+            life = startLives[FindObjectOfType<DontDestroyPlayerSelected>().difficultyStatus, FindObjectOfType<DontDestroyPlayerSelected>().isSecretComplete];
         nextLifeScore = (score / lifeUpScore + 1) * lifeUpScore;
         countInvincible = invincibleTime;
         Aim();
@@ -205,6 +210,12 @@ public abstract class PlayerBase : MonoBehaviour
 
         if ((ifTouch.tag == "Enemy" || ifTouch.tag == "EnemyAttack" || ifTouch.tag == "E_Bullet") && !death && life > 0 && countInvincible >= invincibleTime)
             BeKilled(ifTouch.transform.position);
+
+        if (ifTouch.tag == "DeathZone" && !death && life > 0)
+        {
+            life = 1;
+            BeKilled(transform.position);
+        }
     }
 
     void BeKilled(Vector3 killerPosition)
