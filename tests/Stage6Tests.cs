@@ -318,6 +318,17 @@ public class Stage6Tests : SceneTest, System.IDisposable
     }
 
     [Fact]
+    public void MiniBoss1DyingOnAVolleyFrameFiresNothing()
+    {
+        var boss = Make("MiniBoss1").AddComponent<s6_MiniBoss1>();
+        boss.HP = 0; boss.isON = true; boss.countShootTime = 0.01f;
+        boss.bossBullet = Pf("MiniBoss1Bullet");
+        boss.shootPoint = new[] { boss.transform };
+        Step();
+        Gone("MiniBoss1", "MiniBoss1Bullet(Clone)");
+    }
+
+    [Fact]
     public void MiniBoss1RightWallExplodesOnceWhenTheBossDies()
     {
         var cam = Cam(V(0, 0, -10));

@@ -95,6 +95,7 @@ public class s6_MiniBoss1 : MonoBehaviour
             }
 
             Destroy(gameObject);
+            return;
         }
         else if (HP < (originHP / 3) && crazyMode == false)
         {
