@@ -819,6 +819,21 @@ public class Stage8BTests : SceneTest
     }
 
     [Fact]
+    public void MiniBossFollowingPlayer2DashesOnceABallIsChosen()
+    {
+        S8_MiniBoss boss = MiniBoss(out GameObject group);
+        P1(-5f).isDeath = true;
+        P2(-5f);
+        boss.isON = true;
+        boss.actionStatus = 1;
+        boss.ballAttackStatus = 2;
+        Engine.Step();
+        Assert.Equal(2, boss.actionStatus);
+        Assert.Equal(1, Count("ImpactSound(Clone)"));
+        Assert.Equal(4f, boss.GetComponent<Rigidbody2D>().velocity.x);
+    }
+
+    [Fact]
     public void MiniBossDeathPaysLivingPlayersBurstsThenOpensTheWayAndRemovesItsZone()
     {
         S8_MiniBoss boss = MiniBoss(out GameObject group);

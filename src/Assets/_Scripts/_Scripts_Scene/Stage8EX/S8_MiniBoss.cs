@@ -583,6 +583,12 @@ public class S8_MiniBoss : MonoBehaviour {
 						mybody.velocity = new Vector2(0, 0);
 					}
 				}else if(!follow1P){
+					if(ballAttackStatus != 0 || FindObjectsOfType(typeof(S8_MiniBossBallFollowBossSpeed)).Length <= 0){
+						mybody.velocity = new Vector2(readyToMoveSpeed, mybody.velocity.y);
+                        Instantiate(readyImpactSoundEffect);
+						actionStatus = 2;
+					}
+					
 					//追蹤玩家
 					if(this.transform.position.y > FindObjectOfType<Player2P>().transform.position.y){
 						mybody.velocity = new Vector2(0, -upAndDownSpeed);
