@@ -475,6 +475,34 @@ public class EnemiesATests : SceneTest, System.IDisposable
     }
 
     [Fact]
+    public void GunnerFollowingPlayerTwoAimsUpAtHimWhilePlayerOneStandsBelow()
+    {
+        Game(1);
+        Engine.Seed(0); // Start's draw comes out 2 or more: it follows player two
+        P1(new Vector3(-3f, -5f));
+        P2(new Vector3(3f, 5f));
+        GameObject go = Make("EnemiesGunner");
+        Body(go);
+        Box<BoxCollider2D>(go);
+        Child(go, "Sprite").AddComponent<Animator>();
+        EnemiesGunner gunner = go.AddComponent<EnemiesGunner>();
+        gunner.groundSenior = Child(go, "Feet", new Vector3(0f, -0.5f)).transform;
+        gunner.ShootPoint0 = Child(go, "Up", new Vector3(0.5f, 0.5f)).transform;
+        gunner.ShootPoint1 = Child(go, "Ahead", new Vector3(0.5f, 0f)).transform;
+        gunner.ShootPoint2 = Child(go, "Down", new Vector3(0.5f, -0.5f)).transform;
+        gunner.EnemyBullet = Engine.Prefab("GunnerBullet");
+        Camera(Vector3.zero);
+        Engine.Run(1.2f);
+        Animator animator = go.GetComponentInChildren<Animator>();
+        Assert.Equal(-1f, go.transform.localScale.x);
+        Assert.True(animator.GetBool("isUP"));
+        Assert.False(animator.GetBool("isDown"));
+        GameObject bullet = GameObject.Find("GunnerBullet(Clone)");
+        Assert.Equal(319f, bullet.transform.eulerAngles.z, 3);
+        Assert.Equal(GameObject.Find("Up").transform.position, bullet.transform.position);
+    }
+
+    [Fact]
     public void CannonFiresBallsOnCameraAtItsPeriodAndDiesToShots()
     {
         Game(1);

@@ -190,7 +190,7 @@ public class EnemiesGunner : MonoBehaviour
         }
         else
         {
-            if (FindObjectOfType<Player>().transform.position.y > transform.position.y)
+            if ((FindObjectsOfType<Player2P>().Length >= 1 && !follow1P ? target2P : target).position.y > transform.position.y)
             {
                 isUP = true;
                 if (transform.localScale.x < 0)
@@ -203,7 +203,7 @@ public class EnemiesGunner : MonoBehaviour
                 }
                 finalShootPoint = ShootPoint0;
             }
-            if (FindObjectOfType<Player>().transform.position.y < transform.position.y)
+            if ((FindObjectsOfType<Player2P>().Length >= 1 && !follow1P ? target2P : target).position.y < transform.position.y)
             {
                 isDown = true;
                 if (transform.localScale.x < 0)
