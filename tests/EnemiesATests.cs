@@ -701,6 +701,20 @@ public class EnemiesATests : SceneTest, System.IDisposable
         Assert.Equal(410, p1.score);
     }
 
+    [Fact]
+    public void WallTurretTurnedOnTheWallSpreadsItsExtraShotsAroundItsOwnTurn()
+    {
+        Game(2);
+        WallMonster turret = Turret(3);
+        turret.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
+        Camera(Vector3.zero);
+        Shot(Vector3.zero, 1);
+        Engine.Run(1f);
+        float[] turns = System.Array.ConvertAll(System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "TurretShot(Clone)"), t => (float)System.Math.Round(t.eulerAngles.z));
+        System.Array.Sort(turns);
+        Assert.Equal(new[] { 60f, 90f, 120f }, turns);
+    }
+
     static GameObject Seeker(Vector3 position)
     {
         GameObject go = Make("WallMonsterBullet", position, "E_Bullet");

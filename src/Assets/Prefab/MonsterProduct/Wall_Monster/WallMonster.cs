@@ -67,8 +67,8 @@ public class WallMonster : MonoBehaviour
         originShootTime = countShootTime;
         crazyShootTime = countShootTime / 2f;
         crazyShoot = false;
-        rotChange0 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[0]);
-        rotChange1 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[1]);
+        rotChange0 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[0]);
+        rotChange1 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[1]);
         
     }
 
