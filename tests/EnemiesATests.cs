@@ -775,6 +775,7 @@ public class EnemiesATests : SceneTest, System.IDisposable
         P1(new Vector3(-20f, 0f));
         Player2P p2 = P2(new Vector3(1f, 0f));
         GameObject go = Make("WallMonsterP2");
+        go.transform.rotation = Quaternion.Euler(0f, 0f, 10f);
         Box<BoxCollider2D>(go);
         WallMonsterP2 mine = go.AddComponent<WallMonsterP2>();
         mine.monsterDeath = Engine.Prefab("MineDeath");
@@ -789,6 +790,7 @@ public class EnemiesATests : SceneTest, System.IDisposable
         Assert.True(go == null);
         Assert.Equal(1, Count("MineDeath(Clone)"));
         Assert.Equal(8, Count("MineShot(Clone)"));
+        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "MineShot(Clone)" && System.Math.Abs(t.eulerAngles.z - 55f) < 0.01f);
     }
 
     static FlyStone Stone(Vector3 position)

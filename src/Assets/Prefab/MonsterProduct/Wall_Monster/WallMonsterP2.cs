@@ -14,13 +14,13 @@ public class WallMonsterP2 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        rotChange0 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[0]);
-        rotChange1 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[1]);
-        rotChange2 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[2]);
-        rotChange3 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[3]);
-        rotChange4 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[4]);
-        rotChange5 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[5]);
-        rotChange6 = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + angles[6]);
+        rotChange0 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[0]);
+        rotChange1 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[1]);
+        rotChange2 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[2]);
+        rotChange3 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[3]);
+        rotChange4 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[4]);
+        rotChange5 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[5]);
+        rotChange6 = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + angles[6]);
     }
 
     // Update is called once per frame
