@@ -281,12 +281,16 @@ public class WeaponBoxTests : PlayersSceneTest
         Engine.Run(0.5f);
         Assert.Equal(0f, box.transform.position.y, 1);
         Assert.Equal(3f, box.transform.position.x, 1);
+        Vector2 moving = box.GetComponent<Rigidbody2D>().velocity;
         game.canPause = true;
         game.isStop = true;
         Engine.Step();
         Vector3 stopped = box.transform.position;
         Engine.Run(0.2f);
         Assert.Equal(stopped, box.transform.position);
+        game.isStop = false;
+        Engine.Step();
+        Assert.Equal(moving, box.GetComponent<Rigidbody2D>().velocity);
     }
 
     [Fact]

@@ -14,6 +14,7 @@ public class WeaponBox : MonoBehaviour {
 	public float boxMoveSpeed;
 	private float originSpeed;
 	private Rigidbody2D originRigidbody;
+	private Vector2 originVelocity;
 	public float jumpGravity;
 	public float gravity;
 	private float jumpvsp;
@@ -40,7 +41,7 @@ public class WeaponBox : MonoBehaviour {
 	void Update(){
 		if(!gamePause && startFLY){
 			GetGravity();
-			originRigidbody.velocity = myRigidbody.velocity;
+			originVelocity = myRigidbody.velocity;
 			
 			if(isUP == true && name == "WeaponBox"){
 				BoxUP ();
@@ -54,9 +55,9 @@ public class WeaponBox : MonoBehaviour {
 			if(FindObjectOfType<DontDestroyPlayerSelected>().isStop){
 				gamePause = true;
 				myRigidbody.velocity = new Vector2(0, 0);
-			}else if(FindObjectOfType<DontDestroyPlayerSelected>().isStop == false && startFLY){
+			}else if(FindObjectOfType<DontDestroyPlayerSelected>().isStop == false && startFLY && gamePause){
 				gamePause = false;
-				myRigidbody.velocity = originRigidbody.velocity;
+				myRigidbody.velocity = originVelocity;
 			}
 		}
 		

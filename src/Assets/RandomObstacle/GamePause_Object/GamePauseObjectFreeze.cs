@@ -7,6 +7,8 @@ public class GamePauseObjectFreeze : MonoBehaviour
 
     Rigidbody2D originBody;
 
+    Vector2 savedVelocity;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -24,14 +26,15 @@ public class GamePauseObjectFreeze : MonoBehaviour
 
     public void GamePause()
     {
-        originBody.velocity = mybody.velocity;
+        savedVelocity = mybody.velocity;
+        mybody.velocity = Vector2.zero;
 
     }
 
 
     public void ReturnVelocity()
     {
-        mybody.velocity = originBody.velocity;
+        mybody.velocity = savedVelocity;
     }
 
 
