@@ -60,7 +60,7 @@ public class s6_MiniBoss1_Bullet : MonoBehaviour
     private void Update()
     {
         //Drop item.
-        if (HP <= 0 || FindObjectOfType<s6_MiniBoss1>().HP <= 0)
+        if (HP <= 0 || FindObjectOfType<s6_MiniBoss1>() == null || FindObjectOfType<s6_MiniBoss1>().HP <= 0)
         {
             if (BulletDeath != null)
             {
