@@ -962,6 +962,30 @@ public class Stage8ATests : SceneTest
     }
 
     [Fact]
+    public void BossEightKeepsItsFinalPhaseImpactSpeedUpAfterTheWall()
+    {
+        Boss8 boss = Boss();
+        P1(-30f);
+        boss.countImpactNextActionTime = 0.5f;
+        boss.impactMoveSpeed = 5f;
+        Box<BoxCollider2D>(Make("ImpactStopWallL", new Vector3(-8f, 0f, 0f)), 1f, 10f, false);
+        Engine.Step();
+        boss.HP = 4000f;
+        Engine.Step();
+        boss.HP = 500f;
+        Engine.Step();
+        Assert.Equal(15f, boss.impactMoveSpeed);
+        Grounded(boss, 4);
+
+        Engine.Run(0.7f);
+        Assert.True(boss.GetComponent<Rigidbody2D>().velocity.x < -15f);
+        Engine.Run(0.8f);
+        Assert.Equal(-1f, boss.transform.localScale.x);
+        Assert.Equal(0, boss.impactStep);
+        Assert.Equal(15f, boss.impactMoveSpeed);
+    }
+
+    [Fact]
     public void BossEightWindLaserJumpFiresWindLasers()
     {
         Boss8 boss = Boss();

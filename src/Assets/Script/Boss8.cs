@@ -323,6 +323,7 @@ public class Boss8 : MonoBehaviour
             countLightningSkillCD_Time -= 10;
             countCurseSkillCD_Time -= 10;
             impactMoveSpeed += 10;
+            originImpactMoveSpeed += 10;
             countImpactAndWindLaserTime /= 2;
             Instantiate(curseCancalEffect, transform.position, transform.rotation);
             crazyModeEX = true;
