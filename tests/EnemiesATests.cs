@@ -944,6 +944,11 @@ public class EnemiesATests : SceneTest, System.IDisposable
         GameObject zone = Child(go, "AttackZone");
         Box<BoxCollider2D>(zone);
         zone.AddComponent<MiniBossEyesAttackZone>().GroupDeath = go;
+        p1.transform.position = new Vector3(20f, 0f);
+        Engine.Run(0.5f);
+        Assert.False(boss.isON);
+        Assert.Equal(Vector3.zero, go.transform.position);
+        p1.transform.position = new Vector3(2f, 0f);
         Engine.Run(0.1f);
         Assert.False(game.canPause);
         Assert.True(boss.isON);

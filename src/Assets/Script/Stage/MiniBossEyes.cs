@@ -188,7 +188,7 @@ public class MiniBossEyes : MonoBehaviour {
 				transform.position = Vector3.LerpUnclamped(transform.position , FindObjectOfType<Player2P>().transform.position , moveSpeed);
 			}
 		}
-		else
+		else if(isON)
 		{
 			mybody.velocity = new Vector3(0f , 1.45f , 0f);
 			if (FindObjectsOfType<Player2P>().Length >= 1)
