@@ -148,6 +148,28 @@ public class AlienRunnerTests : EnemyScene
         Assert.Equal(1, Count("Death(Clone)"));
         Assert.Equal(6, p.score);
     }
+
+    [Fact]
+    public void OnDifficultyOneTheSecondCharacterMeetsRunnersRunningForwardAtFifteen()
+    {
+        Game(1, 1);
+        P1(-20f);
+        GameObject cam = Make("Camera", new Vector3(5f, 0f), "MainCamera");
+        cam.AddComponent<CameraControllerState7>().cameraBounds = Box<BoxCollider2D>(cam, 1f, 1f, false);
+        Ground();
+        GameObject go = Make("AlienRunner", new Vector3(0f, 0.5f), "Enemy");
+        Box<BoxCollider2D>(go);
+        AlienRunner r = Body<AlienRunner>(go);
+        r.groundSensor = Child(go, "Ground", new Vector3(0f, -0.5f)).transform;
+        r.cliffSensor = Child(go, "Cliff", new Vector3(0.5f, -0.5f)).transform;
+        r.wallSensor = Child(go, "Wall", new Vector3(0.5f, 0.3f)).transform;
+        r.solid = GroundMask;
+        Engine.Run(0.1f);
+        Assert.Equal(3, r.HP);
+        Assert.Equal(15f, r.moveSpeed);
+        Assert.Equal(15f, go.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.True(go.transform.position.x > 1f);
+    }
 }
 
 public class AlienSTests : EnemyScene

@@ -51,7 +51,7 @@ public class AlienRunner : MonoBehaviour
                 else
                 {
                     HP = 3;
-                    moveSpeed -= 15;
+                    moveSpeed = 15;
                     jumpHeight = 3.5f;
                 }
             }
