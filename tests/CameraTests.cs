@@ -224,11 +224,13 @@ public class Stage3RunnerTests : CameraSceneTest
         CameraControllerState3 cam = Cam<CameraControllerState3>();
         cam.cameraBounds = Bounds(0f, 0f, 100f, 20f);
         cam.isFollowing = true;
+        cam.autoRunRight = true;
         Engine.Step();
         Assert.Equal(3.5f, V(runner).x, 3);
         Engine.Run(1f);
         Assert.Equal(X(runner), X(cam), 3);
         Assert.InRange(X(cam), 3.4f, 3.6f);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]

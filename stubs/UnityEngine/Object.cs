@@ -54,5 +54,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)]
+    public class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }

@@ -23,6 +23,7 @@ public class CameraControllerState3 : MonoBehaviour {
 
 	private Transform player;
 	private Transform cameraStateRunner;
+	[SerializeField]
 	private Transform s3_FinalLine;
 
 
@@ -56,9 +57,11 @@ public class CameraControllerState3 : MonoBehaviour {
 			}
 		}
 
-		if (autoRunRight == true) {
+		if (autoRunRight == true && s3_FinalLine != null) {
 			if (s3_FinalLine.position.x > x) {
 				x = s3_FinalLine.position.x;
+
+				transform.position = new Vector3(x, transform.position.y, transform.position.z);
 			}
 		}
 	}
