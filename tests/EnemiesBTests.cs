@@ -327,7 +327,11 @@ public class SlimeTests : EnemyScene
         Assert.True(anim.GetBool("isDeath"));
         Assert.Equal(6, anim.GetInteger("ActionStatus"));
         Assert.Equal("Untagged", zone.tag);
-        Engine.Run(4.2f);
+        Engine.Run(2f);
+        Assert.Equal(6, anim.GetInteger("ActionStatus"));
+        Engine.Run(0.4f);
+        Assert.Equal(7, anim.GetInteger("ActionStatus"));
+        Engine.Run(1.8f);
         Assert.True(go == null);
         Assert.Equal(40, Count("SlimeDeath(Clone)"));
         Assert.Equal(4, Count("SlimeEgg(Clone)"));

@@ -139,7 +139,7 @@ public class Slime : MonoBehaviour {
 		{
 			countDeathEffectDelay += Time.deltaTime;
 
-			if (countDeathEffectDelay > 0.18f && countDeathFinishTime > 0)
+			if (countDeathEffectDelay > 0.18f && countDeathFinishTime >= 11)
 			{
 				//死亡效果分散地生成
 
