@@ -135,7 +135,7 @@ public class Boss3_Bullet: MonoBehaviour
         }
         else if(firstStart == false && attackChance == true)
         {
-            if (follow1P == true)
+            if (follow1P == true && playerPosition != null)
             {
                 if (transform.position.y <= playerPosition.position.y)
                 {
