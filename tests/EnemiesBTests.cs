@@ -777,6 +777,32 @@ public class WallGunnerTests : EnemyScene
         Assert.Equal(1, Count("EnemyDie(Clone)"));
         Assert.Equal(352, p.score);
     }
+
+    [Fact]
+    public void GunnerOpenedByPlayerTwoPicksItsDiagonalFromPlayerTwo()
+    {
+        Game(2);
+        P1(-20f, -3f);
+        P2(-4.5f, 2f);
+        GameObject go = Make("WallGunner");
+        Box<BoxCollider2D>(go);
+        WallGunner g = go.AddComponent<WallGunner>();
+        g.groupDeath = Make("Group");
+        g.EnemyBullet = Engine.Prefab("EnemyBullet");
+        g.anglesRotChange = new[] { 0f, 10f, 20f, 30f, 40f, 50f, 60f, 70f, 80f, 90f, 100f, 110f };
+        g.ShootPoint2 = Make("ShootPoint2", new Vector3(-0.5f, 0.5f)).transform;
+        g.ShootPoint4 = Make("ShootPoint4", new Vector3(-0.5f, -0.5f)).transform;
+        g.ShootPoint0 = g.ShootPoint1 = g.ShootPoint3 = g.ShootPoint5 = g.ShootPoint6 = g.ShootPoint7
+            = g.ShootPoint8 = g.ShootPoint9 = g.ShootPoint10 = g.ShootPoint11 = Make("Other").transform;
+        g.P0_SensorRage = g.P1_SensorRage = g.P2_SensorRage = g.P3_SensorRage = g.P4_SensorRage = g.P5_SensorRage = g.P6_SensorRage
+            = g.P7_SensorRage = g.P8_SensorRage = g.P9_SensorRage = g.P10_SensorRage = g.P11_SensorRage = Box<BoxCollider2D>(Make("Far", new Vector3(100f, 100f)));
+        (g.PlayerSensorRage = Box<CircleCollider2D>(Make("Sensor"))).radius = 5f;
+        g.P3_LeftSensor = g.P9_RightSensor = Box<CircleCollider2D>(Make("Side", new Vector3(50f, 50f)));
+        Animator anim = go.AddComponent<Animator>();
+        Engine.Run(0.4f);
+        Assert.True(anim.GetBool("P2"));
+        Assert.False(anim.GetBool("P4"));
+    }
 }
 
 public class WaterAttackTests : EnemyScene

@@ -331,8 +331,8 @@ public class WallGunner : MonoBehaviour {
 										finalShootPoint = ShootPoint3;
 						rotChange = Quaternion.Euler (transform.rotation.x, transform.rotation.y, anglesRotChange [3]);
 				} else {
-					if (transform.position.y + 1F < FindObjectOfType (typeof(Player) as System.Type).transform.position.y) {
-						if (transform.position.x - 4F > FindObjectOfType (typeof(Player) as System.Type).transform.position.x) {
+					if (transform.position.y + 1F < TargetPosition ().y) {
+						if (transform.position.x - 4F > TargetPosition ().x) {
 										P0 = false;
 										P1 = false;
 										P2 = true;
@@ -349,8 +349,8 @@ public class WallGunner : MonoBehaviour {
 							rotChange = Quaternion.Euler (transform.rotation.x, transform.rotation.y, anglesRotChange [2]);
 						}
 					} 
-					if (transform.position.y - 1F > FindObjectOfType (typeof(Player) as System.Type).transform.position.y) {
-						if (transform.position.x - 4F > FindObjectOfType (typeof(Player) as System.Type).transform.position.x) {
+					if (transform.position.y - 1F > TargetPosition ().y) {
+						if (transform.position.x - 4F > TargetPosition ().x) {
 								P0 = false;
 								P1 = false;
 								P2 = false;
@@ -493,8 +493,8 @@ public class WallGunner : MonoBehaviour {
 										finalShootPoint = ShootPoint9;
 						rotChange = Quaternion.Euler (transform.rotation.x, transform.rotation.y, anglesRotChange [9]);
 				} else {
-					if (transform.position.y + 1F < FindObjectOfType (typeof(Player) as System.Type).transform.position.y) {
-						if (transform.position.x + 4F < FindObjectOfType (typeof(Player) as System.Type).transform.position.x) {
+					if (transform.position.y + 1F < TargetPosition ().y) {
+						if (transform.position.x + 4F < TargetPosition ().x) {
 										P0 = false;
 										P1 = false;
 										P2 = false;
@@ -511,8 +511,8 @@ public class WallGunner : MonoBehaviour {
 							rotChange = Quaternion.Euler (transform.rotation.x, transform.rotation.y, anglesRotChange [10]);
 						}
 					}
-					if (transform.position.y - 1F > FindObjectOfType (typeof(Player) as System.Type).transform.position.y) {
-						if (transform.position.x + 4F < FindObjectOfType (typeof(Player) as System.Type).transform.position.x) {
+					if (transform.position.y - 1F > TargetPosition ().y) {
+						if (transform.position.x + 4F < TargetPosition ().x) {
 								P0 = false;
 								P1 = false;
 								P2 = false;
@@ -549,6 +549,13 @@ public class WallGunner : MonoBehaviour {
 		}
 		}
 	
+
+	private Vector3 TargetPosition(){
+		if (follow1P == true) {
+			return FindObjectOfType (typeof(Player) as System.Type).transform.position;
+		}
+		return FindObjectOfType (typeof(Player2P) as System.Type).transform.position;
+	}
 
 	void ChangeToOpen(){
 		if (sensorDone == true) {
