@@ -644,6 +644,30 @@ public class Stage7Tests : SceneTest
         Assert.True(trigger.lastStoneDown.All(s => s.GetComponent<StoneDown>().isON));
         Engine.Run(0.6f);
         Assert.True(go == null);
+        Assert.True(runner.isON);
+    }
+
+    [Fact]
+    public void MiniBoss1EventWithTwoPlayersReactivatesTheCreatorsItSwitchedOff()
+    {
+        P1(0f);
+        P2(5f);
+        GameObject creator = Make("Creator", new Vector3(0f, 50f, 0f), "EnemyCreator");
+        Off<AlienRunnerCreator>(creator).isON = true;
+        GameObject go = Make("MiniBoss1Trigger");
+        Box<BoxCollider2D>(go);
+        s7_MiniBoss1_StartTrigger trigger = go.AddComponent<s7_MiniBoss1_StartTrigger>();
+        trigger.actionStatus = 1;
+        trigger.countNextCreateTime = 2f;
+        trigger.lastStoneDown = Enumerable.Range(0, 6).Select(i => Stone<StoneDown>("Last" + i)).ToArray();
+        trigger.activeList = new GameObject[0];
+        Engine.Step();
+        Assert.True(trigger.isON);
+        Assert.False(creator.activeSelf);
+        Engine.Run(3.7f);
+        Assert.True(go == null);
+        Assert.True(creator.activeSelf);
+        Assert.True(creator.GetComponent<AlienRunnerCreator>().isON);
     }
 
     [Fact]

@@ -105,8 +105,13 @@ public class s7_MiniBoss1_StartTrigger : MonoBehaviour {
 				actionStatus = actionStatus - 1;
 			}
 			else if(actionStatus <= 0){
-				turnOffCreator = GameObject.FindGameObjectsWithTag("EnemyCreator");
+				if(turnOffCreator == null){
+					turnOffCreator = GameObject.FindGameObjectsWithTag("EnemyCreator");
+				}
 				foreach(GameObject turnOnCreator in turnOffCreator){
+					if(turnOnCreator.activeSelf){
+						turnOnCreator.GetComponent<AlienRunnerCreator>().isON = true;
+					}
 					turnOnCreator.active = true;
 				}
 
