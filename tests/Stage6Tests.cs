@@ -989,6 +989,13 @@ public class Stage6Tests : SceneTest, System.IDisposable
         Assert.Equal(1, Clones("JumpBulletCreator"));
         Assert.Equal(2, Clones("Earthquake"));
         Assert.Equal(1.5f, boss.transform.position.y, 3);
+        Assert.Equal(-6f, boss.moveSpeed);   // facing right it runs at -moveSpeed
+        boss.HP = 2000f;
+        Step();
+        boss.HP = 1400f;
+        Step();
+        Assert.True(boss.crazyMode);
+        Assert.Equal(-15.5f, boss.moveSpeed);   // below 75% and half: 2 + 7.5 faster, still to the right
     }
 
     static Boss6P2_2Mode EyesOpen(params (int max, System.Func<int, bool> pass)[] attack)

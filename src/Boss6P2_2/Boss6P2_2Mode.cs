@@ -374,7 +374,7 @@ public class Boss6P2_2Mode : MonoBehaviour {
             statusHP = 0;
             crazyMode = true;
 
-            if (transform.localScale.x > 1)
+            if (transform.localScale.x < 0)
             {
                 moveSpeed -= 7.5f;
             }
