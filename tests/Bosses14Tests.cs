@@ -777,6 +777,14 @@ public class Bosses14Tests : SceneTest
         Engine.Run(0.3f);
         Assert.Equal(new Vector2(2f, 0f), body.velocity);
         Assert.Equal(bombs, Count("BombStart(Clone)"));
+        Engine.Run(2.6f);
+        Assert.Equal(2.5f, s.transform.position.x, 1);
+        Assert.True(s.isLeft && !s.isRight);
+        Engine.Run(2.8f);
+        Assert.Equal(2.5f, s.transform.position.x, 1);
+        Assert.Equal(Vector2.zero, body.velocity);
+        Engine.Run(0.4f);
+        Assert.Equal(new Vector2(-2f, 0f), body.velocity);
 
         Shot(s.transform.position, 100);
         Engine.Step();

@@ -154,6 +154,7 @@ public class Boss4Second : MonoBehaviour
 			if (countDelayStatus > 3)
 			{
 				delayStatus = false;
+				countDelayStatus = 0;
 			}
 		}
 
