@@ -856,8 +856,8 @@ public class Bosses14Tests : SceneTest
         Assert.Equal(Color.white, sprite.color);
         tint.isON = true;
         Engine.Run(0.3f);
-        Assert.Equal(110f, sprite.color.r, 2);
-        Assert.Equal(84f, sprite.color.g, 2);
+        Assert.Equal(154f, sprite.color.r, 2);
+        Assert.Equal(50.4f, sprite.color.g, 2);
         Engine.Run(1f);
         Assert.Equal(tint.colorGreen, sprite.color);
     }

@@ -7,6 +7,7 @@ public class Boss4ZoneGreenToPurple : MonoBehaviour
 	public Color colorGreen = new Color(0, 168, 0, 255);
 	public Color colorPurple = new Color(220, 0, 255, 255);
 	public Color lerpedColor;
+	private float onTimer;
 
 	// Use this for initialization
 	void Start()
@@ -20,7 +21,8 @@ public class Boss4ZoneGreenToPurple : MonoBehaviour
 		//**開始後逐漸變色
 		if (isON == true)
 		{
-			lerpedColor = Color.Lerp(colorPurple, colorGreen, Time.time);
+			onTimer += Time.deltaTime;
+			lerpedColor = Color.Lerp(colorPurple, colorGreen, onTimer);
 
 			mySprite.color = lerpedColor;
 		}
