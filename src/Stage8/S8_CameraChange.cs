@@ -96,7 +96,7 @@ public class S8_CameraChange : MonoBehaviour
                     FindObjectOfType<CameraControllerState8>().isFollowingR = true;
                     Destroy(ifTouch.gameObject);
                 }
-                if (ifTouch.name == "FollowX_OFF" || (ifTouch.name == "FollowX_OFF_Step2" && FindObjectOfType<Player>().forStage8UsePositionPoint > 0 || (ifTouch.name == "FollowX_OFF_Step2" && FindObjectOfType<Player>().forStage8UsePositionPoint > 0)))
+                if (ifTouch.name == "FollowX_OFF" || (ifTouch.name == "FollowX_OFF_Step2" && FindObjectOfType<Player>().forStage8UsePositionPoint > 0 || (ifTouch.name == "FollowX_OFF_Step2" && FindObjectsOfType<Player2P>().Length >= 1 && FindObjectOfType<Player2P>().forStage8UsePositionPoint > 0)))
                 {
                     FindObjectOfType<CameraControllerState8>().isFollowingL = false;
                     FindObjectOfType<CameraControllerState8>().isFollowingR = false;
