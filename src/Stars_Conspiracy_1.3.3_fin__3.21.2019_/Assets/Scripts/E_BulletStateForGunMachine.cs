@@ -25,7 +25,7 @@ public class E_BulletStateForGunMachine : MonoBehaviour
 
         if (FindObjectsOfType(type: typeof(E_GunMachine)).Length >= 1)
         {
-            if ((FindObjectOfType<E_GunMachine>().follow1P && FindObjectsOfType(type: typeof(Player)).Length >= 1) || FindObjectsOfType(type: typeof(Player2P)).Length <= 0)
+            if (FindObjectsOfType(type: typeof(Player)).Length >= 1 && (FindObjectOfType<E_GunMachine>().follow1P || FindObjectsOfType(type: typeof(Player2P)).Length <= 0))
             {
                 if (FindObjectOfType<E_BulletLaserCreator>().transform.position.x < FindObjectOfType<Player>().transform.position.x)
                 {
