@@ -74,7 +74,7 @@ public class EnemiesATests : SceneTest, System.IDisposable
         return angles;
     }
 
-    // J1: the car prefab, and the creator the camera reaches.
+    // The car prefab, and the creator the camera reaches.
     static GameObject CarScene()
     {
         GameObject car = Engine.Prefab("EnemyCar");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Enemies, part B (issue 10): each job run through the stand-in's frames.
+// Enemies, part B: each job run through the stand-in's frames.
 public abstract class EnemyScene : SceneTest, System.IDisposable
 {
     // Every job runs without the scripts throwing; a test that expects an error clears it.

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Stage 6: cameras, mini-bosses 1 and 2, boss 6 and the final boss's two forms (issue 12).
+// Stage 6: cameras, mini-bosses 1 and 2, boss 6 and the final boss's two forms.
 public class Stage6Tests : SceneTest, System.IDisposable
 {
     public void Dispose() { Assert.Empty(Engine.Errors); }
