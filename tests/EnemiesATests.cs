@@ -436,11 +436,9 @@ public class EnemiesATests : SceneTest, System.IDisposable
         Assert.True(line == null);
     }
 
-    [Fact]
-    public void GunnerWalksAtThePlayerAimsStraightOrUpShootsAndDiesToShots()
+    // The gunner with its three shoot points, up, ahead and down.
+    static EnemiesGunner Gunner()
     {
-        Game(1);
-        Player p1 = P1(new Vector3(-5f, 0f));
         GameObject go = Make("EnemiesGunner");
         Body(go);
         Box<BoxCollider2D>(go);
@@ -451,6 +449,16 @@ public class EnemiesATests : SceneTest, System.IDisposable
         gunner.ShootPoint1 = Child(go, "Ahead", new Vector3(-0.5f, 0f)).transform;
         gunner.ShootPoint2 = Child(go, "Down", new Vector3(-0.5f, -0.5f)).transform;
         gunner.EnemyBullet = Engine.Prefab("GunnerBullet");
+        return gunner;
+    }
+
+    [Fact]
+    public void GunnerWalksAtThePlayerAimsStraightOrUpShootsAndDiesToShots()
+    {
+        Game(1);
+        Player p1 = P1(new Vector3(-5f, 0f));
+        EnemiesGunner gunner = Gunner();
+        GameObject go = gunner.gameObject;
         gunner.EnemyDie = Engine.Prefab("GunnerDie");
         gunner.moveSpeed = 1f;
         Camera(Vector3.zero);
@@ -478,19 +486,11 @@ public class EnemiesATests : SceneTest, System.IDisposable
     public void GunnerFollowingPlayerTwoAimsUpAtHimWhilePlayerOneStandsBelow()
     {
         Game(1);
-        Engine.Seed(0); // Start's draw comes out 2 or more: it follows player two
+        // with Random seeded 0, as every scene starts, Start draws 2 or more: it follows player two
         P1(new Vector3(-3f, -5f));
         P2(new Vector3(3f, 5f));
-        GameObject go = Make("EnemiesGunner");
-        Body(go);
-        Box<BoxCollider2D>(go);
-        Child(go, "Sprite").AddComponent<Animator>();
-        EnemiesGunner gunner = go.AddComponent<EnemiesGunner>();
-        gunner.groundSenior = Child(go, "Feet", new Vector3(0f, -0.5f)).transform;
-        gunner.ShootPoint0 = Child(go, "Up", new Vector3(0.5f, 0.5f)).transform;
-        gunner.ShootPoint1 = Child(go, "Ahead", new Vector3(0.5f, 0f)).transform;
-        gunner.ShootPoint2 = Child(go, "Down", new Vector3(0.5f, -0.5f)).transform;
-        gunner.EnemyBullet = Engine.Prefab("GunnerBullet");
+        EnemiesGunner gunner = Gunner();
+        GameObject go = gunner.gameObject;
         Camera(Vector3.zero);
         Engine.Run(1.2f);
         Animator animator = go.GetComponentInChildren<Animator>();

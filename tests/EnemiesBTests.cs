@@ -122,11 +122,9 @@ public class AlienRunnerTests : EnemyScene
         Assert.True(creator == null);
     }
 
-    [Fact]
-    public void RunnerRunsAtItsSpeedAndDiesToShotsWithKillScore()
+    // A runner on the ground, left of the stage-7 camera.
+    static AlienRunner Runner()
     {
-        Game(2);
-        Player p = P1(-20f);
         GameObject cam = Make("Camera", new Vector3(5f, 0f), "MainCamera");
         cam.AddComponent<CameraControllerState7>().cameraBounds = Box<BoxCollider2D>(cam, 1f, 1f, false);
         Ground();
@@ -137,6 +135,16 @@ public class AlienRunnerTests : EnemyScene
         r.cliffSensor = Child(go, "Cliff", new Vector3(0.5f, -0.5f)).transform;
         r.wallSensor = Child(go, "Wall", new Vector3(0.5f, 0.3f)).transform;
         r.solid = GroundMask;
+        return r;
+    }
+
+    [Fact]
+    public void RunnerRunsAtItsSpeedAndDiesToShotsWithKillScore()
+    {
+        Game(2);
+        Player p = P1(-20f);
+        AlienRunner r = Runner();
+        GameObject go = r.gameObject;
         r.alienRunnerDeath = Engine.Prefab("Death");
         Engine.Run(0.1f);
         Assert.Equal(3, r.HP);
@@ -154,16 +162,8 @@ public class AlienRunnerTests : EnemyScene
     {
         Game(1, 1);
         P1(-20f);
-        GameObject cam = Make("Camera", new Vector3(5f, 0f), "MainCamera");
-        cam.AddComponent<CameraControllerState7>().cameraBounds = Box<BoxCollider2D>(cam, 1f, 1f, false);
-        Ground();
-        GameObject go = Make("AlienRunner", new Vector3(0f, 0.5f), "Enemy");
-        Box<BoxCollider2D>(go);
-        AlienRunner r = Body<AlienRunner>(go);
-        r.groundSensor = Child(go, "Ground", new Vector3(0f, -0.5f)).transform;
-        r.cliffSensor = Child(go, "Cliff", new Vector3(0.5f, -0.5f)).transform;
-        r.wallSensor = Child(go, "Wall", new Vector3(0.5f, 0.3f)).transform;
-        r.solid = GroundMask;
+        AlienRunner r = Runner();
+        GameObject go = r.gameObject;
         Engine.Run(0.1f);
         Assert.Equal(3, r.HP);
         Assert.Equal(15f, r.moveSpeed);
